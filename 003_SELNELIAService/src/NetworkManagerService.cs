@@ -1,0 +1,89 @@
+using System;
+using System.ComponentModel;
+using System.ServiceModel;
+using System.ServiceModel.Description;
+using System.ServiceProcess;
+using CommonLib;
+
+namespace SELNELIAService;
+
+public class NetworkManagerService : ServiceBase
+{
+	private IContainer components;
+
+	private ServiceHost productHost;
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+	protected override void Dispose(bool disposing)
+	{
+		if (disposing && components != null)
+		{
+			components.Dispose();
+		}
+		base.Dispose(disposing);
+	}
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+	private void InitializeComponent()
+	{
+		components = new Container();
+		base.ServiceName = "Service1";
+	}
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+	public NetworkManagerService()
+	{
+		InitializeComponent();
+	}
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+	protected override void OnStart(string[] args)
+	{
+		ServiceSettings serviceSettings = (ServiceSettings)ServiceSettings.Load(System.IO.Path.Combine(CommonVariables.GetConfigDirectory, "ServiceSettings.xml"));
+		StartService(serviceSettings.TcpPort.ToString());
+	}
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+	public void StartService(string port)
+	{
+		bool flag = null == productHost;
+		if (!flag)
+		{
+			productHost.Close();
+		}
+		Uri baseAddress = new Uri(string.Format("net.tcp://localhost:{0}/AdMgmt", port));
+		productHost = new ServiceHost(typeof(AdManagementService), baseAddress);
+		ServiceThrottlingBehavior serviceThrottlingBehavior = new ServiceThrottlingBehavior();
+		serviceThrottlingBehavior.MaxConcurrentCalls = int.MaxValue;
+		serviceThrottlingBehavior.MaxConcurrentInstances = int.MaxValue;
+		serviceThrottlingBehavior.MaxConcurrentSessions = int.MaxValue;
+		productHost.Description.Behaviors.Add(serviceThrottlingBehavior);
+		NetTcpBinding netTcpBinding = new NetTcpBinding();
+		netTcpBinding.MaxReceivedMessageSize = 2147483647L;
+		netTcpBinding.MaxBufferPoolSize = 2147483647L;
+		netTcpBinding.ReliableSession.Enabled = true;
+		netTcpBinding.ReliableSession.InactivityTimeout = TimeSpan.MaxValue;
+		netTcpBinding.ReceiveTimeout = TimeSpan.MaxValue;
+		netTcpBinding.SendTimeout = TimeSpan.MaxValue;
+		netTcpBinding.ReaderQuotas.MaxDepth = 100;
+		netTcpBinding.ReaderQuotas.MaxStringContentLength = 2147483647;
+		netTcpBinding.ReaderQuotas.MaxArrayLength = 2147483647;
+		netTcpBinding.ReaderQuotas.MaxBytesPerRead = 2147483647;
+		netTcpBinding.Security.Transport.ClientCredentialType = TcpClientCredentialType.None;
+		netTcpBinding.Security.Mode = SecurityMode.None;
+		productHost.AddServiceEndpoint(typeof(IAdManagement), netTcpBinding, "");
+		productHost.OpenTimeout = TimeSpan.FromMinutes(3.0);
+		productHost.CloseTimeout = TimeSpan.FromSeconds(3.0);
+		productHost.Open();
+		ServiceHelpUtil.ServiceStartupConfiguration();
+	}
+
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+	protected override void OnStop()
+	{
+		if (null != productHost)
+		{
+			productHost.Close();
+		}
+	}
+}

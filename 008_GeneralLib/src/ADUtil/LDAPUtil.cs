@@ -1,0 +1,9 @@
+namespace GeneralLib.ADUtil
+{
+    /// <summary>
+    /// LDAP utility
+    /// </summary>
+    public class LDAPUtil
+    {
+    }
+}

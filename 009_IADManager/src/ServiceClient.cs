@@ -1,0 +1,68 @@
+namespace IADManager
+{
+	using System;
+	using System.ServiceModel;
+
+	public class ServiceClient : IDisposable
+	{
+		public IAdnwManager AdMgrInterface;
+
+		public ServiceClient(string hostName, string port)
+		{
+			AdMgrInterface = GetInterface<IAdnwManager>(
+				string.Empty,
+				string.Empty,
+				string.Empty,
+				new Uri(string.Format("net.tcp://{0}:{1}/AdMgmt", hostName, port)));
+		}
+
+		void IDisposable.Dispose()
+		{
+			Clean();
+			GC.SuppressFinalize(this);
+		}
+
+		public void Clean()
+		{
+			try
+			{
+				if (null != AdMgrInterface)
+				{
+					((IClientChannel)AdMgrInterface).Close();
+					AdMgrInterface = null;
+				}
+			}
+			catch (Exception)
+			{
+			}
+		}
+
+		public static T GetInterface<T>(string domainName, string userName, string password, Uri uri)
+		{
+			NetTcpBinding oBind = new NetTcpBinding();
+
+            oBind.MaxReceivedMessageSize = Int32.MaxValue;
+            oBind.MaxBufferPoolSize = Int32.MaxValue;
+
+            oBind.ReliableSession.Enabled = true;
+            oBind.ReliableSession.InactivityTimeout = TimeSpan.MaxValue;
+            oBind.ReceiveTimeout = TimeSpan.MaxValue;
+            oBind.SendTimeout = TimeSpan.MaxValue;
+            oBind.ReaderQuotas.MaxDepth = 100;
+            oBind.ReaderQuotas.MaxStringContentLength = Int32.MaxValue;
+            oBind.ReaderQuotas.MaxArrayLength = Int32.MaxValue;
+            oBind.ReaderQuotas.MaxBytesPerRead = Int32.MaxValue;
+
+            oBind.Security.Mode = SecurityMode.None;
+			oBind.Security.Transport.ClientCredentialType = TcpClientCredentialType.None;
+
+			EndpointAddress oAdd = new EndpointAddress(uri);
+			ChannelFactory<T> oFactory = new ChannelFactory<T>(oBind, oAdd);
+
+			oFactory.Credentials.SupportInteractive = false;
+			T oProxy = oFactory.CreateChannel();
+			((IContextChannel)oProxy).OperationTimeout = TimeSpan.MaxValue;
+			return (oProxy);
+		}
+	}
+}

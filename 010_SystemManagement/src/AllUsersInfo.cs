@@ -1,0 +1,17 @@
+using System.Management;
+using CommonLib;
+using System.Runtime.CompilerServices;
+namespace SystemManagement
+{
+    /// <summary>
+    /// Holds no state and has no members beyond the empty constructor.
+    /// </summary>
+    class AllUsersInfo
+    {
+        // instance initialization
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public AllUsersInfo()
+        {
+        }
+    }
+}

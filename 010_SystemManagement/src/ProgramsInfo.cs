@@ -1,0 +1,132 @@
+using System;
+using System.Collections.Generic;
+using CommonLib;
+using System.Data;
+using Microsoft.Win32;
+using GeneralLib.ImpersonateUtil;
+using GeneralLib.ImpersonateUtil;
+
+namespace SystemManagement
+{
+    /// <summary>
+    /// Lists installed programs from the uninstall registry key on the given machine, one row per
+    /// subkey with a display name.
+    /// </summary>
+    public class ProgramsInfo
+    {
+
+        private MachineConnection connection;
+        public ProgramsInfo(MachineConnection conn)
+        {
+            this.connection = conn;
+        }
+
+        public DataTable GetInstalledProgramsList(Dictionary<string, string> defPropList, string machineName, string username, string password, string domain, CommonLib.ProgressDelegate progress, AddRecordDelegate update, ref bool stopped, out string message)
+        {
+            message = string.Empty;
+            string strRegPath = @"SOFTWARE\Microsoft\Windows\CurrentVersion\UnInstall";
+            DataTable table = new DataTable("Data_Req_Query");
+
+            foreach (string prop in defPropList.Values)
+            {
+                table.Columns.Add(prop);
+            }
+
+            try
+            {
+                RegistryKey rk;
+                try
+                {
+                    // The first attempt opens the key with the caller's own identity.
+                    rk = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, machineName);
+                }
+                catch (UnauthorizedAccessException)
+                {
+                    // Only an access denial retries under the supplied credentials; the key opened
+                    // there stays usable after impersonation ends.
+                    using (Impersonate impersonate = new Impersonate(username, domain, password))
+                    {
+                        rk = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, machineName);
+                    }
+                }
+                // A missing uninstall key gives null, and the next call throws into the outer
+                // catch, returning an empty table with that message.
+                RegistryKey rk1 = rk.OpenSubKey(strRegPath);
+                if (progress != null)
+                    progress("" + rk1.GetSubKeyNames().Length + " records available");
+
+                int count = 0;
+                string[] subKeys = rk1.GetSubKeyNames();
+
+                foreach (string subKey in subKeys)
+                {
+                    if (progress != null)
+                        progress("Loading " + count + " of " + subKeys.Length + " records.");
+                    if (stopped)
+                    {
+                        if (progress != null)
+                            progress("Loaded " + count + " of " + subKeys.Length + " records. Interrupted");
+                        message = "Loaded " + count + " of " + subKeys.Length + " records. Interrupted";
+                        break;
+                    }
+
+                    RegistryKey rk2 = rk1.OpenSubKey(subKey);
+                    try
+                    {
+                        // Entries without a DisplayName are skipped and neither added nor counted,
+                        // so the final row count can be below the subkey count.
+                        if (string.IsNullOrEmpty(Convert.ToString(rk2.GetValue("DisplayName"))))
+                        {
+                            //Means its a Null entry
+                            rk2.Dispose();
+                            // The finally still runs on continue, so this key is disposed a second
+                            // time.
+                            continue;
+                        }
+
+                        List<object> rowItems = new List<object>();
+
+                        foreach (string prop in defPropList.Keys)
+                        {
+                            if (prop.Equals("InstallDate"))
+                            {
+                                // A non-string value such as a number makes this cast throw, which
+                                // ends the whole load through the outer catch.
+                                string instDate = (string)rk2.GetValue(prop) ?? string.Empty;
+                                if (string.IsNullOrEmpty(instDate))
+                                    rowItems.Add(string.Empty);
+                                else
+                                    rowItems.Add(DateTime.ParseExact(instDate, "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None).ToShortDateString());
+                            }
+                            else
+                                rowItems.Add((rk2.GetValue(prop) ?? string.Empty).ToString());
+                        }
+
+                        table.Rows.Add(rowItems.ToArray());
+
+                        if (update != null)
+                            update(rowItems, subKeys.Length);
+                    }
+                    finally
+                    {
+                        if (rk2 != null)
+                            rk2.Dispose();
+                    }
+                    count++;
+                }
+
+                message = "" + table.Rows.Count + " Records avaialble.";
+
+                // These are reached only on success; an exception leaves the keys undisposed.
+                rk.Dispose();
+                rk1.Dispose();
+            }
+            catch (Exception ex)
+            {
+                message = ex.Message;
+            }
+
+            return table;
+        }
+    }
+}

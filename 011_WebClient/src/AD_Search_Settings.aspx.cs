@@ -1,0 +1,63 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using CommonLib;
+using IADManager;
+namespace WebClient
+{
+    public partial class AD_Search_Settings : BaseForm
+    {
+        public ConfigMaster Master
+        {
+            get { return (ConfigMaster)Page.Master; }
+        }
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            // Object types are set on every request, postbacks included, so each settings control
+            // knows which kind of account it serves.
+            userSettings.AccType = ObjectType.USER;
+            groupSettings.AccType = ObjectType.GROUP;
+            computerSettings.AccType = ObjectType.COMPUTER;
+            if (!Page.IsPostBack)
+            {
+                Master.SelectedPage = AdminFeatures.AD_Search_Settings;
+                Initialize();
+            }
+            // The result label is hidden on every load and shown again only after a save.
+            lblResult.Visible = false;
+        }
+
+        /// <summary>
+        /// load current settings
+        /// </summary>
+        private void Initialize()
+        {
+            ServiceClient client = (ServiceClient)Session["wcfclient"];
+            // Reads the stored XML through the service client kept in session; settings must
+            // contain entries for user, computer and group.
+            SearchSetting settings = SearchSetting.GetInstanceFromXmlString(client.AdMgrInterface.LoadSettings("SearchSettings.xml"));
+            userSettings.LoadData(settings.searchPars[ObjectType.USER]);
+            computerSettings.LoadData(settings.searchPars[ObjectType.COMPUTER]);
+            groupSettings.LoadData(settings.searchPars[ObjectType.GROUP]);
+        }
+        protected void btnSave_Click(object sender, EventArgs e)
+        {
+            // Saving builds a fresh settings object from the three controls alone and overwrites
+            // the whole file.
+            SearchSetting settings = new SearchSetting();
+            settings.searchPars[ObjectType.USER] = userSettings.GetData();
+            settings.searchPars[ObjectType.GROUP] = groupSettings.GetData();
+            settings.searchPars[ObjectType.COMPUTER] = computerSettings.GetData();
+
+            string xmlString = SearchSetting.GetXmlStringFromInstance(settings);
+            ServiceClient client = (ServiceClient)Session["wcfclient"];
+           
+            client.AdMgrInterface.SaveSettings(xmlString, "SearchSettings.xml");
+            lblResult.Visible = true;
+        }
+        protected void btnCancel_Click(object sender, EventArgs e)
+        {
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+
+namespace WebClient
+{
+    public partial class User_Management : System.Web.UI.Page
+    {
+        /// <summary>
+        /// The page does nothing beyond InitializePage, called from the constructor before any page
+        /// event.
+        /// </summary>
+        public User_Management()
+        {
+            InitializePage(this);
+        }
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+        }
+    }
+}
