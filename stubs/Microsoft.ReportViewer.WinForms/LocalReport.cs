@@ -197,17 +197,17 @@ namespace Microsoft.Reporting.WinForms
                 w.WriteProcessingInstruction("mso-application", "progid=\"Excel.Sheet\"");
                 w.WriteStartElement("Workbook", ss);
                 w.WriteAttributeString("xmlns", "ss", null, ss);
-                w.WriteStartElement("Worksheet", ss);
-                w.WriteAttributeString("Name", ss, "Report");
-                w.WriteStartElement("Table", ss);
+                w.WriteStartElement("", "Worksheet", ss);
+                w.WriteAttributeString("ss", "Name", ss, "Report");
+                w.WriteStartElement("", "Table", ss);
                 foreach (string[] row in table)
                 {
-                    w.WriteStartElement("Row", ss);
+                    w.WriteStartElement("", "Row", ss);
                     foreach (string cell in row)
                     {
-                        w.WriteStartElement("Cell", ss);
-                        w.WriteStartElement("Data", ss);
-                        w.WriteAttributeString("Type", ss, "String");
+                        w.WriteStartElement("", "Cell", ss);
+                        w.WriteStartElement("", "Data", ss);
+                        w.WriteAttributeString("ss", "Type", ss, "String");
                         w.WriteString(cell);
                         w.WriteEndElement();
                         w.WriteEndElement();
