@@ -7,11 +7,11 @@ namespace CommonLib
         /// </summary>
         public int NoOfObjs = 100;
 
-        public AttributeUpdationMode AttrCreationMode = AttributeUpdationMode.Overwrite;
+        public AttributeUpdationMode AttrCreationMode = AttributeUpdationMode.ContinueOnFailure;
 
         public bool AllowToCreateCompsWithoutAuthPerson = true;
 
-        public ObjectType CompAuthAccount = null;
+        public ObjectType CompAuthAccount;
 
         public bool IsPwdMandatory = false;        
 
@@ -29,6 +29,14 @@ namespace CommonLib
             // Field initializers run before this call, so any value it assigns replaces the
             // defaults declared above.
             UpdateDefaultSettings();
+        }
+
+        /// <summary>
+        /// The defaults that ADMgmtSettings.Load also falls back to.
+        /// </summary>
+        private void UpdateDefaultSettings()
+        {
+            CompAuthAccount = ObjectType.Group;
         }
     }
 }

@@ -80,10 +80,9 @@ namespace CommonLib
 
                 if (macrouposettings != null)
                 {
-                    // The two fallbacks differ. A missing attribute parses as TableAlways, but
-                    // text that does not parse gives ValueAlways. This Enum.TryParse overload
-                    // matches case-sensitively.
-                    o.UpdationSettings.MacroMode = Enum.TryParse(macrouposettings.Attribute("macresmode") == null ? MacroResolveMode.TableAlways.ToString() : macrouposettings.Attribute("macresmode").Value, out o.UpdationSettings.MacroMode) ? o.UpdationSettings.MacroMode : MacroResolveMode.ValueAlways;
+                    // A missing attribute and text that does not parse both give TableAlways.
+                    // This Enum.TryParse overload matches case-sensitively.
+                    o.UpdationSettings.MacroMode = Enum.TryParse(macrouposettings.Attribute("macresmode") == null ? MacroResolveMode.TableAlways.ToString() : macrouposettings.Attribute("macresmode").Value, out o.UpdationSettings.MacroMode) ? o.UpdationSettings.MacroMode : MacroResolveMode.TableAlways;
                     o.UpdationSettings.ResolveMacroFinally = bool.TryParse(macrouposettings.Attribute("resmacend") == null ? "true" : macrouposettings.Attribute("resmacend").Value, out o.UpdationSettings.ResolveMacroFinally) ? o.UpdationSettings.ResolveMacroFinally : true;
                     bool.TryParse(macrouposettings.Attribute("usedefmac") == null ? "false" : macrouposettings.Attribute("usedefmac").Value, out o.UpdationSettings.UseDefOnEmptyMacro);
                     o.UpdationSettings.DefMacroVal = macrouposettings.Attribute("defmacval") == null ? string.Empty : macrouposettings.Attribute("defmacval").Value;

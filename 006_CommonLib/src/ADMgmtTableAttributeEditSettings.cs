@@ -20,5 +20,14 @@ namespace CommonLib
             // without null checks.
             InitializeDefaultSettings();
         }
+
+        /// <summary>
+        /// The attributes that the directory sets itself or that hold secrets are kept from the
+        /// editor.
+        /// </summary>
+        private void InitializeDefaultSettings()
+        {
+            AttrsNotAllowedToEdit.AddRange(new string[] { "objectGUID", "objectSid", "distinguishedName", "whenCreated", "whenChanged", "unicodePwd", "userPassword" });
+        }
     }
 }

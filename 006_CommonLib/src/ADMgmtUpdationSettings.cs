@@ -7,7 +7,7 @@ namespace CommonLib
         /// </summary>
         public int NoOfObjs = 100;
 
-        public AttributeUpdationMode AttrUpdationMode = AttributeUpdationMode.Overwrite;
+        public AttributeUpdationMode AttrUpdationMode = AttributeUpdationMode.ContinueOnFailure;
 
         public bool LoadNestedGroupMembers = false;
 
@@ -25,6 +25,6 @@ namespace CommonLib
         /// </summary>
         public bool ResolveMacroFinally = false;
 
-        public MacroResolveMode MacroMode = MacroResolveMode.Instant;
+        public MacroResolveMode MacroMode = MacroResolveMode.TableAlways;
     }
 }

@@ -9,7 +9,7 @@ namespace CommonLib
    {
       public bool NoOptionSelected = true;
       public string Password = string.Empty;
-      public ADUtil.ADS_USER_FLAG_ENUM UserAccountControl = ADUtil.ADS_USER_FLAG_ENUM.ADS_UF_NORMAL_ACCOUNT;
+      public GeneralLib.ADUtil.ADS_USER_FLAG_ENUM UserAccountControl = GeneralLib.ADUtil.ADS_USER_FLAG_ENUM.ADS_UF_NORMAL_ACCOUNT;
       public bool ChangePwdAtNextLogon = false;
    }
 }

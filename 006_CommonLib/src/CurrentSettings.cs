@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Common;
-using Common.DataStructures;
 using System.Security.Principal;
 using System.Management;
-using Common.Forms;
 using System.Runtime.CompilerServices;
 
 namespace CommonLib

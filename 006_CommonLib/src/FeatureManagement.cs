@@ -18,7 +18,7 @@ namespace CommonLib
     {
         //?管理者所管理的功能数据
 
-        public List<FeatureManagementInfo> featuresmanagementlist;
+        public List<FeatureManagementInfo> featuresmanagementlist = new List<FeatureManagementInfo>();
 
         /// <summary>
         /// 转化为Xml字符

@@ -44,6 +44,25 @@ namespace CommonLib
 		}
 
 		/// <summary>
+		/// Connects as the given account of the domain; a null user name connects with the
+		/// caller's own identity.
+		/// </summary>
+		public MachineConnection(string wmiNamespace, string userName, string password, string domain, string machineName, out string message)
+		{
+			this.userName = userName;
+			this.password = password;
+			this.domain = domain;
+			this.machineName = machineName;
+			options = ProcessConnectionOptions();
+			if (!string.IsNullOrEmpty(userName))
+			{
+				options.Username = string.IsNullOrEmpty(domain) ? userName : domain + "\\" + userName;
+				options.Password = password;
+			}
+			connectionScope = ConnectionScope(wmiNamespace, machineName, options, out message);
+		}
+
+		/// <summary>
 		/// This function is used to set connection options 
 		/// of the current machine.
 		/// </summary>

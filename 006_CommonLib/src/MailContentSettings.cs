@@ -53,17 +53,14 @@ namespace CommonLib
                     MailContentPars eachContent = new MailContentPars();
                     eachContent.Subject = (content.Element(XName.Get("subject")) ?? new XElement(XName.Get("subject"), string.Empty)).Value;
                     // Enum.TryParse also accepts numeric text, including values the enum does not
-                    // define. A missing element supplies the text "Optional". OptionalForUser is
-                    // used only when the text fails to parse.
+                    // define. A missing element, or text that fails to parse, gives Optional.
                     eachContent.NotifyOption = Enum.TryParse((content.Element(XName.Get("usernotifymode")) ?? new XElement(XName.Get("usernotifymode"), "Optional")).Value, out eachContent.NotifyOption)
                         ? eachContent.NotifyOption
-                        : NotificationOptions.OptionalForUser;
+                        : NotificationOptions.Optional;
 
-                    // When action is missing, the text parsed is the name ADAction.Reset. That
-                    // gives Reset whenever it parses, so ResetPassword is used only for stored
-                    // text that fails to parse.
+                    // A missing action, or stored text that fails to parse, gives Reset.
                     eachContent.AdAction = Enum.TryParse((content.Element("action") ?? new XElement(XName.Get("action"), ADAction.Reset)).Value, out eachContent.AdAction) ? eachContent.AdAction
-                        : ADAction.ResetPassword;
+                        : ADAction.Reset;
                     // The item is added to the list before Content is assigned.
                     settings.MailContents.Add(eachContent);
                     // This reads the inner content element, which shares its name with the

@@ -44,8 +44,12 @@ namespace IADManager
             oBind.MaxReceivedMessageSize = Int32.MaxValue;
             oBind.MaxBufferPoolSize = Int32.MaxValue;
 
-            oBind.ReliableSession.Enabled = true;
-            oBind.ReliableSession.InactivityTimeout = TimeSpan.MaxValue;
+            // Mono's NetTcpBinding has no reliable session (null); the rest of the binding stays.
+            if (oBind.ReliableSession != null)
+            {
+                oBind.ReliableSession.Enabled = true;
+                oBind.ReliableSession.InactivityTimeout = TimeSpan.MaxValue;
+            }
             oBind.ReceiveTimeout = TimeSpan.MaxValue;
             oBind.SendTimeout = TimeSpan.MaxValue;
             oBind.ReaderQuotas.MaxDepth = 100;

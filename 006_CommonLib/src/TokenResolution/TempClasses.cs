@@ -23,6 +23,8 @@ namespace TokenResolution
             hF2X3FTNMsCjAWovlLX(this);
         }
 
+        static void hF2X3FTNMsCjAWovlLX(object instance) { }
+
         /// <summary>
         /// Resolves the first module of the assembly that declares this type, once, during static
         /// initialization; the token lookups below all go through this handle.
@@ -53,6 +55,8 @@ namespace RuntimeInit
         {
             QyPC5iTtKraEhoKfYmr(this);
         }
+
+        static void QyPC5iTtKraEhoKfYmr(object instance) { }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         static RuntimeInitializer()
         {

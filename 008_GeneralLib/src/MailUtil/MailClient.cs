@@ -16,6 +16,16 @@ namespace GeneralLib.MailUtil
         private bool sslEnabed;
         private Attachment attachment;
 
+        public MailClient(string hostName, int portNumber, string loginMailId, string password, bool sslEnabed)
+        {
+            this.hostName = hostName;
+            this.portNumber = portNumber;
+            this.loginMailId = loginMailId;
+            this.password = password;
+            this.sslEnabed = sslEnabed;
+            attachedFilesPath = new List<string>();
+        }
+
         /// <summary>
         /// Adding attachment in mail message
         /// </summary>

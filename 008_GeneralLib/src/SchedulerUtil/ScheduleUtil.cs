@@ -78,9 +78,9 @@ namespace GeneralLib.SchedulerUtil
                     }
                     //Get next run time
                     ms = scheduler.ScheInstance.GetNextRun(out scheduler.NextRun, out scheduler.Status);
-                    // GetNextRun may change Status, so a schedule can still be saved without a
-                    // timer when no run is left.
-                    if (scheduler.Status == ScheduleStatus.Enabled && ms > 0)
+                    // GetNextRun sets Status to Active or Expired, so a schedule can still be saved
+                    // without a timer when no run is left.
+                    if (scheduler.Status == ScheduleStatus.Active && ms > 0)
                     {
                         // System.Timers.Timer rejects an interval above int.MaxValue milliseconds,
                         // about 24.8 days, so a farther run is reached in 14-day hops of
