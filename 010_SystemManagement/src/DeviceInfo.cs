@@ -12,9 +12,13 @@ namespace SystemManagement
     {
         MachineConnection connection;
         [MethodImpl(MethodImplOptions.NoInlining)]
+        public DeviceInfo(MachineConnection conn)
+        {
+            connection = conn;
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public DataTable GetDeviceProfiles(Dictionary<string, string> propList, ProgressDelegate progress, AddRecordDelegate update, ref bool stopped, out string message)
         {
-            // connection is never assigned in this class, so this call needs it set before use.
             return Win32_General.GetAllObjTable(ConstString.deviceQuery, connection.connectionScope, propList, progress, update, ref stopped, out message);
         }
     }

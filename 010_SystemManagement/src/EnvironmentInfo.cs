@@ -9,10 +9,15 @@ namespace SystemManagement
     {
         private MachineConnection connection;
 
+        public EnvironmentInfo(MachineConnection conn)
+        {
+            connection = conn;
+        }
+
         public Dictionary<string, string> ServiceProperties(string serviceName, Dictionary<string, string> propList)
         {
             // The service name goes into the query text unchanged.
-            string query = string.Format(ConstString.svcPropQuery, serviceName);
+            string query = string.Format(ConstString.svcPropQuery, "*", serviceName);
             Dictionary<string, string> pList = Win32_General.GetAllProperties(query, connection.connectionScope, propList);
             return pList;
         }

@@ -44,7 +44,7 @@ namespace SystemManagement
                 {
                     // Only an access denial retries under the supplied credentials; the key opened
                     // there stays usable after impersonation ends.
-                    using (Impersonate impersonate = new Impersonate(username, domain, password))
+                    using (ImpersonateUserRights impersonate = new ImpersonateUserRights(username, domain, password))
                     {
                         rk = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, machineName);
                     }

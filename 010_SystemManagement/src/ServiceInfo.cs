@@ -4,6 +4,7 @@ using System.Linq;
 using System.Management;
 using System.Data;
 using CommonLib;
+using GeneralLib.Install;
 using System.Runtime.CompilerServices;
 
 namespace SystemManagement
