@@ -1,5 +1,5 @@
 // Stand-in for the ReportViewer control of the ReportViewer controls (Microsoft.Reporting.WinForms),
-// which are served nowhere: it shows the report's table in a list, exports it through
+// which are served nowhere: it shows the report's table in a grid, exports it through
 // LocalReport.Render and prints its lines on the printer the print dialog gives.
 using System;
 using System.Collections.Generic;
@@ -12,13 +12,13 @@ namespace Microsoft.Reporting.WinForms
 {
     public class ReportViewer : UserControl
     {
-        private ListView view;
+        private DataGridView view;
 
         public ReportViewer()
         {
             LocalReport = new LocalReport();
             CurrentStatus = new ReportViewerStatus();
-            view = new ListView { Dock = DockStyle.Fill, View = View.Details, GridLines = true, FullRowSelect = true };
+            view = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, RowHeadersVisible = false };
             Controls.Add(view);
         }
 
@@ -36,13 +36,13 @@ namespace Microsoft.Reporting.WinForms
         {
             LocalReport = new LocalReport();
             CurrentStatus.CanExport = false;
-            view.Clear();
+            view.Columns.Clear();
         }
 
         /// <summary>Processes the report and shows its table; the viewer can export once it has.</summary>
         public void RefreshReport()
         {
-            view.Clear();
+            view.Columns.Clear();
             List<string[]> table;
             try
             {
@@ -52,10 +52,10 @@ namespace Microsoft.Reporting.WinForms
             {
                 table = new List<string[]> { new[] { "Error" }, new[] { ex.Message } };
             }
-            foreach (string header in table[0])
-                view.Columns.Add(header, 100);
+            for (int c = 0; c < table[0].Length; c++)
+                view.Columns.Add("column" + c, table[0][c]);
             for (int i = 1; i < table.Count; i++)
-                view.Items.Add(new ListViewItem(table[i]));
+                view.Rows.Add(table[i]);
 
             CurrentStatus.CanExport = LocalReport.HasDefinition;
             if (StatusChanged != null)
