@@ -42,16 +42,16 @@ namespace SELNELIAService
             DataTable results=new DataTable();
             switch (actionType)
             {
-                case ADAction.AtrributeValueChange:
+                case ADAction.Move:
                     results = Move( data,arg,managedScope );
                     break;
                 case ADAction.Enable:
                 case ADAction.Disable:
                     results = EnableDisable( data,managedScope, actionType == ADAction.Enable );
                     break;
-                case ADAction.JoinGroup:
-                case ADAction.RemoveFromGroup:
-                    results = JoinGroup( data, arg,managedScope,actionType == ADAction.JoinGroup );
+                case ADAction.Join:
+                case ADAction.Unjoin:
+                    results = JoinGroup( data, arg,managedScope,actionType == ADAction.Join );
                     break;
             }
             return results;

@@ -51,7 +51,7 @@ namespace SELNELIAService
             {
                 LicStatus status = IsValidLicense(licInfo, out resultStr);
 
-                isvalid = LicStatus.ValidLicensed == status;
+                isvalid = LicStatus.Valid == status;
 
                 if (!isvalid)
                 {
@@ -117,7 +117,7 @@ namespace SELNELIAService
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static LicStatus IsValidLicense(LicenseInfo licenseDetails, out string message)
         {
-            var rtnstatus = LicStatus.NotValidLicense;
+            var rtnstatus = LicStatus.Invalid;
 
             message = "Valid license";
 
@@ -146,7 +146,7 @@ namespace SELNELIAService
                 {
                     message = "Your license is expired.";
 
-                    rtnstatus = LicStatus.ExpiredLicense;
+                    rtnstatus = LicStatus.Expired;
                 }
                 else
                 {
@@ -158,7 +158,7 @@ namespace SELNELIAService
                     {
                         message = string.Format("Your license is valid from {0}.", validFrom.ToString());
 
-                        rtnstatus = LicStatus.ExpiredLicense;
+                        rtnstatus = LicStatus.Expired;
                     }
                     else
                     {
@@ -168,13 +168,13 @@ namespace SELNELIAService
                         {
                             commonSettings = CommonSettings.ConvertXmlToClass(ServiceHelpUtil.LoadSettings("CommonSettings.xml"));
 
-                            rtnstatus = LicStatus.NotValidLicense;
+                            rtnstatus = LicStatus.Invalid;
 
                             message = "License is not valid for this Domain.";
                         }
                         else
                         {
-                            rtnstatus = LicStatus.ValidLicensed;
+                            rtnstatus = LicStatus.Valid;
 
                             if (DateTime.Now > validUpto.AddDays(-5))
                             {
@@ -344,7 +344,7 @@ namespace SELNELIAService
             bool isvalid;
             #endregion
 
-            rtnStatus = LicStatus.TrialVersion;
+            rtnStatus = LicStatus.Trial;
 
             regDate = GetInstalledDate(out installreg);
 
@@ -364,7 +364,7 @@ namespace SELNELIAService
                 {
                     message = "Install settings is corrupt or invalid, please contact sales@gardalin.com for getting the license file.";
 
-                    rtnStatus = LicStatus.NotValidLicense;
+                    rtnStatus = LicStatus.Invalid;
                 }
                 else
                 {
@@ -383,7 +383,7 @@ namespace SELNELIAService
                     {
                         message = "Trial version of Quorvia AD Network Manager has been expired.";
 
-                        rtnStatus = LicStatus.ExpiredTrial;
+                        rtnStatus = LicStatus.TrialExpired;
                     }
                     else
                     {
@@ -391,7 +391,7 @@ namespace SELNELIAService
 
                         message = string.Format("Trial version of Quorvia Active Directory Network Network Manager will expire in {0} days", diffDays.Days);
 
-                        rtnStatus = LicStatus.TrialVersion;
+                        rtnStatus = LicStatus.Trial;
                     }
                 }
             }
@@ -458,11 +458,11 @@ namespace SELNELIAService
 
                 if (null == lic)
                 {
-                    status = regDate.AddDays(14) > DateTime.Now ? CommonLib.LicStatus.TrialVersion : CommonLib.LicStatus.ExpiredTrial;
+                    status = regDate.AddDays(14) > DateTime.Now ? CommonLib.LicStatus.Trial : CommonLib.LicStatus.TrialExpired;
                 }
                 else
                 {
-                    status = lic.ValidUntil >= DateTime.Now ? CommonLib.LicStatus.ValidLicensed : CommonLib.LicStatus.ExpiredLicense;
+                    status = lic.ValidUntil >= DateTime.Now ? CommonLib.LicStatus.Valid : CommonLib.LicStatus.Expired;
                 }
 
                 domainLicStatus[scpeMgmt.DomainName] = status;

@@ -27,7 +27,7 @@ public class NetworkManagerService : ServiceBase
 	private void InitializeComponent()
 	{
 		components = new Container();
-		base.ServiceName = "Service1";
+		base.ServiceName = ConstString.WindowsServiceName;
 	}
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -61,8 +61,12 @@ public class NetworkManagerService : ServiceBase
 		NetTcpBinding netTcpBinding = new NetTcpBinding();
 		netTcpBinding.MaxReceivedMessageSize = 2147483647L;
 		netTcpBinding.MaxBufferPoolSize = 2147483647L;
-		netTcpBinding.ReliableSession.Enabled = true;
-		netTcpBinding.ReliableSession.InactivityTimeout = TimeSpan.MaxValue;
+		// Mono's NetTcpBinding has no reliable session (null); the rest of the binding stays.
+		if (netTcpBinding.ReliableSession != null)
+		{
+			netTcpBinding.ReliableSession.Enabled = true;
+			netTcpBinding.ReliableSession.InactivityTimeout = TimeSpan.MaxValue;
+		}
 		netTcpBinding.ReceiveTimeout = TimeSpan.MaxValue;
 		netTcpBinding.SendTimeout = TimeSpan.MaxValue;
 		netTcpBinding.ReaderQuotas.MaxDepth = 100;
@@ -71,7 +75,7 @@ public class NetworkManagerService : ServiceBase
 		netTcpBinding.ReaderQuotas.MaxBytesPerRead = 2147483647;
 		netTcpBinding.Security.Transport.ClientCredentialType = TcpClientCredentialType.None;
 		netTcpBinding.Security.Mode = SecurityMode.None;
-		productHost.AddServiceEndpoint(typeof(IAdManagement), netTcpBinding, "");
+		productHost.AddServiceEndpoint(typeof(IADManager.IAdnwManager), netTcpBinding, "");
 		productHost.OpenTimeout = TimeSpan.FromMinutes(3.0);
 		productHost.CloseTimeout = TimeSpan.FromSeconds(3.0);
 		productHost.Open();

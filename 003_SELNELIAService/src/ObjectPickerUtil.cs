@@ -190,13 +190,13 @@ namespace SELNELIAService
                 {
                     // These are separate ifs rather than else-ifs, so a code holding several modes
                     // adds one clause for each of them.
-                    if (s.Equals(SearchMode.IsPresent.ToString()))
+                    if (s.Equals(SearchMode.Equals.ToString()))
                         res += "(" + v + "={0})";
-                    if (s.Equals(SearchMode.WildcardPre.ToString()))
+                    if (s.Equals(SearchMode.EndsWith.ToString()))
                         res += "(" + v + "=*{0})";
-                    if (s.Equals(SearchMode.Wildcard.ToString()))
+                    if (s.Equals(SearchMode.Contains.ToString()))
                         res += "(" + v + "=*{0}*)";
-                    if (s.Equals(SearchMode.StartWild.ToString()))
+                    if (s.Equals(SearchMode.StartsWith.ToString()))
                         res += "(" + v + "={0}*)";
                     if (s.Equals(SearchMode.NotContains.ToString()))
                         res += "(!(" + v + "=*{0}*))";
@@ -248,15 +248,15 @@ namespace SELNELIAService
             var sop = GetSearchModeOptListFromEnum(code);
             foreach (var s in sop)
             {
-                if ((s.Equals(SearchMode.IsPresent.ToString())))
+                if ((s.Equals(SearchMode.Equals.ToString())))
                     res += "(" + attr + "={0})";
                 if (s.Equals(SearchMode.NotContains.ToString()))
                     res += "(!(" + attr + "=*{0}*))";
-                if (s.Equals(SearchMode.Wildcard.ToString()))
+                if (s.Equals(SearchMode.Contains.ToString()))
                     res += "(" + attr + "=*{0}*)";
-                if (s.Equals(SearchMode.WildcardPre.ToString()))
+                if (s.Equals(SearchMode.EndsWith.ToString()))
                     res += "(" + attr + "=*{0})";
-                if (s.Equals(SearchMode.StartWild.ToString()))
+                if (s.Equals(SearchMode.StartsWith.ToString()))
                     res += "(" + attr + "={0}*)";                
             }
        

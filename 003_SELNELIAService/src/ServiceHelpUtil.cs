@@ -148,7 +148,7 @@ namespace SELNELIAService
         /// hex digits. For example, "a*b" becomes "a\2ab". Null and empty input are returned
         /// unchanged.
         /// </summary>
-        private static string EscapeLdapFilterValue(string value)
+        internal static string EscapeLdapFilterValue(string value)
         {
             if (string.IsNullOrEmpty(value))
                 return value;
@@ -744,12 +744,12 @@ namespace SELNELIAService
             {
                 switch (feature)
                 {
-                    case AvailableFeatures.Printers:
+                    case AvailableFeatures.Processes:
                         {
                             MachineConnection mConnection = GetConnection(machineName, userName, managedScope, password, @"\root\CIMV2", out message);
 
                             ProcessInfo pInfo = new ProcessInfo(mConnection);
-                            dataTable = pInfo.RunningProcesses(GetListOfColumnsForFeature(feature), null, null, out result, out message);
+                            dataTable = pInfo.RunningProcesses(GetListOfColumnsForFeature(feature), null, null, ref result, out message);
                         }
                         break;
                     case AvailableFeatures.Services:
@@ -757,7 +757,7 @@ namespace SELNELIAService
                             MachineConnection mConnection = GetConnection(machineName, userName, managedScope, password, @"\root\CIMV2", out message);
 
                             ServiceInfo sInfo = new ServiceInfo(mConnection);
-                            dataTable = sInfo.GetAllServicesDetails(GetListOfColumnsForFeature(feature), null, null, out result, out message);
+                            dataTable = sInfo.GetAllServicesDetails(GetListOfColumnsForFeature(feature), null, null, ref result, out message);
                         }
                         break;
                     case AvailableFeatures.Devices:
@@ -765,10 +765,10 @@ namespace SELNELIAService
                             MachineConnection mConnection = GetConnection(machineName, userName, managedScope, password, @"\root\CIMV2", out message);
 
                             DeviceInfo dInfo = new DeviceInfo(mConnection);
-                            dataTable = dInfo.GetDeviceProfiles(GetListOfColumnsForFeature(AvailableFeatures.Devices), null, null, out result, out message);
+                            dataTable = dInfo.GetDeviceProfiles(GetListOfColumnsForFeature(AvailableFeatures.Devices), null, null, ref result, out message);
                         }
                         break;
-                    case AvailableFeatures.SystemInformation:
+                    case AvailableFeatures.SystemInfo:
                         {
                             MachineConnection mConnection = GetConnection(machineName, userName, managedScope, password, @"\root\CIMV2", out message);
 
@@ -776,15 +776,15 @@ namespace SELNELIAService
                             dataTable = sInfo.GetSystemDetails();
                         }
                         break;
-                    case AvailableFeatures.InstalledPrograms:
+                    case AvailableFeatures.Programs:
                         {
                             MachineConnection mConnection = GetConnection(machineName, userName, managedScope, password, @"\root\CIMV2", out message);
 
                             ProgramsInfo pInfo = new ProgramsInfo(mConnection);
 
                             ScopeManagement sMgmt = ServiceHelpUtil.GetScopeMgmt(managedScope);
-                            dataTable = pInfo.GetInstalledProgramsList(GetListOfColumnsForFeature(AvailableFeatures.InstalledPrograms),
-                                                                        machineName, userName, password, sMgmt.DomainName, null, null, out result, out message);
+                            dataTable = pInfo.GetInstalledProgramsList(GetListOfColumnsForFeature(AvailableFeatures.Programs),
+                                                                        machineName, userName, password, sMgmt.DomainName, null, null, ref result, out message);
                         }
                         break;
                     case AvailableFeatures.DiskSpace:
@@ -792,15 +792,15 @@ namespace SELNELIAService
                             MachineConnection mConnection = GetConnection(machineName, userName, managedScope, password, @"\root\CIMV2", out message);
 
                             DiskspaceInfo dInfo = new DiskspaceInfo(mConnection);
-                            dataTable = dInfo.GetDiskspaceDetails(GetListOfColumnsForFeature(AvailableFeatures.DiskSpace), null, null, out result, out message);
+                            dataTable = dInfo.GetDiskspaceDetails(GetListOfColumnsForFeature(AvailableFeatures.DiskSpace), null, null, ref result, out message);
                         }
                         break;
-                    case AvailableFeatures.Shares:
+                    case AvailableFeatures.Share:
                         {
                             MachineConnection mConnection = GetConnection(machineName, userName, managedScope, password, @"\root\CIMV2", out message);
 
                             ShareInfo sInfo = new ShareInfo(mConnection);
-                            dataTable = sInfo.GetShareProfiles(GetListOfColumnsForFeature(AvailableFeatures.Shares), null, null, out result, out message);
+                            dataTable = sInfo.GetShareProfiles(GetListOfColumnsForFeature(AvailableFeatures.Share), null, null, ref result, out message);
                         }
                         break;
                     case AvailableFeatures.Sessions:
@@ -809,31 +809,31 @@ namespace SELNELIAService
 
                             // Session details are read under impersonation in the target domain as
                             // well as over the WMI connection.
-                            using (Impersonate imp = new Impersonate(userName, sMgmt.DomainName, password))
+                            using (ImpersonateUserRights imp = new ImpersonateUserRights(userName, sMgmt.DomainName, password))
                             {
                                 MachineConnection mConnection = GetConnection(machineName, userName, managedScope, password, @"\root\CIMV2", out message);
 
                                 SessionsInfo seInfo = new SessionsInfo(mConnection);
                                 dataTable = seInfo.GetSessionDetails(GetListOfColumnsForFeature(AvailableFeatures.Sessions),
-                                    machineName, null, null, out result, out message);
+                                    machineName, null, null, ref result, out message);
                             }
                         }
                         break;
-                    case AvailableFeatures.EnvironmentSettings:
+                    case AvailableFeatures.Environment:
                         {
                             MachineConnection mConnection = GetConnection(machineName, userName, managedScope, password, @"\root\CIMV2", out message);
                             EnvironmentInfo eInfo = new EnvironmentInfo(mConnection);
-                            dataTable = eInfo.GetAllEnvironmentVariableDetails(GetListOfColumnsForFeature(AvailableFeatures.EnvironmentSettings), null, null, out result, out message);
+                            dataTable = eInfo.GetAllEnvironmentVariableDetails(GetListOfColumnsForFeature(AvailableFeatures.Environment), null, null, ref result, out message);
                         }
                         break;
-                    case AvailableFeatures.UserRightsAssignment:
+                    case AvailableFeatures.UserRights:
                         {
                             ScopeManagement sMgmt = ServiceHelpUtil.GetScopeMgmt(managedScope);
                             // User rights come from the RSOP computer namespace, not CIMV2.
                             MachineConnection mConnection = GetConnection(machineName, userName, managedScope, password, @"\root\RSOP\Computer", out message);
 
                             UserrightsInfo uInfo = new UserrightsInfo(mConnection);
-                            dataTable = uInfo.GetUserRightsDetails(GetListOfColumnsForFeature(AvailableFeatures.UserRightsAssignment), null, null, out result, out message);
+                            dataTable = uInfo.GetUserRightsDetails(GetListOfColumnsForFeature(AvailableFeatures.UserRights), null, null, ref result, out message);
                         }
                         break;
                 }
