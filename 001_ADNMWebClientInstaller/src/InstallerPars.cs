@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using GeneralLib;
 using CommonLib;
 using GeneralLib.WebServerUtil;
-using GeneralLib.SQLServer;
 
 namespace ADNMWebClientInstaller
 {

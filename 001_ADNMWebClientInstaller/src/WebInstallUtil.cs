@@ -84,7 +84,7 @@ namespace ADNMWebClientInstaller
                                 regValues["date"] = DateTime.Now.ToString(CultureInfo.InvariantCulture);
                                 regValues["version"] = Assembly.GetExecutingAssembly().GetName().Version.ToString();
                                 regValues["path"] = path;
-                                RegUtils.RegisterApplication("BELLARIA Active Directory Network Monitor", InstallMode.Service.ToString(), regValues);
+                                RegUtils.RegisterApplication("ASN Active Directory Network Monitor", InstallMode.Service.ToString(), regValues);
                             }
                         }
                         catch
@@ -134,7 +134,7 @@ namespace ADNMWebClientInstaller
 
             Thread.Sleep(1000);
 
-            IISUtil.CheckAppPool(installPars.AppPoolName, IISAppPoolVersion.IIS, installPars.IISVersion);
+            IISUtil.CheckAppPool(installPars.AppPoolName, IISAppPoolVersion.V4, installPars.IISVersion);
             Thread.Sleep(1000);
 
             // The access rule is set before the site or application is created, so the folder is
@@ -171,9 +171,8 @@ namespace ADNMWebClientInstaller
             string url = string.Format("http://localhost:{0}{1}/logon.aspx", 
                 cs.SitePort, cs.IsSite?string.Empty:$"/{cs.AppName}");
 
-            // The uninstaller shortcut targets the ClientFiles folder beside the running
-            // installer, not the copy placed under the install path.
-            CreateShortCut(InstallMode.Client, Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "ClientFiles"),
+            // The uninstaller shortcut targets the copy of DrabeRel.exe placed beside ClientSettings.xml.
+            CreateShortCut(InstallMode.Client, installPars.ClientInstallPath,
                 installPars.ShortcutForAllUsers, url, Path.Combine(installPars.ClientInstallPath,"selnelia.ico"));
         }
 
@@ -229,7 +228,7 @@ namespace ADNMWebClientInstaller
                 Directory.CreateDirectory(shortcutDir);
             }
 
-            shortcutDir = Path.Combine(shortcutDir, "BELLARIA Active Directory Network Monitor");
+            shortcutDir = Path.Combine(shortcutDir, "ASN Active Directory Network Monitor");
 
             if (!Directory.Exists(shortcutDir))
             {
@@ -251,7 +250,7 @@ namespace ADNMWebClientInstaller
                         WriteShortcut(shortcutDir, arg, arg, "ADNM Web Interface", iconPath);
                         
                         // This icon is expected in the same folder as the web icon.
-                        WriteShortcut(shortcutDir, Path.Combine(rootDir, "DrabeRel.exe"), "",
+                        WriteShortcut(shortcutDir, Path.Combine(rootDir, "DrabeRel.exe"), nameof(InstallMode.Client),
                             "Uninstall Client", Path.Combine(Path.GetDirectoryName(iconPath),"clientuninstall.ico"));
 
                         break;

@@ -5,7 +5,6 @@ using System.IO;
 
 using CommonLib;
 using GeneralLib.Install;
-using GeneralLib.Utility;
 using GeneralLib.RegUtil;
 using GeneralLib.WebServerUtil;
 
@@ -64,7 +63,7 @@ namespace DrabeRel
             // Any other mode does nothing and leaves the product registered.
             switch (pars.SetupMode)
             {
-                case InstallMode.DescktopClient:
+                case InstallMode.Client:
                     Uninstallclient(pars);
                     break;
 
@@ -144,7 +143,7 @@ namespace DrabeRel
             i++;
             Thread.Sleep(2000);
 
-            DeleteShortCut(InstallMode.DescktopClient, settings.ShortCutForAll);
+            DeleteShortCut(InstallMode.Client, settings.ShortCutForAll);
 
             pars.ProgressForm.Invoke(updateProgress, i, clientSteps[i]);
 
@@ -152,7 +151,7 @@ namespace DrabeRel
             {
                 // Registration is removed last, and a failure here is swallowed so the final
                 // success message still stands.
-                RegUtils.DeleteRegisteredDetails("ASN Active Directory Network Monitor", InstallMode.DescktopClient.ToString());
+                RegUtils.DeleteRegisteredDetails("ASN Active Directory Network Monitor", InstallMode.Client.ToString());
             }
             catch
             { }
@@ -232,9 +231,9 @@ namespace DrabeRel
         static void DeleteShortCut(InstallMode installMode, bool forAllUser)
         {
             string path = null;
-            // forAllUser chooses Startup, otherwise the Programs menu of the current user.
+            // forAllUser chooses the Programs menu of all users, otherwise the Programs menu of the current user.
             string appPath = (forAllUser == true) ?
-                             Environment.GetFolderPath(Environment.SpecialFolder.Startup) :
+                             Environment.GetFolderPath(Environment.SpecialFolder.CommonPrograms) :
                              Environment.GetFolderPath(Environment.SpecialFolder.Programs) ;
 
             if (!Directory.Exists(appPath))
@@ -250,7 +249,7 @@ namespace DrabeRel
 
             switch (installMode)
             {
-                case InstallMode.DescktopClient :
+                case InstallMode.Client :
 
                     shortcutName = "ADNM Web Interface";
                     path = Path.Combine(folderPath, string.Format("{0}.lnk", shortcutName));
