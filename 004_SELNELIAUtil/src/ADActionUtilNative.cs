@@ -411,10 +411,7 @@ namespace SELNELIAUtil
         [MethodImpl(MethodImplOptions.NoInlining)]
 		public static LicStatus ValidateLicense(LicenseInfo lic, out string message)
 		{
-            // The message starts empty because it is passed by ref and the license check may leave
-            // it unchanged.
-            message = string.Empty;
-            return LicenseUtil.IsValidLicense(lic, ref message);
+            return LicenseUtil.IsValidLicense(lic, out message);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -74,7 +74,7 @@ namespace SELNELIAUtil
                 commitMessage += ex.Message;
 
                 //Delete objects if creation mode
-                if (updateMode == AttributeUpdationMode.CreateMode)
+                if (updateMode == AttributeUpdationMode.DeleteOnFailure)
                 {
                     // Removes the new object and its children so that a failed creation leaves
                     // nothing half-made behind.
@@ -305,7 +305,7 @@ namespace SELNELIAUtil
                 }
 
                 //Commit only on success
-                if (commit && updateMode == AttributeUpdationMode.UpdateMode)
+                if (commit && updateMode == AttributeUpdationMode.ContinueOnFailure)
                 {
                     // In update mode each attribute is written as soon as it is set, so one that
                     // fails does not roll back the ones already saved. In create mode nothing is

@@ -29,37 +29,37 @@ namespace SELNELIAUtil
 
             switch (filterType)
             {
-                case AvailableFilters.ADUsers_All:
-                    // For AllObjects the four classes are OR-ed. Otherwise the enum name is used
+                case AvailableFilters.All:
+                    // For All the four classes are OR-ed. Otherwise the enum name is used
                     // as both objectClass and objectCategory, so the enum names must match
                     // directory class names.
-                    filter = objType == ObjectType.AllObjects
+                    filter = objType == ObjectType.All
                         ? "(|(objectClass=user)(objectClass=group)(objectClass=contact)(objectClass=computer))"
                         : string.Format("(&(objectClass={0})(objectCategory={0}))", objType.ToString());
                     break;
                 // The OID is the LDAP bitwise AND matching rule, so this matches only when bit 2
                 // of userAccountControl is clear. Other flags in the value do not affect the
                 // match.
-                case AvailableFilters.ADUsers_Enabled: filter = string.Format("(&(objectCategory={0})(objectClass={0})(!(userAccountControl:1.2.840.113556.1.4.803:=2)))", objType.ToString()); break;
-                case AvailableFilters.ADUsers_Disabled: filter = string.Format("(&(objectCategory={0})(objectClass={0})(userAccountControl:1.2.840.113556.1.4.803:=2))", objType.ToString()); break;
+                case AvailableFilters.Enabled: filter = string.Format("(&(objectCategory={0})(objectClass={0})(!(userAccountControl:1.2.840.113556.1.4.803:=2)))", objType.ToString()); break;
+                case AvailableFilters.Disabled: filter = string.Format("(&(objectCategory={0})(objectClass={0})(userAccountControl:1.2.840.113556.1.4.803:=2))", objType.ToString()); break;
                 // Uses the bitwise OR matching rule, which matches when any bit of 4294967295 is
                 // set. In practice that means any nonzero lockoutTime.
-                case AvailableFilters.ADUsers_ExpiredAccount: filter = "(&(&(&(objectCategory=person)(objectClass=user)(lockoutTime:1.2.840.113556.1.4.804:=4294967295))))"; break;
-                case AvailableFilters.ADUsers_UnLockedAccounts: filter = "(&(objectClass=user)(objectCategory=person)(!lockoutTime=*))"; break;
+                case AvailableFilters.Locked: filter = "(&(&(&(objectCategory=person)(objectClass=user)(lockoutTime:1.2.840.113556.1.4.804:=4294967295))))"; break;
+                case AvailableFilters.Unlocked: filter = "(&(objectClass=user)(objectCategory=person)(!lockoutTime=*))"; break;
                 // Bitwise AND against 65536, so only that single flag of userAccountControl is
                 // tested.
-                case AvailableFilters.ADUsers_PasswordNoExpires: filter = string.Format("(&(objectCategory=person)(objectClass=user)(userAccountControl:1.2.840.113556.1.4.803:={0}))", 65536); break;
-                case AvailableFilters.ADUsers_PasswordExpired: filter = string.Format("(&(objectCategory=person)(objectClass=user)(userAccountControl:1.2.840.113556.1.4.803:={0}))", 64); break;
+                case AvailableFilters.PasswordNeverExpireUsers: filter = string.Format("(&(objectCategory=person)(objectClass=user)(userAccountControl:1.2.840.113556.1.4.803:={0}))", 65536); break;
+                case AvailableFilters.PasswordCannotChangeUsers: filter = string.Format("(&(objectCategory=person)(objectClass=user)(userAccountControl:1.2.840.113556.1.4.803:={0}))", 64); break;
                 // Bitwise OR against one flag value, so this matches when that single bit is set.
-                case AvailableFilters.ADUsers_SmartCardOnly: filter = "(&(objectcategory=user)(userAccountControl:1.2.840.113556.1.4.804:=8388608))"; break;
-                case AvailableFilters.Objects_ExpiredAccounts: filter = "(&(objectClass=user)(objectCategory=person)(lockoutTime>=0))"; break;
+                case AvailableFilters.PasswordExpired: filter = "(&(objectcategory=user)(userAccountControl:1.2.840.113556.1.4.804:=8388608))"; break;
+                case AvailableFilters.LockedOut: filter = "(&(objectClass=user)(objectCategory=person)(lockoutTime>=0))"; break;
 
 
                 // The computer class derives from user, so for User an explicit NOT computer
                 // clause keeps computers out of the results.
-                case AvailableFilters.Objects_NotLoggedIn: filter = string.Format("(&(objectClass={0}){1}(lastlogon=0))", objType.ToString(), ObjectType.User == objType ? "(!(objectclass=computer))" : ""); break;
-                case AvailableFilters.Objects_NotChangePassWd: filter = string.Format("(&(objectCategory=person)(objectClass=user)(pwdlastset=0))"); break;
-                case AvailableFilters.Objects_WithoutManager:
+                case AvailableFilters.NeverLoggedOn: filter = string.Format("(&(objectClass={0}){1}(lastlogon=0))", objType.ToString(), ObjectType.User == objType ? "(!(objectclass=computer))" : ""); break;
+                case AvailableFilters.PasswordToChangeNextTime: filter = string.Format("(&(objectCategory=person)(objectClass=user)(pwdlastset=0))"); break;
+                case AvailableFilters.WithoutManager:
                     // Only users and groups are matched on "manager". Every other object type is
                     // matched on "managedby".
                     if (objType == ObjectType.User || objType == ObjectType.Group)
@@ -68,20 +68,20 @@ namespace SELNELIAUtil
                         filter = string.Format("(&(objectClass={0})(!(managedby=*)))", objType.ToString());
 
                     break;
-                case AvailableFilters.Objects_Null: filter = string.Format("(&(objectClass={0})(!(member=*)))", objType.ToString()); break;
-                case AvailableFilters.Objects_Deleted: filter = string.Format("(&(objectClass={0}){1}(isDeleted=TRUE))", objType.ToString(), ObjectType.User == objType ? "(!(objectclass=computer))" : ""); break;
+                case AvailableFilters.WithoutMember: filter = string.Format("(&(objectClass={0})(!(member=*)))", objType.ToString()); break;
+                case AvailableFilters.DeletedInDuration: filter = string.Format("(&(objectClass={0}){1}(isDeleted=TRUE))", objType.ToString(), ObjectType.User == objType ? "(!(objectclass=computer))" : ""); break;
 
                 //Group Type
-                case AvailableFilters.GroupType_All: filter = "(&(objectCategory=group)(objectClass=group)(|(grouptype=-2147483646)(grouptype=-2147483640)(grouptype=-2147483644)))"; break;
-                case AvailableFilters.GroupType_Global: filter = "(&(objectCategory=group)(objectClass=group)(grouptype=-2147483646))"; break;
-                case AvailableFilters.GroupType_DomainLocal: filter = "(&(objectCategory=group)(objectClass=group)(grouptype=-2147483644))"; break;
-                case AvailableFilters.GroupType_Universal: filter = "(&(objectCategory=group)(objectClass=group)(|(grouptype=-2147483644)(grouptype=4)))"; break;
-                case AvailableFilters.GroupType_Security: filter = "(&(objectCategory=group)(objectClass=group)(|(grouptype=2)(grouptype=4)(grouptype=8)))"; break;
-                case AvailableFilters.GroupType_Distribution: filter = "(&(objectCategory=group)(objectClass=group)(grouptype=2))"; break;
-                case AvailableFilters.GroupType_BuiltIn: filter = "(&(objectCategory=group)(objectClass=group)(grouptype=4))"; break;
-                case AvailableFilters.GroupType_Hidden: filter = "(&(objectCategory=group)(objectClass=group)(grouptype=8))"; break;
-                case AvailableFilters.GroupType_Builtin_DomainLocal: filter = "(&(objectCategory=group)(objectClass=group)(grouptype=-2147483640))"; break;
-                case AvailableFilters.GroupType_Builtin_Global: filter = "(&(objectCategory=group)(objectClass=group)(grouptype=-2147483643))"; break;
+                case AvailableFilters.SecurityGroups: filter = "(&(objectCategory=group)(objectClass=group)(|(grouptype=-2147483646)(grouptype=-2147483640)(grouptype=-2147483644)))"; break;
+                case AvailableFilters.GlobalSecurityGroups: filter = "(&(objectCategory=group)(objectClass=group)(grouptype=-2147483646))"; break;
+                case AvailableFilters.DomainLocalSecurityGroups: filter = "(&(objectCategory=group)(objectClass=group)(grouptype=-2147483644))"; break;
+                case AvailableFilters.DomainLocalGroups: filter = "(&(objectCategory=group)(objectClass=group)(|(grouptype=-2147483644)(grouptype=4)))"; break;
+                case AvailableFilters.DistributionGroups: filter = "(&(objectCategory=group)(objectClass=group)(|(grouptype=2)(grouptype=4)(grouptype=8)))"; break;
+                case AvailableFilters.GlobalDistributionGroups: filter = "(&(objectCategory=group)(objectClass=group)(grouptype=2))"; break;
+                case AvailableFilters.DomainLocalDistributionGroups: filter = "(&(objectCategory=group)(objectClass=group)(grouptype=4))"; break;
+                case AvailableFilters.UniversalDistributionGroups: filter = "(&(objectCategory=group)(objectClass=group)(grouptype=8))"; break;
+                case AvailableFilters.UniversalSecurityGroups: filter = "(&(objectCategory=group)(objectClass=group)(grouptype=-2147483640))"; break;
+                case AvailableFilters.BuiltinGroups: filter = "(&(objectCategory=group)(objectClass=group)(grouptype=-2147483643))"; break;
             }
 
             // Runs even when the filter is empty. ExecuteQuery builds the search root first and
@@ -229,7 +229,7 @@ namespace SELNELIAUtil
             if (!columnsForFilter.ContainsKey("name"))
                 columnsForFilter["name"] = "Object name";
 
-            if (objType == ObjectType.AllObjects)
+            if (objType == ObjectType.All)
             {
                 // The check looks for "objectcategory" but adds "objectclass". So objectclass is
                 // added whenever no objectcategory column is present, and an existing objectclass
@@ -295,7 +295,7 @@ namespace SELNELIAUtil
             {
                 // Deleted-object categories need tombstone results, or isDeleted objects are never
                 // returned.
-                searcher.Tombstone = filterType == AvailableFilters.Objects_Deleted || filterType == AvailableFilters.Objects_DeletedAccounts;
+                searcher.Tombstone = filterType == AvailableFilters.DeletedInDuration || filterType == AvailableFilters.DeletedFromContainerByDuration;
                 // A nonzero PageSize turns on paged searching, so results can exceed the server's
                 // size limit.
                 searcher.PageSize = 10000;
@@ -380,20 +380,20 @@ namespace SELNELIAUtil
 
             switch (filter)
             {
-                case AvailableFilters.DuartionFilters_PasswordSetUptoCurrentYear:
-                case AvailableFilters.DuartionFilters_PasswordSetUptoCurrentMonth:
+                case AvailableFilters.PasswordSetInLastXDays:
+                case AvailableFilters.PasswordNotSetInLastXDays:
                     ldapAttr = "pwdlastset"; break;
 
-                case AvailableFilters.DuartionFilters_LastLogonUptoCurrentYear:
-                case AvailableFilters.DuartionFilters_LastLogonUptoCurrentMonth:
+                case AvailableFilters.LoggedOnInLastXDays:
+                case AvailableFilters.NotLoggedOnInXDays:
                     ldapAttr = "lastlogon"; break;
-                case AvailableFilters.DuartionFilters_CreatedUptoCurrentYear:
-                case AvailableFilters.DuartionFilters_CreatedUptoCurrentMonth:
+                case AvailableFilters.CreatedInLastXDays:
+                case AvailableFilters.NotCreatedInLastXDays:
                     ldapAttr = "whencreated"; break;
-                case AvailableFilters.DuartionFilters_ModifiedUptoCurrentYear:
-                case AvailableFilters.DuartionFilters_ModifiedUptoCurrentMonth:
+                case AvailableFilters.ModifiedInLastXDays:
+                case AvailableFilters.NotModifiedInLastXDays:
                     ldapAttr = "whenchanged"; break;
-                case AvailableFilters.DuartionFilters_BadPasswordUptoCurrentYear:
+                case AvailableFilters.UsersByBadPasswordDuration:
                     ldapAttr = "badpasswordtime"; break;
             }
 

@@ -221,26 +221,26 @@ namespace SELNELIAUtil
             // All modes set in code are appended side by side with no operator of their own. They
             // only combine under an enclosing "&", either the outer one from
             // GetQueryStrForAttribute or one added by SearchFilterQueryStrSupportFunction. For
-            // example, BEGINS_WITH plus NOT_CONTAINS on cn gives "(cn={0}*)(!(cn=*{0}*))".
+            // example, StartsWith plus NotContains on cn gives "(cn={0}*)(!(cn=*{0}*))".
             foreach (string searchMode in optList)
             {
-                if (searchMode.Equals(CommonLib.SearchMode.BEGINS_WITH.ToString()))
+                if (searchMode.Equals(CommonLib.SearchMode.StartsWith.ToString()))
                 {
                     result += "(" + attr + "={0}*)";
                 }
-                else if (searchMode.Equals(CommonLib.SearchMode.CONTAINS.ToString()))
+                else if (searchMode.Equals(CommonLib.SearchMode.Contains.ToString()))
                 {
                     result += "(" + attr + "=*{0}*)";
                 }
-                else if (searchMode.Equals(CommonLib.SearchMode.ENDS_WITH.ToString()))
+                else if (searchMode.Equals(CommonLib.SearchMode.EndsWith.ToString()))
                 {
                     result += "(" + attr + "=*{0})";
                 }
-                else if (searchMode.Equals(CommonLib.SearchMode.EQUALS.ToString()))
+                else if (searchMode.Equals(CommonLib.SearchMode.Equals.ToString()))
                 {
                     result += "(" + attr + "={0})";
                 }
-                else if (searchMode.Equals(CommonLib.SearchMode.NOT_CONTAINS.ToString()))
+                else if (searchMode.Equals(CommonLib.SearchMode.NotContains.ToString()))
                 {
                     result += "(!(" + attr + "=*{0}*))";
                 }

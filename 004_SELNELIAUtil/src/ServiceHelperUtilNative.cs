@@ -425,13 +425,13 @@ namespace SELNELIAUtil
                 CommonLib.MachineConnection machineConn;
                 switch (feature)
                 {
-                    case AvailableFeatures.ServicesMgmt:
+                    case AvailableFeatures.Services:
                         machineConn = GetConnection(machineName, userName, managedScope, password, @"\root\CIMV2", isCurrentDomain, out message);
                         ServiceInfo info = new ServiceInfo(machineConn);
                         dataTable = info.GetAllServicesDetails(SELNELIAService.ServiceHelpUtil.GetListOfColumnsForFeature(feature), progress, update, ref stopped, out message);
                         break;
 
-                    case AvailableFeatures.ProcessMgmt:
+                    case AvailableFeatures.Processes:
                         machineConn = GetConnection(machineName, userName, managedScope, password, @"\root\CIMV2", isCurrentDomain, out message);
                         ProcessInfo proc = new ProcessInfo(machineConn);
                         if (progress != null)
@@ -441,13 +441,13 @@ namespace SELNELIAUtil
                         dataTable = proc.RunningProcesses(SELNELIAService.ServiceHelpUtil.GetListOfColumnsForFeature(feature), progress, update, ref stopped, out message);
                         break;
 
-                    case AvailableFeatures.DeviceMgmt:
+                    case AvailableFeatures.Devices:
                         machineConn = GetConnection(machineName, userName, managedScope, password, @"\root\CIMV2", isCurrentDomain, out message);
                         DeviceInfo info2 = new DeviceInfo(machineConn);
-                        dataTable = info2.GetDeviceProfiles(SELNELIAService.ServiceHelpUtil.GetListOfColumnsForFeature(AvailableFeatures.DeviceMgmt), progress, update, ref stopped, out message);
+                        dataTable = info2.GetDeviceProfiles(SELNELIAService.ServiceHelpUtil.GetListOfColumnsForFeature(AvailableFeatures.Devices), progress, update, ref stopped, out message);
                         break;
 
-                    case AvailableFeatures.SystemMgmt:
+                    case AvailableFeatures.SystemInfo:
                         machineConn = GetConnection(machineName, userName, managedScope, password, @"\root\CIMV2", isCurrentDomain, out message);
                         SystemInfo info3 = new SystemInfo(machineConn);
                         dataTable = info3.GetSystemDetails();
@@ -455,59 +455,59 @@ namespace SELNELIAUtil
 
                     // For software reports the domain name that is passed differs by case: the
                     // current domain's name, or the scope's DomainName for other domains.
-                    case AvailableFeatures.SoftwareMgmt:
+                    case AvailableFeatures.Programs:
                         {
                             if (isCurrentDomain)
                             {
                                 machineConn = GetConnection(machineName, userName, managedScope, password, @"\root\CIMV2", isCurrentDomain, out message);
                                 ProgramsInfo info4 = new ProgramsInfo(machineConn);
-                                dataTable = info4.GetInstalledProgramsList(SELNELIAService.ServiceHelpUtil.GetListOfColumnsForFeature(AvailableFeatures.SoftwareMgmt), machineName, userName, password, Domain.GetCurrentDomain().Name, progress, update, ref stopped, out message);
+                                dataTable = info4.GetInstalledProgramsList(SELNELIAService.ServiceHelpUtil.GetListOfColumnsForFeature(AvailableFeatures.Programs), machineName, userName, password, Domain.GetCurrentDomain().Name, progress, update, ref stopped, out message);
                                 break;
                             }
                             CommonLib.ScopeManagement scopeMgmnt = SELNELIAService.ServiceHelpUtil.GetScopeMgmt(managedScope);
                             machineConn = GetConnection(machineName, userName, managedScope, password, @"\root\CIMV2", isCurrentDomain, out message);
                             ProgramsInfo info5 = new ProgramsInfo(machineConn);
-                            dataTable = info5.GetInstalledProgramsList(SELNELIAService.ServiceHelpUtil.GetListOfColumnsForFeature(AvailableFeatures.SoftwareMgmt), machineName, userName, password, scopeMgmnt.DomainName, progress, update, ref stopped, out message);
+                            dataTable = info5.GetInstalledProgramsList(SELNELIAService.ServiceHelpUtil.GetListOfColumnsForFeature(AvailableFeatures.Programs), machineName, userName, password, scopeMgmnt.DomainName, progress, update, ref stopped, out message);
                             break;
                         }
-                    case AvailableFeatures.DiskSpaceMgmt:
+                    case AvailableFeatures.DiskSpace:
                         {
                             machineConn = GetConnection(machineName, userName, managedScope, password, @"\root\CIMV2", isCurrentDomain, out message);
                             SystemManagement.DiskspaceInfo diskInfo = new SystemManagement.DiskspaceInfo(machineConn);
-                            dataTable = diskInfo.GetDiskspaceDetails(SELNELIAService.ServiceHelpUtil.GetListOfColumnsForFeature(AvailableFeatures.DiskSpaceMgmt), progress, update, ref stopped, out message);
+                            dataTable = diskInfo.GetDiskspaceDetails(SELNELIAService.ServiceHelpUtil.GetListOfColumnsForFeature(AvailableFeatures.DiskSpace), progress, update, ref stopped, out message);
                             break;
                         }
-                    case AvailableFeatures.ShareFolderMgmt:
+                    case AvailableFeatures.Share:
                         {
                             machineConn = GetConnection(machineName, userName, managedScope, password, @"\root\CIMV2", isCurrentDomain, out message);
                             SystemManagement.ShareInfo shareInfo = new SystemManagement.ShareInfo(machineConn);
-                            dataTable = shareInfo.GetShareProfiles(SELNELIAService.ServiceHelpUtil.GetListOfColumnsForFeature(AvailableFeatures.ShareFolderMgmt), progress, update, ref stopped, out message);
+                            dataTable = shareInfo.GetShareProfiles(SELNELIAService.ServiceHelpUtil.GetListOfColumnsForFeature(AvailableFeatures.Share), progress, update, ref stopped, out message);
                             break;
                         }
-                    case AvailableFeatures.SessionMgmt:
+                    case AvailableFeatures.Sessions:
                         {
                             CommonLib.ScopeManagement scopeMgmnt = SELNELIAService.ServiceHelpUtil.GetScopeMgmt(managedScope);
                             machineConn = GetConnection(machineName, userName, managedScope, password, @"\root\CIMV2", isCurrentDomain, out message);
                             SystemManagement.SessionsInfo sessionInfo = new SystemManagement.SessionsInfo(machineConn);
-                            dataTable = sessionInfo.GetSessionDetails(SELNELIAService.ServiceHelpUtil.GetListOfColumnsForFeature(AvailableFeatures.SessionMgmt), machineName, progress, update, ref stopped, out message);
+                            dataTable = sessionInfo.GetSessionDetails(SELNELIAService.ServiceHelpUtil.GetListOfColumnsForFeature(AvailableFeatures.Sessions), machineName, progress, update, ref stopped, out message);
                             break;
                         }
-                    case AvailableFeatures.EnvironmentMgmt:
+                    case AvailableFeatures.Environment:
                         {
                             machineConn = GetConnection(machineName, userName, managedScope, password, @"\root\CIMV2", isCurrentDomain, out message);
                             SystemManagement.EnvironmentInfo envInfo = new SystemManagement.EnvironmentInfo(machineConn);
-                            dataTable = envInfo.GetAllEnvironmentVariableDetails(SELNELIAService.ServiceHelpUtil.GetListOfColumnsForFeature(AvailableFeatures.EnvironmentMgmt), progress, update, ref stopped, out message);
+                            dataTable = envInfo.GetAllEnvironmentVariableDetails(SELNELIAService.ServiceHelpUtil.GetListOfColumnsForFeature(AvailableFeatures.Environment), progress, update, ref stopped, out message);
                             break;
                         }
                     // User rights are read from the RSOP namespace rather than CIMV2.
-                    case AvailableFeatures.UserRightsMgmt:
+                    case AvailableFeatures.UserRights:
                         if (!isCurrentDomain)
                         {
                             CommonLib.ScopeManagement scopeMgmnt = SELNELIAService.ServiceHelpUtil.GetScopeMgmt(managedScope);
                             // For another domain the read runs inside an impersonation of the
                             // given user. Disposing it at the end of the using block ends the
                             // impersonation after the table is built.
-                            using (ImpersonateUtil.ImpersonateUserRights impersonate = new ImpersonateUtil.ImpersonateUserRights(userName, scopeMgmnt.DomainName, password))
+                            using (GeneralLib.ImpersonateUtil.ImpersonateUserRights impersonate = new GeneralLib.ImpersonateUtil.ImpersonateUserRights(userName, scopeMgmnt.DomainName, password))
                             {
                                 machineConn = GetConnection(machineName, userName, managedScope, password, @"\root\RSOP\Computer", isCurrentDomain, out message);
 

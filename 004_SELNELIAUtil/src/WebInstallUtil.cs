@@ -134,7 +134,7 @@ namespace SELNELIAUtil {
 
             // check app pool
             IISUtil.CheckAppPool(installPars.AppPoolName, 
-                IISAppPoolVersion.Clr40_Integrated, installPars.IISVersion);
+                IISAppPoolVersion.V4, installPars.IISVersion);
             Thread.Sleep(1000);
 
             // set access rule for network service

@@ -347,7 +347,8 @@ namespace CommonLib
         User = 2,
         Contact = 4,
         Group = 8,
-        Unknown = 9
+        Unknown = 9,
+        All = Computer | User | Contact | Group
     }
 
     #endregion
