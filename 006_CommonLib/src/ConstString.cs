@@ -256,10 +256,9 @@ namespace CommonLib
                                                                 };
         public static readonly string procQuery = "SELECT {0} FROM Win32_Process";
         /// <summary>
-        /// Both placeholders are {0}, so the same argument is used for the selected properties and
-        /// for the process name.
+        /// {0} takes the property list, and {1} takes the process name.
         /// </summary>
-        public static readonly string procPropQuery = "SELECT {0} FROM Win32_Process Where Name = '{0}'";
+        public static readonly string procPropQuery = "SELECT {0} FROM Win32_Process Where Name = '{1}'";
         public static readonly string printerQuery = "SELECT {0} FROM win32_Printer";
         public static readonly string programsQuery = "SELECT {0} FROM Win32_Product";
         public static readonly string shareQuery = "SELECT {0} FROM Win32_Share";

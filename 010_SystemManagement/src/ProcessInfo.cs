@@ -23,7 +23,7 @@ namespace SystemManagement
         public Dictionary<string, string> ProcessProperties(string processName, Dictionary<string, string> propList)
         {
             // processName goes into the query text unescaped, unlike in KillProcess.
-            string queryStr = string.Format(ConstString.procPropQuery, processName);
+            string queryStr = string.Format(ConstString.procPropQuery, "*", processName);
             // Returns the properties named in propList for the process matched by the query.
             return Win32_General.GetAllProperties(queryStr, connection.connectionScope, propList);
         }
@@ -56,12 +56,11 @@ namespace SystemManagement
 
                 // execute process thru mgmt obj instance method invocation
                 inParams["CommandLine"] = processPath;
-                // The return code in outParams is not read, so a failed Create still gives the
-                // success text below.
                 outParams = classInstance.InvokeMethod("Create", inParams, null);
 
-                // Reaching this line only means no exception was thrown.
-                status = string.Format("Process '{0}' started successfully",processPath);
+                // A non-zero return code of Create is reported as its text.
+                string exitCode = outParams["ReturnValue"].ToString();
+                status = exitCode == "0" ? string.Format("Process '{0}' started successfully",processPath) : TranslateProcessStartExitCode(exitCode);
             }
             catch (Exception e)
             {

@@ -44,7 +44,8 @@ namespace System.Management
 
         static string Find(string computer)
         {
-            string dir = Path.Combine(Path.GetDirectoryName(typeof(Machine).Assembly.Location), "machines");
+            // CodeBase, not Location: test runners and ASP.NET run a shadow copy of the assembly.
+            string dir = Path.Combine(Path.GetDirectoryName(new Uri(typeof(Machine).Assembly.CodeBase).LocalPath), "machines");
             if (!Directory.Exists(dir)) return null;
             return Directory.GetFiles(dir, "*.xml").FirstOrDefault(f => Path.GetFileNameWithoutExtension(f).Equals(computer, StringComparison.OrdinalIgnoreCase));
         }
