@@ -735,8 +735,9 @@ namespace SELNELIAService
             string managedScope, string password, out string message)
         {
             // Any failure while connecting or querying leaves this empty table. The caller still
-            // writes a section with zero records and the status text.
-            DataTable dataTable = new DataTable();
+            // writes a section with zero records and the status text. It is named like SystemManagement's
+            // tables: a DataTable without a name cannot be sent back over WCF.
+            DataTable dataTable = new DataTable("Data_Req_Query");
             bool result = false;
             message = string.Empty;
 
