@@ -11,7 +11,7 @@ namespace CommonLib
     /// </summary>
     public class NWMSchedule : ScheduleTarget
     {
-        public List<NWMScheduleInfo> Info;
+        public List<NWMScheduleInfo> Info = new List<NWMScheduleInfo>();
         public string GetXmlStringFromInstance()
         {
             XElement xe = new XElement("target");
