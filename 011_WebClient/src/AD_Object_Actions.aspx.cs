@@ -65,7 +65,7 @@ namespace WebClient
                 // so the page always opens on some action. The match ignores case, so
                 // "movegroup"-style spellings of a name resolve as well.
                 if (!System.Enum.TryParse<ADAction>(strAction, true, out actionType))
-                    actionType = ADAction.JoinGroup;
+                    actionType = ADAction.Join;
 
                 // FindByValue returns null when the dropdown has no item whose value equals the
                 // enum name, so every ADAction that can reach here needs a matching item or this
@@ -112,29 +112,29 @@ namespace WebClient
             rowJoin.Visible = false;
             rowMove.Visible = false;
 
-            if(actionType == ADAction.EnableAccount)                            //For enable account
+            if(actionType == ADAction.Enable)                            //For enable account
             {
                 btnAction.Text = "Enable account(s)";
                 lblTitle.Text = "Enable Account(s)";
             }
-            else if (actionType == ADAction.DisableAccount)                     //For disable account
+            else if (actionType == ADAction.Disable)                     //For disable account
             {
                 btnAction.Text = "Disable account(s)";
                 lblTitle.Text = "Disable Account(s)";
             }
-            else if (actionType == ADAction.MoveObject)                         //For move account
+            else if (actionType == ADAction.Move)                         //For move account
             {
                 rowMove.Visible = true;
                 lblTitle.Text = "Move Account(s)";
                 btnAction.Text = "Move account(s)";
             }
-            else if (actionType == ADAction.JoinGroup)                          //For join group
+            else if (actionType == ADAction.Join)                          //For join group
             {
                 rowJoin.Visible = true;
                 lblTitle.Text = "Join Group";
                 btnAction.Text = "Add to group";
             }
-            else if (actionType == ADAction.UnjoinGroup)                        //For unjoin group
+            else if (actionType == ADAction.Unjoin)                        //For unjoin group
             {
                 rowJoin.Visible = true;
                 lblTitle.Text = "Unjoin Group";
@@ -198,20 +198,20 @@ namespace WebClient
             // operator may have switched actions after the page first loaded. The same JoinGroup
             // fallback applies as on first load.
             if(!System.Enum.TryParse<ADAction>(ddlActions.SelectedValue, true, out selectedAction))
-                selectedAction = ADAction.JoinGroup;
+                selectedAction = ADAction.Join;
             actionValue = String.Empty;
 
             //Get the value needed by the action
             switch(selectedAction)
             {
-                case ADAction.JoinGroup:
-                case ADAction.UnjoinGroup:
+                case ADAction.Join:
+                case ADAction.Unjoin:
                     actionValue = tbGroup.Text;
                     // Enable and disable need no extra value, so for them actionValue stays empty
                     // and selectedObjErr stays empty, letting the run go ahead.
                     selectedObjErr = string.IsNullOrEmpty(actionValue) ? "Please select the group." : string.Empty;
                     break;
-                case ADAction.MoveObject:
+                case ADAction.Move:
                     actionValue = tbScopeDest.Text;
                     selectedObjErr = string.IsNullOrEmpty(actionValue) ? "Please select the destination scope to move." : string.Empty;
                     break;
@@ -340,7 +340,7 @@ namespace WebClient
             CommonLib.ADAction selectedAction;
             if(!System.Enum.TryParse<ADAction>(ddlActions.SelectedValue, true, out selectedAction))
             {
-                selectedAction = ADAction.JoinGroup;
+                selectedAction = ADAction.Join;
             }
 
             //Initialize the selected action

@@ -16,12 +16,12 @@ namespace WebClient
         {
             // Object types are set on every request, postbacks included, so each settings control
             // knows which kind of account it serves.
-            userSettings.AccType = ObjectType.USER;
-            groupSettings.AccType = ObjectType.GROUP;
-            computerSettings.AccType = ObjectType.COMPUTER;
+            userSettings.AccType = ObjectType.User;
+            groupSettings.AccType = ObjectType.Group;
+            computerSettings.AccType = ObjectType.Computer;
             if (!Page.IsPostBack)
             {
-                Master.SelectedPage = AdminFeatures.AD_Search_Settings;
+                Master.SelectedPage = AdminFeatures.SearchSettings;
                 Initialize();
             }
             // The result label is hidden on every load and shown again only after a save.
@@ -37,18 +37,18 @@ namespace WebClient
             // Reads the stored XML through the service client kept in session; settings must
             // contain entries for user, computer and group.
             SearchSetting settings = SearchSetting.GetInstanceFromXmlString(client.AdMgrInterface.LoadSettings("SearchSettings.xml"));
-            userSettings.LoadData(settings.searchPars[ObjectType.USER]);
-            computerSettings.LoadData(settings.searchPars[ObjectType.COMPUTER]);
-            groupSettings.LoadData(settings.searchPars[ObjectType.GROUP]);
+            userSettings.LoadData(settings.searchPars[ObjectType.User]);
+            computerSettings.LoadData(settings.searchPars[ObjectType.Computer]);
+            groupSettings.LoadData(settings.searchPars[ObjectType.Group]);
         }
         protected void btnSave_Click(object sender, EventArgs e)
         {
             // Saving builds a fresh settings object from the three controls alone and overwrites
             // the whole file.
             SearchSetting settings = new SearchSetting();
-            settings.searchPars[ObjectType.USER] = userSettings.GetData();
-            settings.searchPars[ObjectType.GROUP] = groupSettings.GetData();
-            settings.searchPars[ObjectType.COMPUTER] = computerSettings.GetData();
+            settings.searchPars[ObjectType.User] = userSettings.GetData();
+            settings.searchPars[ObjectType.Group] = groupSettings.GetData();
+            settings.searchPars[ObjectType.Computer] = computerSettings.GetData();
 
             string xmlString = SearchSetting.GetXmlStringFromInstance(settings);
             ServiceClient client = (ServiceClient)Session["wcfclient"];

@@ -63,9 +63,9 @@ namespace WebClient
 				foreach (KeyValuePair<ScheduleFeature, int> pair in fmi.ManagedFeatures)
 				{
 				    ScheduleFeature keys = pair.Key; // get the key element 
-                    if (keys == ScheduleFeature.Features)
+                    if (keys == ScheduleFeature.ComputerMgmt)
                         features = features + ", " + string.Join(", ", ConstString.GetFeaturesFromCode(pair.Value).ToArray());
-                    if (keys == ScheduleFeature.AdminFeatures)
+                    if (keys == ScheduleFeature.AdminMgmt)
                         adminfeatures = adminfeatures + ", " + string.Join(", ", ConstString.GetAdminFeaturesFromCode(pair.Value).ToArray());
 				}
 
@@ -189,8 +189,8 @@ namespace WebClient
 			{
 				FeatureManagementInfo fmi = new FeatureManagementInfo();
 				fmi.UserGUID = dr["AdminGuid"].ToString();
-				fmi.ManagedFeatures[ScheduleFeature.Features] = ConstString.GetFeaturesCodeFromFeatures(dr["Features"].ToString().Split(',').ToList()); ;
-                fmi.ManagedFeatures[ScheduleFeature.AdminFeatures] = ConstString.GetAdminFeaturesCodeFromAdminFeatures(dr["AdminFeatures"].ToString().Split(',').ToList()); ;
+				fmi.ManagedFeatures[ScheduleFeature.ComputerMgmt] = ConstString.GetFeaturesCodeFromFeatures(dr["Features"].ToString().Split(',').ToList()); ;
+                fmi.ManagedFeatures[ScheduleFeature.AdminMgmt] = ConstString.GetAdminFeaturesCodeFromAdminFeatures(dr["AdminFeatures"].ToString().Split(',').ToList()); ;
 				featureMgmt.featuresmanagementlist.Add(fmi);
 			}
 
@@ -219,7 +219,7 @@ namespace WebClient
 
         protected void btnPickAdmin_Click(object sender, EventArgs e)
         {
-            ucObjSelector.Show(false, ObjectType.ObjUser, Request.QueryString["scope"].ToString());
+            ucObjSelector.Show(false, ObjectType.User, Request.QueryString["scope"].ToString());
         }
 
         protected void ucObjSelector_Uc_Click(object sender, EventArgs e)

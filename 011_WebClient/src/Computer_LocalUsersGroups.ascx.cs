@@ -43,7 +43,7 @@ namespace WebClient
 
             // Missing user name or password become empty strings, but "root" and "wcfclient" must
             // already be in session or this throws.
-            gvProcs.DataSource = wcf.AdMgrInterface.GetNetworkMgtData(AvailableFeatures.Computers_LocalUsersAndGroups, computerName, (Session["connectuser"] ?? string.Empty).ToString(), Session["root"].ToString(), (Session["connectpwd"] ?? string.Empty).ToString(), out errorMessage);
+            gvProcs.DataSource = wcf.AdMgrInterface.GetNetworkMgtData(AvailableFeatures.UserRights, computerName, (Session["connectuser"] ?? string.Empty).ToString(), Session["root"].ToString(), (Session["connectpwd"] ?? string.Empty).ToString(), out errorMessage);
 
             gvProcs.DataBind();
 
@@ -96,7 +96,7 @@ namespace WebClient
             IADManager.ServiceClient wcf = (IADManager.ServiceClient)Session["wcfclient"];
 
             Computer_Properties page = Page as Computer_Properties;
-            page.ShowAddRemoveColumnsDialog(AvailableFeatures.Computers_LocalUsersAndGroups);
+            page.ShowAddRemoveColumnsDialog(AvailableFeatures.UserRights);
         }
 
         public override void ObjectSelected(List<string> selectedGuids)

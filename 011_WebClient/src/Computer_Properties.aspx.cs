@@ -4,8 +4,6 @@ using System.Web.Security;
 using AjaxControlToolkit;
 using CommonLib;
 using GeneralLib;
-using IADMgr;
-using SystemManagement;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
@@ -70,30 +68,30 @@ namespace WebClient
             AvailableFeatures feature = (AvailableFeatures) Enum.Parse(typeof (AvailableFeatures), Request.QueryString["feature"],true);
             switch (feature)
             {
-                case AvailableFeatures.ObjectProperties:
+                case AvailableFeatures.Properties:
                     tabIndex = 0;
                     break;
-                case AvailableFeatures.ObjectComputers:
+                case AvailableFeatures.Services:
                     tabIndex = 1;
                     break;
-                case AvailableFeatures.ObjectUsers:
+                case AvailableFeatures.Processes:
                     tabIndex = 2;
                     break;
-                case AvailableFeatures.ObjectGroups:
+                case AvailableFeatures.Programs:
                     tabIndex = 3;
                     break;
-                case AvailableFeatures.ObjectContacts:
+                case AvailableFeatures.Devices:
                     tabIndex = 4;
                     break;
-                case AvailableFeatures.ViewGPResultantSetOfPolicy:
+                case AvailableFeatures.UserRights:
                     tabIndex = 5;
                     break;
-                // Every membership-style feature shares the memberships tab at position 6.
-                case AvailableFeatures.ObjectMembers:
-                case AvailableFeatures.ViewGroupMembership:
-                case AvailableFeatures.ViewADMemberships:
-                case AvailableFeatures.ViewDistributionListMembership:
-                case AvailableFeatures.ViewDistributionListMemberOf:
+                // The system information features share the system information tab at position 6.
+                case AvailableFeatures.SystemInfo:
+                case AvailableFeatures.DiskSpace:
+                case AvailableFeatures.Share:
+                case AvailableFeatures.Sessions:
+                case AvailableFeatures.Environment:
                     tabIndex = 6;
                     break;
             }
@@ -127,14 +125,14 @@ namespace WebClient
                 return;
             foreach (KeyValuePair<ScheduleFeature, int> feature in features)
             {
-                if (feature.Key == ScheduleFeature.UnlimitedObjects)
+                if (feature.Key == ScheduleFeature.ComputerMgmt)
                 {
                     foreach (TabPanel tabPanel in tcComProp.Tabs)
                     {
                         tabPanel.Visible = false;
                     }
-                    // Once the UnlimitedObjects entry is found, every tab is hidden except
-                    // memberships, which is always shown, and the feature code then turns the
+                    // Once the ComputerMgmt entry is found, every tab is hidden except
+                    // system information, which is always shown, and the feature code then turns the
                     // other tabs back on one by one.
                     tcComProp.Tabs[6].Visible = true;
 
@@ -144,22 +142,22 @@ namespace WebClient
                     {
                         switch ((AvailableFeatures)Enum.Parse(typeof(AvailableFeatures),str,true))
                         {
-                            case AvailableFeatures.ObjectProperties:
+                            case AvailableFeatures.Properties:
                                 tcComProp.Tabs[0].Visible = true;
                                 continue;
-                            case AvailableFeatures.ObjectComputers:
+                            case AvailableFeatures.Services:
                                 tcComProp.Tabs[1].Visible = true;
                                 continue;
-                            case AvailableFeatures.ObjectUsers:
+                            case AvailableFeatures.Processes:
                                 tcComProp.Tabs[2].Visible = true;
                                 continue;
-                            case AvailableFeatures.ObjectGroups:
+                            case AvailableFeatures.Programs:
                                 tcComProp.Tabs[3].Visible = true;
                                 continue;
-                            case AvailableFeatures.ObjectContacts:
+                            case AvailableFeatures.Devices:
                                 tcComProp.Tabs[4].Visible = true;
                                 continue;
-                            case AvailableFeatures.ViewGPResultantSetOfPolicy:
+                            case AvailableFeatures.UserRights:
                                 tcComProp.Tabs[5].Visible = true;
                                 continue;
                         }

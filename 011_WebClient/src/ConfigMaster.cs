@@ -8,8 +8,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
 using CommonLib;
-using CommonLib.Security;
-using Gen = GeneralLib.GenFunc;
 
 namespace WebClient
 {
@@ -40,7 +38,7 @@ namespace WebClient
             {
                 foreach (KeyValuePair<ScheduleFeature, int> item in features)
                 {
-                    if (item.Key == ScheduleFeature.AdvancedConfig)
+                    if (item.Key == ScheduleFeature.AdminMgmt)
                     {
                         // First hides every menu item named after an AdminFeatures value, then
                         // shows only those the licensed code allows. Each returned name must match

@@ -37,7 +37,7 @@ namespace WebClient
             // own choice.
             if (Page.IsPostBack) return;
 
-            Master.SelectedPage = AdminFeatures.Theme;
+            Master.SelectedPage = AdminFeatures.DisplaySettings;
 
             client = (ServiceClient)Session["wcfclient"];
             // Throws if the session has no "theme" entry, even on the path that reads the theme

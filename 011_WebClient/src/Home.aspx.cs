@@ -1,4 +1,3 @@
-using WebClient.Controls;
 using System;
 using System.Collections.Generic;
 using System.Web;
@@ -72,7 +71,7 @@ namespace WebClient
             {
                 switch (key)
                 {
-                    case ScheduleFeature.Reports:
+                    case ScheduleFeature.ComputerMgmt:
                         Control reportDiv = divFeatures.FindControl(key.ToString());
                         // Hide every tile first, then show only the ones the licence code grants.
                         foreach (AvailableFeatures f in Enum.GetValues(typeof(AvailableFeatures)))
@@ -86,7 +85,7 @@ namespace WebClient
                             reportDiv.FindControl(x1).Visible = true;
                         }
                         break;
-                    case ScheduleFeature.Admin:
+                    case ScheduleFeature.AdminMgmt:
                         Control adminDiv = divAdminFeatures.FindControl(key.ToString());
                         Control c1;
                         foreach (AdminFeatures f in Enum.GetValues(typeof(AdminFeatures)))

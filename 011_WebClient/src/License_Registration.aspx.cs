@@ -66,7 +66,7 @@ namespace WebClient
                     string licStr = null;
                     // The service fills licStr with its report whether or not registration
                     // succeeds, and the grid is reloaded only on success.
-                    if (eclient.AdMgrInterface.RegisterLicense(xlic.ToString(), ref licStr))
+                    if (eclient.AdMgrInterface.RegisterLicense(xlic.ToString(), out licStr))
                         {
                         lblResult.CssClass = "result-true";
                         LoadLicenses();

@@ -7,6 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using IADManager;
 using GeneralLib;
+using SchedulerUtil = GeneralLib.SchedulerUtil;
 using CommonLib;
 
 namespace WebClient
@@ -72,18 +73,13 @@ namespace WebClient
                 var curSche = SchedulerUtil.ASNScheduler.GetSchedulerFromString(item);
                 var category = ScheduleTarget.GetScheCategory(curSche.TargetStr);
                 NWMSchedule ss = null;
-                // Only Report schedules set mails and scope; Move, Rename, Create and Group keep
-                // the empty scope and are filtered out unless "root" is empty.
+                // Only computer management (report) schedules set mails and scope; the other
+                // categories keep the empty scope and are filtered out unless "root" is empty.
                 string mails = string.Empty, scope = string.Empty;
 
                 switch (category)
                 {
-                    case ScheduleFeature.Move:
-                    case ScheduleFeature.Rename:
-                    case ScheduleFeature.Create:
-                    case ScheduleFeature.Group:
-                        break;
-                    case ScheduleFeature.Report:
+                    case ScheduleFeature.ComputerMgmt:
                         ss = NWMSchedule.GetInstanceFromXmlStr(curSche.TargetStr);
                         // Recipients are joined with ", ", so three addresses give "a, b, c".
                         mails = string.Join(", ", ss.TargetMailIds.ToArray());
@@ -162,7 +158,7 @@ namespace WebClient
                     var monthly = sche.ScheInstance as SchedulerUtil.MonthlySchedule;
                     // This case has no null check, so a non-monthly instance throws here instead
                     // of giving an empty string.
-                    if (monthly.ScheType == SchedulerUtil.MonthlyScheduleType.DaysOfMonth)
+                    if (monthly.ScheType == SchedulerUtil.MonthlyScheduleType.ByNumber)
                     {
                         retval = string.Format("On day {0} of {1} at {2}:{3}", string.Join(", ", monthly.MonthDates.ToArray()), string.Join(", ", ConstString.GetMonthsFromCode(monthly.MothsCode)), monthly.RunHour, monthly.RunMinute);
                     }
@@ -171,7 +167,7 @@ namespace WebClient
                         retval = string.Format("Every {0} {1} of {2} at {3}:{4}", string.Join(", ", ConstString.GetWeeksFromCode(monthly.MonthWeeks)), string.Join(", ", ConstString.GetDaysFromCode(monthly.WeekDaysCode).ToArray()), string.Join(", ", ConstString.GetMonthsFromCode(monthly.MothsCode)), monthly.RunHour, monthly.RunMinute);
                     }
                     break;
-                case SchedulerUtil.ScheduleType.One:
+                case SchedulerUtil.ScheduleType.Once:
                     var once = sche.ScheInstance as SchedulerUtil.OnceSchedule;
                     if (once == null)
                     {

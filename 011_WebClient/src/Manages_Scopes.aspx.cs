@@ -27,7 +27,7 @@ namespace WebClient
             // grid is rebuilt after the dialog posts back, not only on the first load.
             if (!Page.IsPostBack || string.Equals("ModalDialogPostBack", Request.Params[postEventArgumentID]))
             {
-                Master.SelectedPage = AdminFeatures.Scopes;
+                Master.SelectedPage = AdminFeatures.ManageScopes;
                 LoadScopes();
             }
         }
@@ -62,13 +62,13 @@ namespace WebClient
                     {
                         // Administration entries fill the Admin Features column and All entries
                         // fill the Features column. Entries with any other key are not shown.
-                        if (kv.Key == ScheduleFeature.Administration)
+                        if (kv.Key == ScheduleFeature.AdminMgmt)
                         {
                             adFeatures += string.Join(", ", ConstString.GetAdminFeaturesFromCode(kv.Value).ToArray());
                             continue;
                         }
 
-                        if (kv.Key == ScheduleFeature.All)
+                        if (kv.Key == ScheduleFeature.ComputerMgmt)
                         {
                             normalFeatures += string.Join(", ", ConstString.GetFeaturesFromCode(kv.Value).ToArray());
                         }

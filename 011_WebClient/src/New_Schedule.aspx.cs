@@ -326,7 +326,7 @@ namespace WebClient
             this.tbName.Text = schedule.ScheduleName;
 
             ScheduleFeature feature = ScheduleTarget.GetScheCategory(schedule.TargetStr);
-            if (feature == ScheduleFeature.NWM)
+            if (feature == ScheduleFeature.ComputerMgmt)
             {
                 NWMSchedule target;
 
@@ -395,14 +395,13 @@ namespace WebClient
                         this.cblMonths.Items.FindByValue(month).Selected = true;
                     }
 
-                    // The MonthDays branch fills the week-of-month and weekday controls and checks
-                    // rbDays, while the other branch fills the month dates. This pairing is the
-                    // reverse of what GetTrigger reads when rbDays is checked, so editing and
-                    // saving again depends on how these two match.
-                    if (monthly.ScheType == MonthlyScheduleType.MonthDays)
+                    // The ByDay branch fills the week-of-month and weekday controls and checks
+                    // rbWeekDays, the other branch fills the month dates and checks rbDays, as
+                    // GetTrigger reads them.
+                    if (monthly.ScheType == MonthlyScheduleType.ByDay)
                     {
-                        this.rbDays.Checked = true;
-                        this.rbWeekDays.Checked = false;
+                        this.rbDays.Checked = false;
+                        this.rbWeekDays.Checked = true;
 
                         List<string> monthWeeks = ConstString.GetWeeksFromCode(monthly.MonthWeeks);
                         this.tbMonthWeeks.Text = string.Join(", ", monthWeeks.ToArray());
@@ -422,8 +421,8 @@ namespace WebClient
                     }
                     else
                     {
-                        this.rbDays.Checked = false;
-                        this.rbWeekDays.Checked = true;
+                        this.rbDays.Checked = true;
+                        this.rbWeekDays.Checked = false;
 
                         foreach (int day in monthly.MonthDates)
                         {

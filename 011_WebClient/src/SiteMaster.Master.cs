@@ -42,7 +42,7 @@ namespace WebClient
                     {
                     ScheduleFeature feature = item.Key;
 
-                    if (feature == ScheduleFeature.Endpoint)
+                    if (feature == ScheduleFeature.AdminMgmt)
                         {
                         // All admin entries are hidden first, so only the codes allowed for
                         // Endpoint end up visible.

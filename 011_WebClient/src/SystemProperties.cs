@@ -150,7 +150,7 @@ namespace WebClient
                     break;
                 case FileType.Html:
                     currentPage.Response.ContentType = "text/html";
-                    HTMLUtil.CreateHTMLFile(path, "Export", HtmlTheme.Colourfull, tbl);
+                    HTMLUtil.CreateHTMLFile(path, "Export", HtmlTheme.Blue, tbl);
                     break;
                 case FileType.PDF:
                     currentPage.Response.ContentType = "application/pdf";

@@ -1,6 +1,5 @@
 using CommonLib;
 using IADManager;
-using SystemManagement;
 using System;
 using System.Data.OleDb;
 using System.Web.UI.WebControls;

@@ -9,7 +9,7 @@ using System.Web.UI.WebControls;
 
 namespace WebClient
 {
-    public partial class UcComputer_Common_Properties : CommonLib.SystemProperties
+    public partial class UcComputer_Common_Properties : SystemProperties
     {
         protected void Page_Load(object sender, EventArgs e)
         {

@@ -20,7 +20,7 @@ namespace WebClient
             IADManager.ServiceClient wcfClient = (IADManager.ServiceClient)Session["wcfclient"];
             string extraRetInfo = string.Empty;
             
-            gvPgms.DataSource = wcfClient.AdMgrInterface.GetNetworkMgtData(CommonLib.AvailableFeatures.InstalledPrograms, computerName, ((string)Session["connectuser"] ?? string.Empty).ToString(), Session["root"].ToString(), ((string)Session["connectpwd"] ?? string.Empty).ToString(), ref extraRetInfo);
+            gvPgms.DataSource = wcfClient.AdMgrInterface.GetNetworkMgtData(CommonLib.AvailableFeatures.Programs, computerName, ((string)Session["connectuser"] ?? string.Empty).ToString(), Session["root"].ToString(), ((string)Session["connectpwd"] ?? string.Empty).ToString(), out extraRetInfo);
             gvPgms.DataBind();
             lblResult.Visible = true;
             // Service-supplied extra info replaces the record count message.
@@ -60,7 +60,7 @@ namespace WebClient
         protected void ucActions_ShowHideColumns(string arg)
         {
             IADManager.ServiceClient wcfClient = (IADManager.ServiceClient)Session["wcfclient"];
-            ((Computer_Properties)this.Page).ShowAddRemoveColumnsDialog(CommonLib.AvailableFeatures.InstalledPrograms);
+            ((Computer_Properties)this.Page).ShowAddRemoveColumnsDialog(CommonLib.AvailableFeatures.Programs);
         }
 
         protected void ucActions_Refresh(string arg)

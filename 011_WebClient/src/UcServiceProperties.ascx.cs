@@ -5,7 +5,7 @@ using System.Web.SessionState;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using IADManager;
-using SystemManagement;
+using GeneralLib.Install;
 
 namespace WebClient
 {
@@ -102,21 +102,21 @@ namespace WebClient
         {
             ServiceClient proxy = (ServiceClient)Session["wcfclient"];
             string result = string.Empty;
-            proxy.AdMgrInterface.StartService(Request.QueryString["name"], (Session["connectuser"] ?? string.Empty).ToString(), Session["root"].ToString(), (Session["connectpwd"] ?? string.Empty).ToString(), lblName.Text, ref result);
+            proxy.AdMgrInterface.StartService(Request.QueryString["name"], (Session["connectuser"] ?? string.Empty).ToString(), Session["root"].ToString(), (Session["connectpwd"] ?? string.Empty).ToString(), lblName.Text, out result);
         }
 
         protected void btnStop_Click(object sender, EventArgs e)
         {
             ServiceClient proxy = (ServiceClient)Session["wcfclient"];
             string result = string.Empty;
-            proxy.AdMgrInterface.StopService(Request.QueryString["name"], (Session["connectuser"] ?? string.Empty).ToString(), Session["root"].ToString(), (Session["connectpwd"] ?? string.Empty).ToString(), lblName.Text, ref result);
+            proxy.AdMgrInterface.StopService(Request.QueryString["name"], (Session["connectuser"] ?? string.Empty).ToString(), Session["root"].ToString(), (Session["connectpwd"] ?? string.Empty).ToString(), lblName.Text, out result);
         }
 
         protected void btnPause_Click(object sender, EventArgs e)
         {
             ServiceClient proxy = (ServiceClient)Session["wcfclient"];
             string result = string.Empty;
-            proxy.AdMgrInterface.PauseService(Request.QueryString["name"], (Session["connectuser"] ?? string.Empty).ToString(), Session["root"].ToString(), (Session["connectpwd"] ?? string.Empty).ToString(), lblName.Text, ref result);
+            proxy.AdMgrInterface.PauseService(Request.QueryString["name"], (Session["connectuser"] ?? string.Empty).ToString(), Session["root"].ToString(), (Session["connectpwd"] ?? string.Empty).ToString(), lblName.Text, out result);
         }
 
         protected void btnOK_Click(object sender, EventArgs e)
@@ -140,18 +140,18 @@ namespace WebClient
             {
                 if (rbSystem.Checked)
                 {
-                    lblResult.Text = proxy.AdMgrInterface.ChangeServiceCredentials(Request.QueryString["name"], (Session["connectuser"] ?? string.Empty).ToString(), Session["root"].ToString(), (Session["connectpwd"] ?? string.Empty).ToString(), lblName.Text, "localsystem", "", ref result);
+                    lblResult.Text = proxy.AdMgrInterface.ChangeServiceCredentials(Request.QueryString["name"], (Session["connectuser"] ?? string.Empty).ToString(), Session["root"].ToString(), (Session["connectpwd"] ?? string.Empty).ToString(), lblName.Text, "localsystem", "", out result);
                 }
                 else
                 {
-                    lblResult.Text = proxy.AdMgrInterface.ChangeServiceCredentials(Request.QueryString["name"], (Session["connectuser"] ?? string.Empty).ToString(), Session["root"].ToString(), (Session["connectpwd"] ?? string.Empty).ToString(), lblName.Text, tbServiceAcc.Text, tbPwd.Text, ref result);
+                    lblResult.Text = proxy.AdMgrInterface.ChangeServiceCredentials(Request.QueryString["name"], (Session["connectuser"] ?? string.Empty).ToString(), Session["root"].ToString(), (Session["connectpwd"] ?? string.Empty).ToString(), lblName.Text, tbServiceAcc.Text, tbPwd.Text, out result);
                 }
             }
 
             if (cbEditStartType.Checked)
             {
                 lblResult.Text = lblResult.Text + (string.IsNullOrEmpty(lblResult.Text) ? string.Empty : "<br />");
-                lblResult.Text = lblResult.Text + proxy.AdMgrInterface.ChangeStartMode(Request.QueryString["name"], (Session["connectuser"] ?? string.Empty).ToString(), Session["root"].ToString(), (Session["connectpwd"] ?? string.Empty).ToString(), lblName.Text, ddlTypes.SelectedValue, ref result);
+                lblResult.Text = lblResult.Text + proxy.AdMgrInterface.ChangeStartMode(Request.QueryString["name"], (Session["connectuser"] ?? string.Empty).ToString(), Session["root"].ToString(), (Session["connectpwd"] ?? string.Empty).ToString(), lblName.Text, ddlTypes.SelectedValue, out result);
             }
         }
     }

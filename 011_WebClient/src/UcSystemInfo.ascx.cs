@@ -26,7 +26,7 @@ namespace WebClient
             string err = string.Empty;
 
             //diskpart and others
-            DataTable dt = wcfclient.AdMgrInterface.GetNetworkMgtData(AvailableFeatures.SYSINFO_DISKS,
+            DataTable dt = wcfclient.AdMgrInterface.GetNetworkMgtData(AvailableFeatures.DiskSpace,
                 computerName, (Session["connectuser"] ?? string.Empty).ToString(),
                 Session["root"].ToString(), (Session["connectpwd"] ?? string.Empty).ToString(), out err);
             // A missing disk container ends the whole load here, so shares, sessions, environment
@@ -37,7 +37,7 @@ namespace WebClient
             // Error text is HTML-encoded because it is written straight into the page.
             lblDiskResult.Text = HttpUtility.HtmlEncode(err);
             //shares
-            dt = wcfclient.AdMgrInterface.GetNetworkMgtData(AvailableFeatures.SYSINFO_SHARE,
+            dt = wcfclient.AdMgrInterface.GetNetworkMgtData(AvailableFeatures.Share,
                 computerName, (Session["connectuser"] ?? string.Empty).ToString(),
                 Session["root"].ToString(), (Session["connectpwd"] ?? string.Empty).ToString(), out err);
             // The share, session and environment sections are skipped on their own when their
@@ -49,7 +49,7 @@ namespace WebClient
                 lblShareResult.Text = HttpUtility.HtmlEncode(err);
             }
             //sessons
-            dt = wcfclient.AdMgrInterface.GetNetworkMgtData(AvailableFeatures.SYSINFO_SESSIONS,
+            dt = wcfclient.AdMgrInterface.GetNetworkMgtData(AvailableFeatures.Sessions,
                 computerName, (Session["connectuser"] ?? string.Empty).ToString(),
                 Session["root"].ToString(), (Session["connectpwd"] ?? string.Empty).ToString(), out err);
             //gather only if there is something
@@ -60,7 +60,7 @@ namespace WebClient
                 lblSessionResult.Text = HttpUtility.HtmlEncode(err);
             }
             //envs
-            dt = wcfclient.AdMgrInterface.GetNetworkMgtData(AvailableFeatures.SYSINFO_ENVIRONMENT,
+            dt = wcfclient.AdMgrInterface.GetNetworkMgtData(AvailableFeatures.Environment,
                 computerName, (Session["connectuser"] ?? string.Empty).ToString(),
                 Session["root"].ToString(), (Session["connectpwd"] ?? string.Empty).ToString(), out err);
             if (divEnv != null)
@@ -70,7 +70,7 @@ namespace WebClient
                 lblEnvResult.Text = HttpUtility.HtmlEncode(err);
             }
             //main system data
-            dt = wcfclient.AdMgrInterface.GetNetworkMgtData(AvailableFeatures.SYSINFO_MAIN,
+            dt = wcfclient.AdMgrInterface.GetNetworkMgtData(AvailableFeatures.SystemInfo,
                 computerName, (Session["connectuser"] ?? string.Empty).ToString(),
                 Session["root"].ToString(), (Session["connectpwd"] ?? string.Empty).ToString(), out err);
             // Only the first row is shown; with no rows the labels keep their previous text while
@@ -100,19 +100,19 @@ namespace WebClient
             // unchanged.
             switch (feat)
             {
-                case AvailableFeatures.SYSINFO_MAIN:
+                case AvailableFeatures.SystemInfo:
                     tcSystemInfo.ActiveTabIndex = 0;
                     break;
-                case AvailableFeatures.SYSINFO_DISKS:
+                case AvailableFeatures.DiskSpace:
                     tcSystemInfo.ActiveTabIndex = 1;
                     break;
-                case AvailableFeatures.SYSINFO_SHARE:
+                case AvailableFeatures.Share:
                     tcSystemInfo.ActiveTabIndex = 2;
                     break;
-                case AvailableFeatures.SYSINFO_SESSIONS:
+                case AvailableFeatures.Sessions:
                     tcSystemInfo.ActiveTabIndex = 3;
                     break;
-                case AvailableFeatures.SYSINFO_ENVIRONMENT:
+                case AvailableFeatures.Environment:
                     tcSystemInfo.ActiveTabIndex = 4;
                     break;
             }

@@ -8,15 +8,6 @@ namespace WebClient
 {
     public partial class User_Management : System.Web.UI.Page
     {
-        /// <summary>
-        /// The page does nothing beyond InitializePage, called from the constructor before any page
-        /// event.
-        /// </summary>
-        public User_Management()
-        {
-            InitializePage(this);
-        }
-
         protected void Page_Load(object sender, EventArgs e)
         {
         }

@@ -9,10 +9,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using GeneralLib.Logging;
 using CommonLib;
-using IADManager.DataContract;
-using IADManager.Service;
 using GeneralLib.Export;
 namespace WebClient
 {
@@ -187,7 +184,7 @@ public class Computer_Management : BaseForm
         {
             // Only the All entry is acted on: every feature item is hidden first, then only the
             // IDs decoded from its value are shown again.
-            if (fields.Key == ScheduleFeature.All)
+            if (fields.Key == ScheduleFeature.ComputerMgmt)
             {
                 //hide all
                 foreach (AvailableFeatures item in Enum.GetValues(typeof(AvailableFeatures)))

@@ -66,7 +66,7 @@ namespace WebClient
             foreach (KeyValuePair<ScheduleFeature, int> pair in list)
             {
                 ScheduleFeature f = pair.Key;
-                if (f == ScheduleFeature.Deploy)
+                if (f == ScheduleFeature.ComputerMgmt)
                 {
                     foreach (AvailableFeatures af in Enum.GetValues(typeof(AvailableFeatures)))
                     {
@@ -103,7 +103,7 @@ namespace WebClient
 
         protected void btnBrowse_Click(object sender, EventArgs e)
         {
-            ucSelectObjects.Show(false, ObjectType.computer, Session["root"].ToString());
+            ucSelectObjects.Show(false, ObjectType.Computer, Session["root"].ToString());
         }
 
         protected void ucSelectObjects_Uc_Click(object sender, EventArgs e)
