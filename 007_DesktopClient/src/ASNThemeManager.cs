@@ -29,8 +29,8 @@ namespace DesktopClient
 	#region ==========<<==========<<==========<<==========<<==========<<==========<<==========<<==========<<==========<<==========<<==========<<==========<<==========<<==========<<==========<<==========<<==========<<==========<<==========<<==========<<==========<<==========<<==========<<==========<<==========<<==========<<==========<<==========<<
 
         /// <summary>
-        /// Background of ordinary buttons. Classical and CrazyBlue reuse the same values as other
-        /// elements (CrazyBlue matches HeaderItemSelectedBackColor), so a palette change should be
+        /// Background of ordinary buttons. Red and Blue reuse the same values as other
+        /// elements (Blue matches HeaderItemSelectedBackColor), so a palette change should be
         /// made in every property that shares the value.
         /// </summary>
         public Color ButtonBackColor
@@ -45,16 +45,16 @@ namespace DesktopClient
                 ASNThemes selectedTheme = this.theme;
                 switch (selectedTheme)
                 {
-                    case ASNThemes.Classical:
+                    case ASNThemes.Red:
                         // FormBase.StringToColor takes the six hex digits without a leading "#".
                         // Every palette entry in this class is written in that form, except one
                         // named colour in LabelHeaderForeColor.
                         c = FormBase.StringToColor("CC7A29");
                         break;
-                    case ASNThemes.DarkGrey:
+                    case ASNThemes.Gray:
                         c = FormBase.StringToColor("777777");
                         break;
-                    case ASNThemes.CrazyBlue:
+                    case ASNThemes.Blue:
                         c = FormBase.StringToColor("3a95bf");
                         break;
                     case ASNThemes.Green:
@@ -82,13 +82,13 @@ namespace DesktopClient
                 ASNThemes selectedTheme = this.theme;
                 switch (selectedTheme)
                 {
-                    case ASNThemes.Classical:
+                    case ASNThemes.Red:
                         c = FormBase.StringToColor("FFAD5C");
                         break;
-                    case ASNThemes.DarkGrey:
+                    case ASNThemes.Gray:
                         c = FormBase.StringToColor("999999");
                         break;
-                    case ASNThemes.CrazyBlue:
+                    case ASNThemes.Blue:
                         c = FormBase.StringToColor("5cb7d0");
                         break;
                     case ASNThemes.Green:
@@ -111,13 +111,13 @@ namespace DesktopClient
                 ASNThemes selectedTheme = this.theme;
                 switch (selectedTheme)
                 {
-                    case ASNThemes.Classical:
+                    case ASNThemes.Red:
                         c = FormBase.StringToColor("FFC68D");
                         break;
-                    case ASNThemes.DarkGrey:
+                    case ASNThemes.Gray:
                         c = FormBase.StringToColor("dddddd");
                         break;
-                    case ASNThemes.CrazyBlue:
+                    case ASNThemes.Blue:
                         c = FormBase.StringToColor("5CADFF");
                         break;
                     case ASNThemes.Green:
@@ -132,7 +132,7 @@ namespace DesktopClient
         }
 
         /// <summary>
-        /// Centre colour of the second header. For Classical it is the same value as
+        /// Centre colour of the second header. For Red it is the same value as
         /// HeaderItemSelectedBackColor and ComboBoxBackColor.
         /// </summary>
         public Color SecondHeaderCenterBackColor
@@ -143,13 +143,13 @@ namespace DesktopClient
                 ASNThemes selectedTheme = this.theme;
                 switch (selectedTheme)
                 {
-                    case ASNThemes.Classical:
+                    case ASNThemes.Red:
                         c = FormBase.StringToColor("E68A2E");
                         break;
-                    case ASNThemes.DarkGrey:
+                    case ASNThemes.Gray:
                         c = FormBase.StringToColor("ccccccc");
                         break;
-                    case ASNThemes.CrazyBlue:
+                    case ASNThemes.Blue:
                         c = FormBase.StringToColor("1975D1");
                         break;
                     case ASNThemes.Green:
@@ -163,7 +163,7 @@ namespace DesktopClient
         }
 
         /// <summary>
-        /// Background of the selected item in the second header. For CrazyBlue it is the same as
+        /// Background of the selected item in the second header. For Blue it is the same as
         /// MainHeaderStartBackColor.
         /// </summary>
         public Color SecondHeaderItemSelectedBackColor
@@ -174,13 +174,13 @@ namespace DesktopClient
                 ASNThemes selectedTheme = this.theme;
                 switch (selectedTheme)
                 {
-                    case ASNThemes.Classical:
+                    case ASNThemes.Red:
                         c = FormBase.StringToColor("CF7C29");
                         break;
-                    case ASNThemes.DarkGrey:
+                    case ASNThemes.Gray:
                         c = FormBase.StringToColor("bbbbbb");
                         break;
-                    case ASNThemes.CrazyBlue:
+                    case ASNThemes.Blue:
                         c = FormBase.StringToColor("5cb7d0");
                         break;
                     case ASNThemes.Green:
@@ -204,13 +204,13 @@ namespace DesktopClient
                 ASNThemes selectedTheme = this.theme;
                 switch (selectedTheme)
                 {
-                    case ASNThemes.Classical:
+                    case ASNThemes.Red:
                         c = FormBase.StringToColor("E68A2E");
                         break;
-                    case ASNThemes.DarkGrey:
+                    case ASNThemes.Gray:
                         c = FormBase.StringToColor("aaaaaaa");
                         break;
-                    case ASNThemes.CrazyBlue:
+                    case ASNThemes.Blue:
                         c = FormBase.StringToColor("3a95bf");
                         break;
                     case ASNThemes.Green:
@@ -224,8 +224,8 @@ namespace DesktopClient
         }
 
         /// <summary>
-        /// Hover background for main header items. Classical, DarkGrey and Green use the same
-        /// values as SecondHeaderItemHoverBackColor. Only CrazyBlue gives the two headers different
+        /// Hover background for main header items. Red, Gray and Green use the same
+        /// values as SecondHeaderItemHoverBackColor. Only Blue gives the two headers different
         /// hover colours.
         /// </summary>
         public Color HeaderItemHoverBackColor
@@ -236,13 +236,13 @@ namespace DesktopClient
                 ASNThemes selectedTheme = this.theme;
                 switch (selectedTheme)
                 {
-                    case ASNThemes.Classical:
+                    case ASNThemes.Red:
                         c = FormBase.StringToColor("E8D3B2");
                         break;
-                    case ASNThemes.DarkGrey:
+                    case ASNThemes.Gray:
                         c = FormBase.StringToColor("cccccc");
                         break;
-                    case ASNThemes.CrazyBlue:
+                    case ASNThemes.Blue:
                         c = FormBase.StringToColor("18739d");
                         break;
                     case ASNThemes.Green:
@@ -267,13 +267,13 @@ namespace DesktopClient
                 ASNThemes selectedTheme = this.theme;
                 switch (selectedTheme)
                 {
-                    case ASNThemes.Classical:
+                    case ASNThemes.Red:
                         c = FormBase.StringToColor("E8D3B2");
                         break;
-                    case ASNThemes.DarkGrey:
+                    case ASNThemes.Gray:
                         c = FormBase.StringToColor("cccccc");
                         break;
-                    case ASNThemes.CrazyBlue:
+                    case ASNThemes.Blue:
                         c = FormBase.StringToColor("66A3E0");
                         break;
                     case ASNThemes.Green:
@@ -287,7 +287,7 @@ namespace DesktopClient
         }
 
         /// <summary>
-        /// Text colour of header labels. Classical uses the named colour Maroon rather than a hex
+        /// Text colour of header labels. Red uses the named colour Maroon rather than a hex
         /// string. The other themes go through StringToColor like every other property.
         /// </summary>
         public Color LabelHeaderForeColor
@@ -298,16 +298,16 @@ namespace DesktopClient
                 ASNThemes selectedTheme = this.theme;
                 switch (selectedTheme)
                 {
-                    case ASNThemes.Classical:
+                    case ASNThemes.Red:
                         // A known colour. Unlike parsed colours, it reports IsKnownColor and
                         // IsNamedColor as true, which matters only to code that compares colours
                         // by name or with Equals.
                         c = System.Drawing.Color.Maroon;
                         break;
-                    case ASNThemes.DarkGrey:
+                    case ASNThemes.Gray:
                         c = FormBase.StringToColor("6D6D64");
                         break;
-                    case ASNThemes.CrazyBlue:
+                    case ASNThemes.Blue:
                         c = FormBase.StringToColor("00478F");
                         break;
                     case ASNThemes.Green:
@@ -322,8 +322,8 @@ namespace DesktopClient
         }
 
         /// <summary>
-        /// Background of header labels, paired with LabelHeaderForeColor. For Classical it is the
-        /// same as MenuButtonSelectedBackColor, and for CrazyBlue the same as
+        /// Background of header labels, paired with LabelHeaderForeColor. For Red it is the
+        /// same as MenuButtonSelectedBackColor, and for Blue the same as
         /// DataGridViewSelectedCellBackColor.
         /// </summary>
         public Color LabelHeaderBackColor
@@ -334,13 +334,13 @@ namespace DesktopClient
                 ASNThemes selectedTheme = this.theme;
                 switch (selectedTheme)
                 {
-                    case ASNThemes.Classical:
+                    case ASNThemes.Red:
                         c = FormBase.StringToColor("FFE6CC");
                         break;
-                    case ASNThemes.DarkGrey:
+                    case ASNThemes.Gray:
                         c = FormBase.StringToColor("cccccc");
                         break;
-                    case ASNThemes.CrazyBlue:
+                    case ASNThemes.Blue:
                         c = FormBase.StringToColor("85C2FF");
                         break;
                     case ASNThemes.Green:
@@ -366,13 +366,13 @@ namespace DesktopClient
                 ASNThemes selectedTheme = this.theme;
                 switch (selectedTheme)
                 {
-                    case ASNThemes.Classical:
+                    case ASNThemes.Red:
                         c = FormBase.StringToColor("FFE6CC");
                         break;
-                    case ASNThemes.DarkGrey:
+                    case ASNThemes.Gray:
                         c = FormBase.StringToColor("DCDCE1");
                         break;
-                    case ASNThemes.CrazyBlue:
+                    case ASNThemes.Blue:
                         c = FormBase.StringToColor("99CCFF");
                         break;
                     case ASNThemes.Green:
@@ -398,13 +398,13 @@ namespace DesktopClient
                 ASNThemes selectedTheme = this.theme;
                 switch (selectedTheme)
                 {
-                    case ASNThemes.Classical:
+                    case ASNThemes.Red:
                         c = FormBase.StringToColor("CC5200");
                         break;
-                    case ASNThemes.DarkGrey:
+                    case ASNThemes.Gray:
                         c = FormBase.StringToColor("848487");
                         break;
-                    case ASNThemes.CrazyBlue:
+                    case ASNThemes.Blue:
                         c = FormBase.StringToColor("0047B2");
                         break;
                     case ASNThemes.Green:
@@ -428,13 +428,13 @@ namespace DesktopClient
                 ASNThemes selectedTheme = this.theme;
                 switch (selectedTheme)
                 {
-                    case ASNThemes.Classical:
+                    case ASNThemes.Red:
                         c = FormBase.StringToColor("D67533");
                         break;
-                    case ASNThemes.DarkGrey:
+                    case ASNThemes.Gray:
                         c = FormBase.StringToColor("A7ABA7");
                         break;
-                    case ASNThemes.CrazyBlue:
+                    case ASNThemes.Blue:
                         c = FormBase.StringToColor("2E8AE6");
                         break;
                     case ASNThemes.Green:
@@ -459,13 +459,13 @@ namespace DesktopClient
                 ASNThemes selectedTheme = this.theme;
                 switch (selectedTheme)
                 {
-                    case ASNThemes.Classical:
+                    case ASNThemes.Red:
                         c = FormBase.StringToColor("FFCC66");
                         break;
-                    case ASNThemes.DarkGrey:
+                    case ASNThemes.Gray:
                         c = FormBase.StringToColor("959B95");
                         break;
-                    case ASNThemes.CrazyBlue:
+                    case ASNThemes.Blue:
                         c = FormBase.StringToColor("5D7B9D");
                         break;
                     case ASNThemes.Green:
@@ -490,13 +490,13 @@ namespace DesktopClient
                 ASNThemes selectedTheme = this.theme;
                 switch (selectedTheme)
                 {
-                    case ASNThemes.Classical:
+                    case ASNThemes.Red:
                         c = FormBase.StringToColor("CC7A00");
                         break;
-                    case ASNThemes.DarkGrey:
+                    case ASNThemes.Gray:
                         c = FormBase.StringToColor("777C77");
                         break;
-                    case ASNThemes.CrazyBlue:
+                    case ASNThemes.Blue:
                         c = FormBase.StringToColor("4D94B8");
                         break;
                     case ASNThemes.Green:
@@ -521,13 +521,13 @@ namespace DesktopClient
                 ASNThemes selectedTheme = this.theme;
                 switch (selectedTheme)
                 {
-                    case ASNThemes.Classical:
+                    case ASNThemes.Red:
                         c = FormBase.StringToColor("FFCC80");
                         break;
-                    case ASNThemes.DarkGrey:
+                    case ASNThemes.Gray:
                         c = FormBase.StringToColor("D6D8D6");
                         break;
-                    case ASNThemes.CrazyBlue:
+                    case ASNThemes.Blue:
                         c = FormBase.StringToColor("85C2FF");
                         break;
                     case ASNThemes.Green:
@@ -552,13 +552,13 @@ namespace DesktopClient
                 ASNThemes selectedTheme = this.theme;
                 switch (selectedTheme)
                 {
-                    case ASNThemes.Classical:
+                    case ASNThemes.Red:
                         c = FormBase.StringToColor("400000");
                         break;
-                    case ASNThemes.DarkGrey:
+                    case ASNThemes.Gray:
                         c = FormBase.StringToColor("4D4D4D");
                         break;
-                    case ASNThemes.CrazyBlue:
+                    case ASNThemes.Blue:
                         c = FormBase.StringToColor("001433");
                         break;
                     case ASNThemes.Green:
@@ -583,13 +583,13 @@ namespace DesktopClient
                 ASNThemes selectedTheme = this.theme;
                 switch (selectedTheme)
                 {
-                    case ASNThemes.Classical:
+                    case ASNThemes.Red:
                         c = FormBase.StringToColor("FFAD33");
                         break;
-                    case ASNThemes.DarkGrey:
+                    case ASNThemes.Gray:
                         c = FormBase.StringToColor("7F827C");
                         break;
-                    case ASNThemes.CrazyBlue:
+                    case ASNThemes.Blue:
                         c = FormBase.StringToColor("005CE6");
                         break;
                     case ASNThemes.Green:
@@ -603,7 +603,7 @@ namespace DesktopClient
         }
 
         /// <summary>
-        /// Background of the combo box itself. For CrazyBlue it is the same as
+        /// Background of the combo box itself. For Blue it is the same as
         /// LabelHeaderForeColor.
         /// </summary>
         public Color ComboBoxBackColor
@@ -614,13 +614,13 @@ namespace DesktopClient
                 ASNThemes selectedTheme = this.theme;
                 switch (selectedTheme)
                 {
-                    case ASNThemes.Classical:
+                    case ASNThemes.Red:
                         c = FormBase.StringToColor("E68A2E");
                         break;
-                    case ASNThemes.DarkGrey:
+                    case ASNThemes.Gray:
                         c = FormBase.StringToColor("4C4E4A");
                         break;
-                    case ASNThemes.CrazyBlue:
+                    case ASNThemes.Blue:
                         c = FormBase.StringToColor("00478F");
                         break;
                     case ASNThemes.Green:

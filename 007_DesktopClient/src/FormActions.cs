@@ -40,7 +40,35 @@ namespace DesktopClient
         /// repeating work. Only tsmiReset_Click sets it back to 0.
         /// </summary>
         int processedIndex;
-        ADMgmtSettings mgmtSettings = CommonVariables.AppSettings.ADMgmtSettings;
+        ADMgmtSettings mgmtSettings = ADMgmtSettings.Load();
+
+        /// <summary>
+        /// Lists the given objects in the grid and shows the inputs the action needs: the target
+        /// box for moving and for joining or leaving groups, the passwords for a reset, the mail
+        /// content for a mail.
+        /// </summary>
+        public FormActions(ObjectType objectType, ADAction adAction, List<string> objDns, string currentScope, bool isCurrentDomain)
+        {
+            InitializeComponent();
+            this.objectType = objectType;
+            this.adAction = adAction;
+            _currentScope = currentScope;
+            _isCurrentDomain = isCurrentDomain;
+            data = new Dictionary<string, string>();
+            formProgress = new FormProgress("Processing, please wait...", true);
+            foreach (string dn in objDns)
+            {
+                if (!data.ContainsKey(dn))
+                {
+                    dgvData.Rows.Add(new object[] { dn, string.Empty });
+                    data[dn] = string.Empty;
+                }
+            }
+            gbMove.Visible = (adAction == ADAction.Move || adAction == ADAction.Join || adAction == ADAction.Unjoin);
+            gbReset.Visible = (adAction == ADAction.Reset);
+            gbMail.Visible = (adAction == ADAction.SendMail);
+            btnAction.Text = adAction.ToString();
+        }
 
         protected override void Dispose(bool disposing)
         {
@@ -623,7 +651,6 @@ namespace DesktopClient
             this.cmsModifyOptions.ResumeLayout(false);
             this.ResumeLayout(false);
         }
-        private System.ComponentModel.IContainer components;
         private Label label6;
         private Label label5;
         private Label label4;
@@ -700,7 +727,7 @@ namespace DesktopClient
             }
         }
         /// <summary>
-        /// Move and AddUser pick one container scope, which replaces the box text. The group
+        /// Move picks one container scope, which replaces the box text. The group
         /// actions pick groups and merge them into the ';'-separated list already in the box. Union
         /// drops duplicate DNs, so picking a group twice keeps one copy.
         /// </summary>
@@ -709,7 +736,6 @@ namespace DesktopClient
             switch (this.adAction)
             {
                 case ADAction.Move:
-                case ADAction.AddUser:
                     FormScopePicker picker = new FormScopePicker(_currentScope, _isCurrentDomain);
                     if (DialogResult.OK != ShowChildDialog(this, picker))
                     {
@@ -718,10 +744,8 @@ namespace DesktopClient
                     tbTarget.Text = picker.SelectedScope;
                     break;
 
-                case ADAction.AddGroup:
-                case ADAction.DeleteGroup:
-                case ADAction.AddComputerGroup:
-                case ADAction.DeleteComputerGroup:
+                case ADAction.Join:
+                case ADAction.Unjoin:
                     ObjectType[] types = new ObjectType[1];
                     types[0] = ObjectType.Group;
                     FormObjectPicker sForm = new FormObjectPicker(types, true, _currentScope, _isCurrentDomain);
@@ -748,8 +772,8 @@ namespace DesktopClient
             bool result;
             switch (adAction)
             {
-                case ADAction.AddGroup:
-                case ADAction.DeleteGroup:
+                case ADAction.Join:
+                case ADAction.Unjoin:
                 case ADAction.Move:
                     if (String.IsNullOrWhiteSpace(tbTarget.Text))
                     {
@@ -791,7 +815,7 @@ namespace DesktopClient
                     result = false;
                     break;
 
-                case ADAction.ModifyUsers:
+                case ADAction.Modify:
                     // Two columns means only the designer's Object and Result columns exist, so no
                     // attribute column has been added yet.
                     if (2 == dgvData.Columns.Count)
@@ -805,7 +829,7 @@ namespace DesktopClient
                     }
                     break;
 
-                case ADAction.ResetPassword:
+                case ADAction.Reset:
                     if (String.IsNullOrWhiteSpace(tbPwd.Text))
                     {
                         MessageBox.Show("Please enter the password.", CommonVariables.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -909,7 +933,7 @@ namespace DesktopClient
             }
             else
             {
-                sm = SELNELIAUtil.ServiceHelperUtilNative.GetScopeInfo(_currentScope, ref domain);
+                sm = SELNELIAUtil.ServiceHelperUtilNative.GetScopeInfo(_currentScope, out domain);
             }
             sm.Scope = String.IsNullOrWhiteSpace(sm.Scope) ? _currentScope : sm.Scope;
             foreach (DataGridViewRow row in dgvData.Rows)
@@ -937,33 +961,28 @@ namespace DesktopClient
                 bool retVal = false;
                 switch (this.adAction)
                 {
-                    case ADAction.AddGroup:
-                    case ADAction.DeleteGroup:
+                    case ADAction.Join:
+                    case ADAction.Unjoin:
                         // The group box text is a ';'-separated list of group DNs. The flag is
                         // true when adding and false when removing.
-                        retVal = ADActionUtilNative.JoinGroup(row.Cells[0].FormattedValue.ToString(), tbTarget.Text.Split(';').ToList(), adAction == ADAction.AddGroup, sm, domain, ref message);
+                        retVal = ADActionUtilNative.JoinGroup(row.Cells[0].FormattedValue.ToString(), tbTarget.Text.Split(';').ToList(), adAction == ADAction.Join, sm, domain, out message);
                         break;
 
-                    case ADAction.EnableUser:
-                    case ADAction.DisableUser:
-                        retVal = ADActionUtilNative.EnableDisableAcc(row.Cells[0].FormattedValue.ToString(), adAction == ADAction.EnableUser, sm, domain, ref message);
+                    case ADAction.Enable:
+                    case ADAction.Disable:
+                        retVal = ADActionUtilNative.EnableDisableAcc(row.Cells[0].FormattedValue.ToString(), adAction == ADAction.Enable, sm, domain, out message);
                         break;
 
-                    case ADAction.ResetPassword:
-                        retVal = ADActionUtilNative.ResetPassword(row.Cells[0].FormattedValue.ToString(), tbPwd.Text, sm, domain, ref message);
-                        break;
-
-                    case ADAction.AddComputerGroup:
-                    case ADAction.DeleteComputerGroup:
-                        retVal = ADActionUtilNative.JoinGroup(row.Cells[0].FormattedValue.ToString(), tbTarget.Text.Split(';').ToList(), adAction == ADAction.AddComputerGroup, sm, domain, ref message);
+                    case ADAction.Reset:
+                        retVal = ADActionUtilNative.ResetPassword(row.Cells[0].FormattedValue.ToString(), tbPwd.Text, sm, domain, out message);
                         break;
 
                     case ADAction.Move:
-                        retVal = ADActionUtilNative.Move(row.Cells[0].FormattedValue.ToString(), tbTarget.Text, sm, domain, ref message);
+                        retVal = ADActionUtilNative.Move(row.Cells[0].FormattedValue.ToString(), tbTarget.Text, sm, domain, out message);
                         break;
 
                     case ADAction.Unlock:
-                        retVal = ADActionUtilNative.Unlock(row.Cells[0].FormattedValue.ToString(), sm, domain, ref message);
+                        retVal = ADActionUtilNative.Unlock(row.Cells[0].FormattedValue.ToString(), sm, domain, out message);
                         break;
                 }
                 // Invoke waits for the UI thread, so the row is updated before processedIndex
@@ -1008,10 +1027,8 @@ namespace DesktopClient
             }
             switch (adAction)
             {
-                case ADAction.AddGroup:
-                case ADAction.DeleteGroup:
-                case ADAction.AddComputerGroup:
-                case ADAction.DeleteComputerGroup:
+                case ADAction.Join:
+                case ADAction.Unjoin:
                     break;
 
                 default:

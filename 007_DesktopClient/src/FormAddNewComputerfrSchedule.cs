@@ -14,7 +14,6 @@ namespace DesktopClient
         private List<string> _features;
         private string _currentScope;
         private bool _isCurrentDomain;
-        private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Button btnSelectComputer;
@@ -32,6 +31,13 @@ namespace DesktopClient
         private System.Windows.Forms.ToolTip toolTip1;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
         private System.Windows.Forms.ErrorProvider errorProvider1;
+
+        public FormAddNewComputerfrSchedule(NewScheduleInfo newScheduleInfo)
+        {
+            InitializeComponent();
+            if (newScheduleInfo != null)
+                SetToUI(newScheduleInfo);
+        }
 
         private void btnSelectComputer_Click(object sender, EventArgs e)
         {

@@ -5,8 +5,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using CommonLib;
-using CommonLib.Utility;
-using GeneralLib.BLL.Config;
 
 namespace DesktopClient
 {

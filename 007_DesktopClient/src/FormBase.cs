@@ -16,8 +16,13 @@ namespace DesktopClient
 
         static FormBase()
         {
-            themeManager = new ASNThemeManager(CommonLib.ASNThemes.DefaultTheme);
+            themeManager = new ASNThemeManager(CommonLib.ASNThemes.Red);
             IsTrialVersion = true;
+        }
+
+        public FormBase()
+        {
+            InitializeComponent();
         }
 
         #region FormMethods

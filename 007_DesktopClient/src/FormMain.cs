@@ -41,7 +41,6 @@ namespace DesktopClient
         public static Dictionary<string, LicStatus> DicLicenseStatus = null;
         public static bool IsLicenseValid = false;
 
-        private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
         private System.Windows.Forms.Panel pnlHeader;
         private System.Windows.Forms.RadioButton rbReports;
@@ -73,6 +72,13 @@ namespace DesktopClient
         private System.Windows.Forms.ToolStripMenuItem liveChatToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem purchaseToolStripMenuItem;
         #endregion
+
+        public FormMain()
+        {
+            InitializeComponent();
+            // The progress form covers the window while bgwMain rebuilds the content panel.
+            formProgress = new FormProgress(this, "Loading, please wait...", false);
+        }
 
         #region Events
         private void rbHome_CheckedChanged(object sender, EventArgs e)
@@ -129,7 +135,7 @@ namespace DesktopClient
             UCMainConfig config;
             this.configIndex = configIndex;
             // When rbMgmt was not already checked, this also starts the worker, which later
-            // replaces the panel added below with one built from _configIndex, not configIndex.
+            // replaces the panel added below with one built from the same configIndex.
             rbMgmt.Checked = true;
             config = new UCMainConfig(configIndex, _currentScope, _isCurrentDomain);
             config.Dock = DockStyle.Fill;
@@ -148,7 +154,7 @@ namespace DesktopClient
         private void ClickConfig()
         {            
             ClearPanel();
-            UCMainConfig config = new UCMainConfig(_configIndex, _currentScope,_isCurrentDomain);
+            UCMainConfig config = new UCMainConfig(configIndex, _currentScope,_isCurrentDomain);
             config.Dock = DockStyle.Fill;
             pnlContent.Controls.Add(config);
         }
@@ -327,8 +333,9 @@ namespace DesktopClient
 
             if (hasValidLicense)
                 return;
+            IsTrialVersion = true;
 
-            installedDate = ServiceHelperUtilNative.GetInstalledDate(ref installedInfo);
+            installedDate = ServiceHelperUtilNative.GetInstalledDate(out installedInfo);
             // The trial lasts 14 days from the installed date returned by the helper.
             if (installedDate.AddDays(14) < DateTime.Now)
             {
@@ -551,7 +558,7 @@ namespace DesktopClient
             // 
             this.lblConnectedScope.Name = "lblConnectedScope";
             this.lblConnectedScope.Size = new System.Drawing.Size(78, 30);
-            this.lblConnectedScope.Text = "toolStripLabel3";
+            this.lblConnectedScope.Text = "";
             // 
             // toolStripSeparator1
             // 
@@ -822,8 +829,8 @@ namespace DesktopClient
 
                     if ((DicLicenseStatus != null && DicLicenseStatus[currentDomain] == LicStatus.Trial) || DicLicenseStatus[currentDomain] == LicStatus.Valid)
                     {
-                        lblConnectedScope.Text = ddnScopeList.DropDownItems[0].Text;
-                        _currentScope = ddnScopeList.DropDownItems[0].Text;
+                        lblConnectedScope.Text = scope;
+                        _currentScope = scope;
                         _isCurrentDomain = true;
                     }
                 }
@@ -841,10 +848,10 @@ namespace DesktopClient
                 {
                     if ((DicLicenseStatus != null && DicLicenseStatus[scope.DomainName] == LicStatus.Trial) || DicLicenseStatus[scope.DomainName] == LicStatus.Valid)
                     {
-                        string activeDC = string.Empty;
+                        string message = string.Empty;
                         // A non-empty result is taken to mean a domain controller answered for
                         // this scope.
-                        string result = ServiceHelperUtilNative.GetConnectedDC(scope, null, ref activeDC);
+                        string result = ServiceHelperUtilNative.GetConnectedDC(scope, null, out message);
                         if (!string.IsNullOrEmpty(result))
                         {
                             lblConnectedScope.Text = scope.Scope;
@@ -882,7 +889,7 @@ namespace DesktopClient
             {
                 MessageBox.Show("License is not valid for the selected scope. Please contact sales@vendor.example for the license file.", CommonLib.CommonVariables.ApplicationName);
                 IsTrialVersion = true;
-                IsLicenseValid = true;
+                IsLicenseValid = false;
                 return;
             }
 

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Linq;
 using GeneralLib;
 using CommonLib;
-using static GeneralLib.SchedulerUtil;
+using GeneralLib.SchedulerUtil;
 
 namespace DesktopClient
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using SELNELIAUtil;
 using System.Xml.Linq;
 using GeneralLib;
-using GeneralLib.DataManager;
 using CommonLib;
 using IADManager;
 using GeneralLib.SchedulerUtil;

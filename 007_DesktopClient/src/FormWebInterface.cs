@@ -21,7 +21,6 @@ namespace DesktopClient
 	/// </summary>
 	public class FormWebInterface : FormBase
 	{
-		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
 		private System.Windows.Forms.Panel pnlClient;
 		private System.Windows.Forms.Label lblWebTitle;
@@ -57,6 +56,11 @@ namespace DesktopClient
 		private FormProgress formProgress;
 		
 		
+		public FormWebInterface()
+		{
+			InitializeComponent();
+		}
+
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && (components != null))

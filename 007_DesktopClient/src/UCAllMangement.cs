@@ -650,7 +650,6 @@ namespace DesktopClient
 
         }
 
-        private System.ComponentModel.IContainer components;
         private System.Windows.Forms.ToolTip toolTip1;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
         private System.Windows.Forms.Panel panel1;
@@ -729,6 +728,22 @@ namespace DesktopClient
         private CommonLib.AvailableFeatures feature;
         private bool sysInfoLoaded;
         private bool propLoaded;
+
+        /// <summary>
+        /// Opens the computer management window on the given feature's report for the chosen
+        /// computer.
+        /// </summary>
+        public UCAllMangement(CommonLib.AvailableFeatures feature, CommonLib.ObjectType objectType, CommonLib.ComputerSelection computerSelection, string currentScope, bool isCurrentDomain)
+        {
+            InitializeComponent();
+            _availableFeatures = feature;
+            this.feature = feature;
+            _objectType = objectType;
+            _computerSelection = computerSelection;
+            _currentScope = currentScope;
+            _isCurrentDomain = isCurrentDomain;
+            lblSelectedComputer.Text = computerSelection.ComputerName;
+        }
 
         private void tabconGeneral_DrawItem(object sender, System.Windows.Forms.DrawItemEventArgs e)
         {

@@ -199,7 +199,7 @@ namespace DesktopClient
             // 
             this.eXCELToolStripMenuItem.Name = "eXCELToolStripMenuItem";
             this.eXCELToolStripMenuItem.Size = new System.Drawing.Size(106, 22);
-            this.eXCELToolStripMenuItem.Tag = "XLS";
+            this.eXCELToolStripMenuItem.Tag = "Excel";
             this.eXCELToolStripMenuItem.Text = "EXCEL";
             // 
             // pDFToolStripMenuItem
@@ -213,7 +213,7 @@ namespace DesktopClient
             // 
             this.wORDToolStripMenuItem.Name = "wORDToolStripMenuItem";
             this.wORDToolStripMenuItem.Size = new System.Drawing.Size(106, 22);
-            this.wORDToolStripMenuItem.Tag = "DOC";
+            this.wORDToolStripMenuItem.Tag = "Word";
             this.wORDToolStripMenuItem.Text = "WORD";
             // 
             // btnRefresh

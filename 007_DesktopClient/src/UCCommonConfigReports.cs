@@ -97,11 +97,11 @@ namespace DesktopClient
         private void ddnExport_DropDownItemClicked(object sender, System.Windows.Forms.ToolStripItemClickedEventArgs e)
         {
             // The menu item's Tag names the format; parsing ignores case, so "CSV" maps to
-            // FileType.csv. A Tag that matches no FileType member throws here.
+            // FileType.Csv. A Tag that matches no FileType member throws here.
             FileType ft = (FileType)Enum.Parse(typeof(FileType), ((ToolStripMenuItem)e.ClickedItem).Tag.ToString(), true);
             DataTable src = GetSourceFromGrid();
             SaveFileDialog sfdSaveAs = new SaveFileDialog();
-            if (ft == FileType.csv)
+            if (ft == FileType.Csv)
             {
                 sfdSaveAs.Filter = "CSV File|*.csv";
                 if (DialogResult.OK == sfdSaveAs.ShowDialog())
@@ -117,11 +117,11 @@ namespace DesktopClient
                     HTMLUtil.CreateHTMLFile(sfdSaveAs.FileName, info.Scope + " " + info.Feature, HtmlTheme.Blue, src);
                 }
             }
-            else if (ft == FileType.xls || ft == FileType.pdf || ft == FileType.doc)
+            else if (ft == FileType.Excel || ft == FileType.PDF || ft == FileType.Word)
             {
                 // Excel, PDF and Word all go through one exporter; only the file filter differs
                 // between them.
-                sfdSaveAs.Filter = ft == FileType.xls ? "EXCEL File|*.xls" : ft == FileType.pdf ? "PDF File|*.pdf" : "MS Word|*.doc";
+                sfdSaveAs.Filter = ft == FileType.Excel ? "EXCEL File|*.xls" : ft == FileType.PDF ? "PDF File|*.pdf" : "MS Word|*.doc";
                 if (DialogResult.OK == sfdSaveAs.ShowDialog())
                 {
                     ASNExporter ex = new ASNExporter(src);
@@ -190,7 +190,7 @@ namespace DesktopClient
                     , string.Empty
                     , processName
                     , info.IsCurrentDomain
-                    , ref message), message));
+                    , out message), message));
             // Reloads so the grid reflects the process list after the stop attempt, whatever its
             // result.
             _isLoad = false;
@@ -203,7 +203,7 @@ namespace DesktopClient
             {
                 // The context menu only offers service properties, so it is shown only for the
                 // services feature and only when a row is selected.
-                if (info.Feature == CommonLib.AvailableFeatures.NT_SERVICES && dgvConfigReports.SelectedRows.Count > 0)
+                if (info.Feature == CommonLib.AvailableFeatures.Services && dgvConfigReports.SelectedRows.Count > 0)
                 {
                     cmsMenu.Show(Control.MousePosition);
                 }
@@ -212,7 +212,7 @@ namespace DesktopClient
 
         private void dgvConfigReports_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (info.Feature == CommonLib.AvailableFeatures.NT_SERVICES)
+            if (info.Feature == CommonLib.AvailableFeatures.Services)
             {
                 ShowServiceProperties();
             }
@@ -228,7 +228,7 @@ namespace DesktopClient
             ucp._currentScope = info.Scope;
             ucp._isCurrentDomain = info.IsCurrentDomain;
             ucp._machineName = info.MachineName;
-            ucp.SetProperties(AdnwNativeManager.ServiceProperties(name, info.MachineName, string.Empty, info.Scope, string.Empty, info.IsCurrentDomain, ref message));
+            ucp.SetProperties(AdnwNativeManager.ServiceProperties(name, info.MachineName, string.Empty, info.Scope, string.Empty, info.IsCurrentDomain, out message));
             FormBase.ShowChildDialog(this.ParentForm, ucp);
         }
 
@@ -248,7 +248,7 @@ namespace DesktopClient
             // Runs on the worker thread; rows and progress text reach the UI only through the two
             // delegates, which marshal with Invoke. The stopped flag is passed by ref so the
             // native loop can see a Stop requested from the progress dialog.
-            AdnwNativeManager.GetNetworkMgtData(info.Feature, info.MachineName, info.UserName, info.Scope, info.Password, info.IsCurrentDomain, prDelg, arDelg, ref stopped, ref message);
+            AdnwNativeManager.GetNetworkMgtData(info.Feature, info.MachineName, info.UserName, info.Scope, info.Password, info.IsCurrentDomain, prDelg, arDelg, ref stopped, out message);
         }
 
         private void bgwReports_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -260,18 +260,18 @@ namespace DesktopClient
             stopped = false;
 
             lblResult.Text = message;
-            if (info.Feature == CommonLib.AvailableFeatures.NT_SERVICES)
+            if (info.Feature == CommonLib.AvailableFeatures.Services)
             {
                 // Properties and Kill are only ever made visible here, never hidden again, while
                 // the start box and button follow the current feature on each load.
                 btnProperties.Visible = true;
             }
-            if (info.Feature == CommonLib.AvailableFeatures.NT_PROCESS)
+            if (info.Feature == CommonLib.AvailableFeatures.Processes)
             {
                 btnKill.Visible = true;
             }
-            btnStartProcesses.Visible = (info.Feature == CommonLib.AvailableFeatures.NT_PROCESS);
-            tbStartProcesses.Visible = (info.Feature == CommonLib.AvailableFeatures.NT_PROCESS);
+            btnStartProcesses.Visible = (info.Feature == CommonLib.AvailableFeatures.Processes);
+            tbStartProcesses.Visible = (info.Feature == CommonLib.AvailableFeatures.Processes);
         }
 
         private void SetProgressText(string progressText)

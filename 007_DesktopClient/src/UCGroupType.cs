@@ -267,15 +267,15 @@ namespace DesktopClient
             GroupType result;
             if (rbDomainLocal.Checked)
             {
-                result = (rbSecurity.Checked ? GroupType.LocalSecurity : GroupType.LocalDistribution);
+                result = (rbSecurity.Checked ? (GroupType.DomainLocalGroup | GroupType.SecurityGroup) : GroupType.DomainLocalGroup);
             }
             else if (rbGlobal.Checked)
             {
-                result = (rbSecurity.Checked ? GroupType.GlobalSecurity : GroupType.GlobalDistribution);
+                result = (rbSecurity.Checked ? (GroupType.GlobalGroup | GroupType.SecurityGroup) : GroupType.GlobalGroup);
             }
             else
             {
-                result = (rbSecurity.Checked ? GroupType.UniversalSecurity : GroupType.UniversalDistribution);
+                result = (rbSecurity.Checked ? (GroupType.UniversalGroup | GroupType.SecurityGroup) : GroupType.UniversalGroup);
             }
             // Returned as the integer's text, the same form LoadAttribute matches on.
             return ((int)result).ToString();

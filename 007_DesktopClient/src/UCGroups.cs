@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using CommonLib;
-using CommonLib.NativeMethods;
 using System.DirectoryServices;
 
 namespace DesktopClient
@@ -12,6 +11,13 @@ namespace DesktopClient
     {
         string _currentScope;
         bool _isCurrentDomain;
+
+        public UCGroups(string currentScope, bool isCurrentDomain)
+        {
+            InitializeComponent();
+            _currentScope = currentScope;
+            _isCurrentDomain = isCurrentDomain;
+        }
 
         /// <summary>
         /// The editing controls start disabled and follow the edit checkbox.

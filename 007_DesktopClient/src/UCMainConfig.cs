@@ -1,5 +1,4 @@
 using GeneralLib;
-using GeneralLib.Config;
 using System;
 using System.ComponentModel;
 using System.Drawing;

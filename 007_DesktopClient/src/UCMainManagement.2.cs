@@ -87,7 +87,7 @@ namespace DesktopClient
 
         private void splitContainer1_Paint(object sender, PaintEventArgs e)
         {
-            e.Graphics.FillRectangle(new SolidBrush(FormBase.themeManager), (sender as SplitContainer).SplitterRectangle);
+            e.Graphics.FillRectangle(new SolidBrush(FormBase.themeManager.MainHeaderStartBackColor), (sender as SplitContainer).SplitterRectangle);
         }
 
         private void btnGeneratereport_Click(object sender, EventArgs e)
@@ -130,17 +130,17 @@ namespace DesktopClient
             ObjectType objType = (ObjectType)ddwnCategory.Tag;
             // Only the first selected row feeds the edit and create paths. The multi-row actions
             // get all rows through SelectedGridRows.
-            _computerSelection.Name = dgvReport.SelectedRows[0].Cells["name"].Value.ToString();
+            _computerSelection.ComputerName = dgvReport.SelectedRows[0].Cells["name"].Value.ToString();
             _computerSelection.DistinguishedName = dgvReport.SelectedRows[0].Cells["distinguishedname"].Value.ToString();
 
             if (e.ClickedItem.Tag is ADAction)
             {
                 #region if action is edit
 
-                if ((ADAction)e.ClickedItem.Tag == ADAction.Edit)
+                if ((ADAction)e.ClickedItem.Tag == ADAction.Properties)
                 {
                     ADPropertiesTemplate props = ADPropertiesTemplate.Load(objType, false, false);
-                    props.FillData(_computerSelection.DistinguishedName, _currentScope);
+                    SELNELIAUtil.ADActionUtilNative.LoadTemplateWithValues(_computerSelection.DistinguishedName, _currentScope, props);
 
                     FormADProperties UpdateAttributeForm = new FormADProperties(props, PropertyWindowMode.SingleObjectView, _currentScope, _isCurrentDomain);
                     LoadForm(UpdateAttributeForm, FormBorderStyle.None);
@@ -261,8 +261,8 @@ namespace DesktopClient
             // Computers open a remote shell. Every other type opens the property editor.
             if (objType == ObjectType.Computer)
             {
-                _computerSelection.Name = ((DataGridViewCellCollection)dgvReport.SelectedRows[0].Cells)["name"].Value.ToString();
-                UCAllMangement remoteShellControl = new UCAllMangement(AvailableFeatures.RemoteShell, (ObjectType)ddwnCategory.Tag, _computerSelection, (string)tvScope.Tag, _isCurrentDomain);
+                _computerSelection.ComputerName = ((DataGridViewCellCollection)dgvReport.SelectedRows[0].Cells)["name"].Value.ToString();
+                UCAllMangement remoteShellControl = new UCAllMangement(AvailableFeatures.Properties, (ObjectType)ddwnCategory.Tag, _computerSelection, (string)tvScope.Tag, _isCurrentDomain);
                 LoadForm(remoteShellControl, FormBorderStyle.None);
                 LoadForm(ParentForm, remoteShellControl);
             }
@@ -270,7 +270,7 @@ namespace DesktopClient
             {
                 ADPropertiesTemplate properties = ADPropertiesTemplate.Load(objType, false, false);
 
-                properties.FillData(_computerSelection.DistinguishedName, _currentScope);
+                SELNELIAUtil.ADActionUtilNative.LoadTemplateWithValues(_computerSelection.DistinguishedName, _currentScope, properties);
 
                 FormADProperties UpdateAttributeForm = new FormADProperties(properties, PropertyWindowMode.SingleObjectView, _currentScope, _isCurrentDomain);
                 LoadForm(UpdateAttributeForm, FormBorderStyle.None);

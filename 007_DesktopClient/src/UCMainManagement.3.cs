@@ -16,7 +16,7 @@ namespace DesktopClient
             #region Local
             // Settings are built anew on every click, so the case-sensitivity choice is read fresh
             // for each search.
-            CommonLib.MailContentSettings currentSetting = new CommonLib.MailContentSettings(false);
+            CommonLib.MailContentSettings currentSetting = CommonLib.MailContentSettings.Load(false);
             #endregion
 
             #region Method body
@@ -29,7 +29,7 @@ namespace DesktopClient
 
             #region Main body
             // Filter all rows matching the search criteria to be shown
-            var row = dgvReport.Rows.GetEnumerator();
+            var row = ((IEnumerable)dgvReport.Rows).GetEnumerator();
             while (row.MoveNext())
             {
                 DataGridViewRow drcMatched = (DataGridViewRow)row.Current;
@@ -119,7 +119,7 @@ namespace DesktopClient
         {
             tbSearch.Text = string.Empty;
 
-            IEnumerator enumerator = dgvReport.Rows.GetEnumerator();
+            IEnumerator enumerator = ((IEnumerable)dgvReport.Rows).GetEnumerator();
             try
             {
                 DataGridViewRow row;
@@ -217,7 +217,7 @@ namespace DesktopClient
 
         private void SetProgressText(string progressText)
         {
-            this.Invoke(new EventHandler(delegate { formProgress.SetProgressText(progressText); }));
+            this.Invoke(new EventHandler(delegate { formProgress.SetProgressText = progressText; }));
         }
 
         private void SetRecord(List<object> vals, int resultCount)

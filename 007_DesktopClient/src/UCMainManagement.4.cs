@@ -20,7 +20,7 @@ namespace DesktopClient
 
             // For the All category, one "All objects" entry is added and the list is not cleared
             // first.
-            if (thisCategory == ObjectType.All)
+            if (thisCategory == ObjectType.Unknown)
             {
                 item = ddwnFiter.DropDownItems.Add("All objects");
                 item.Tag = AvailableFilters.All;
@@ -32,7 +32,7 @@ namespace DesktopClient
                 {
                     item = ((ToolStripDropDownButton)ddwnFiter).DropDownItems.Add(filterDescription.Value);
                     item.Tag = filterDescription.Key;
-                    item.Image = Resource.ResourceManager.GetObject(string.Format("{0}{1}", thisCategory, filterDescription.Key)) as Image;
+                    item.Image = Properties.Resources.ResourceManager.GetObject(string.Format("{0}{1}", thisCategory, filterDescription.Key)) as Image;
                 }
             }
             if (ddwnFiter.DropDownItems.Count > 0)
@@ -51,7 +51,7 @@ namespace DesktopClient
             foreach (var category in CurrentSettings.GetObjectTypesWithDisplayName)
             {
                 item = ddwnCategory.DropDownItems.Add(category.Value);
-                item.Image = Resource.ResourceManager.GetObject(category.Key.ToString()) as Image;
+                item.Image = Properties.Resources.ResourceManager.GetObject(category.Key.ToString()) as Image;
                 item.Tag = category.Key;
             }
             if (ddwnCategory.DropDownItems.Count > 0)
@@ -135,16 +135,16 @@ namespace DesktopClient
             DataTable dt = GetSourceFromGrid();
             SaveFileDialog sf = new SaveFileDialog();
 
-            if (fType == FileType.HTML)
+            if (fType == FileType.Html)
             {
                 sf.Filter = "HTML File|*.html";
                 if (DialogResult.OK != sf.ShowDialog()) return;
 
-                ExportDataToHTML.CreateHTMLFile(sf.FileName, string.Format("{0}.html ", ddwnFiter.Text), HtmlTheme.Nature, dt);
+                HTMLUtil.CreateHTMLFile(sf.FileName, string.Format("{0}.html ", ddwnFiter.Text), HtmlTheme.Green, dt);
                 return;
             }
 
-            if (fType == FileType.CSV)
+            if (fType == FileType.Csv)
             {
                 sf.Filter = "CSV File|*.csv";
                 if (DialogResult.OK != sf.ShowDialog()) return;
@@ -154,7 +154,7 @@ namespace DesktopClient
             }
 
             // Any type other than HTML or CSV that is not EXCEL or PDF gets the Word filter.
-            sf.Filter = fType == FileType.EXCEL ? "EXCEL File|*.xls" : fType == FileType.PDF ? "PDF File|*.pdf" : "MS Word|*.doc";
+            sf.Filter = fType == FileType.Excel ? "EXCEL File|*.xls" : fType == FileType.PDF ? "PDF File|*.pdf" : "MS Word|*.doc";
 
             if (DialogResult.OK != sf.ShowDialog()) return;
 

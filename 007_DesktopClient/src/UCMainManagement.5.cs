@@ -255,7 +255,6 @@ namespace DesktopClient
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void InitializeRuntime() {
-            eEdvgf6XKrmfh1NhoF.eLNmbREKuKZVsxyEUa.c0X9n1bzX1siJ();
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object FindItems(object c, object e, bool g) {

@@ -21,6 +21,11 @@ namespace DesktopClient
         private PictureBox pbHelp;
         private ToolTip ttHelp;
 
+        public UCText()
+        {
+            InitializeComponent();
+        }
+
         private void cbEdit_CheckedChanged(object sender, EventArgs e)
         {
             tbValue.ReadOnly = !cbEdit.Checked;

@@ -7,11 +7,17 @@ namespace DesktopClient
     public partial class UCUser : AttributeBase
     {
         /// <summary>
-        /// Never assigned in the shown code, so the picker always receives null scope and false
-        /// unless set elsewhere in the class.
+        /// The scope the user picker searches.
         /// </summary>
         private string _currentScope;
         private bool _isCurrentDomain;
+
+        public UCUser(string currentScope, bool isCurrentDomain)
+        {
+            InitializeComponent();
+            _currentScope = currentScope;
+            _isCurrentDomain = isCurrentDomain;
+        }
 
         #region Вспомогательные методы
         /// <summary>
