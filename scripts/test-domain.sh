@@ -65,13 +65,12 @@ export ADNM_DOMAIN_USER=Administrator@$DNSNAME
 export ADNM_DOMAIN_PASSWORD='$ADMINPASS'
 ENV
 
-if [ "$FOREGROUND" = 1 ]; then
-    echo "Serving $REALM on 127.0.0.1 in the foreground (Ctrl-C stops it)."
-    exec samba -s "$CONF" -i -M single
-fi
-
 if ! ldap_answers; then
-    setsid nohup samba -s "$CONF" -i -M single >"$DIR/samba.log" 2>&1 < /dev/null &
+    if [ "$FOREGROUND" = 1 ]; then
+        samba -s "$CONF" -i -M single &
+    else
+        setsid nohup samba -s "$CONF" -i -M single >"$DIR/samba.log" 2>&1 < /dev/null &
+    fi
     echo $! >"$DIR/samba.pid"
     for i in $(seq 1 60); do
         ldap_answers && break
@@ -98,3 +97,9 @@ for out in "${OUTDIRS[@]}"; do
     csharp -r:"$out/GeneralLib.dll" -r:"$out/CommonLib.dll" -r:System.Xml.Linq \
         "$HERE/write-scope.cs" -- "$out" "$DNSNAME" "$BASEDN" "127.0.0.1" "Administrator@$DNSNAME" "$ADMINPASS"
 done
+
+if [ "$FOREGROUND" = 1 ] && jobs %1 >/dev/null 2>&1; then
+    trap 'kill "$(cat "$DIR/samba.pid")"; rm -f "$DIR/samba.pid"' INT TERM
+    echo "Serving $REALM on 127.0.0.1 in the foreground (Ctrl-C stops it)."
+    wait
+fi

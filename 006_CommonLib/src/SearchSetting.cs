@@ -8,7 +8,7 @@ namespace CommonLib
 {
     public class SearchSetting
     {
-        public Dictionary<ObjectType, ObjTypeSearchSetting> searchPars;
+        public Dictionary<ObjectType, ObjTypeSearchSetting> searchPars = new Dictionary<ObjectType, ObjTypeSearchSetting>();
 
         public static SearchSetting GetInstanceFromXmlString(string xmlStr)
         {
@@ -149,8 +149,8 @@ namespace CommonLib
     {
         public ObjectType objType;
         public bool isNeedAnd;
-        public Dictionary<string, int> propertyWidSearchMode;
-        public Dictionary<string, string> propColList; // 这是用 来展示 的 properties , 而不是用来查询的 filter
+        public Dictionary<string, int> propertyWidSearchMode = new Dictionary<string, int>();
+        public Dictionary<string, string> propColList = new Dictionary<string, string>(); // 这是用 来展示 的 properties , 而不是用来查询的 filter
         /// <summary>
         /// This treats code as a bit set and lists every SearchMode whose bits overlap it. Modes
         /// come back in enum value order.
