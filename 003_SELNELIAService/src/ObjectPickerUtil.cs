@@ -70,7 +70,7 @@ namespace SELNELIAService
                 using (var rootEntry = new DirectoryEntry(bindLdapPath, scopeMgnt.Username, scopeMgnt.Password))
                 {
                     var searcher = new DirectorySearcher(rootEntry);
-                    SearchSetting searchSetting = SearchSetting.GetInstanceFromXmlString(ServiceHelpUtil.LoadSettings(ConstString.SearchSettingsXmlFilePath));
+                    SearchSetting searchSetting = SearchSetting.GetInstanceFromXmlString(ServiceHelpUtil.LoadSettings(ConstString.SearchSettingsXmlFileName));
                     var objSearchSetting = searchSetting.searchPars;
                     var searchProps = new List<string>(objSearchSetting[objectType].propColList.Keys);
                     // objectguid is forced into the column list at position 0, so every row
