@@ -166,8 +166,12 @@ namespace System.DirectoryServices
                     throw LdapServer.Error(e);
                 }
             }
+            // A new object is read back whole (objectGUID and the rest the server gave it) on next use.
+            if (isNew)
+                properties = null;
+            else
+                properties.Committed();
             isNew = false;
-            properties.Committed();
         }
 
         public void MoveTo(DirectoryEntry newParent)
