@@ -373,9 +373,17 @@ namespace DesktopClient
 
                 SetControlStyles();
                 ApplyFirstMenuDesign(pnlHeader);
-                // The true argument invalidates the child controls as well, so the header repaints
-                // with the new theme.
-                this.Invalidate(true);
+                // Every control of the window is invalidated, not only the direct children that
+                // Invalidate(true) reaches under Mono, so the header and panels repaint with the new
+                // theme.
+                InvalidateAll(this);
+        }
+
+        private static void InvalidateAll(Control control)
+        {
+            control.Invalidate();
+            foreach (Control child in control.Controls)
+                InvalidateAll(child);
         }
         private void InitializeComponent()
         {

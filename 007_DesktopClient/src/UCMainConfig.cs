@@ -31,10 +31,10 @@ namespace DesktopClient
             switch (configIndex)
             {
                 case 0:
-                    rbSearchSettings.Checked = true;
+                    rbScopeManagement.Checked = true;
                     break;
                 case 1:
-                    rbScopeManagement.Checked = true;
+                    rbSearchSettings.Checked = true;
                     break;
                 case 2:
                     rbMailServerSetting.Checked = true;

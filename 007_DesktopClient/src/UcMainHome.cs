@@ -71,6 +71,20 @@ namespace DesktopClient
 
         void bgwCount_DoWork(object sender, DoWorkEventArgs e)
         {
+            // The connected domain and its domain controller replace the designer's sample text.
+            ScopeManagement scopeMgmt = SELNELIAUtil.AdnwNativeManager.GetScopeMgmt(_currentScope);
+            string domain = string.Empty, server = string.Empty;
+            if (scopeMgmt != null)
+            {
+                string message;
+                domain = scopeMgmt.DomainName;
+                server = SELNELIAUtil.ServiceHelperUtilNative.GetConnectedDC(scopeMgmt, null, out message);
+            }
+            this.Invoke(new EventHandler(delegate
+            {
+                lblDomain.Text = domain;
+                lblServer.Text = server;
+            }));
             foreach (ObjectType item in Enum.GetValues(typeof(ObjectType)))
             {
                 // A new holder is made for each type so that each Invoke carries its own count and
