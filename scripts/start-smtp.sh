@@ -19,7 +19,7 @@ while [ $# -gt 0 ]; do
     esac
     shift
 done
-mkdir -p "$DIR"
+mkdir -p "$DIR/new" "$DIR/cur" "$DIR/tmp"
 if [ "$STOP" = 1 ]; then
     [ -f "$DIR/smtp.pid" ] && kill "$(cat "$DIR/smtp.pid")" 2>/dev/null && echo "Stopped the SMTP server ($(cat "$DIR/smtp.pid"))."
     rm -f "$DIR/smtp.pid"

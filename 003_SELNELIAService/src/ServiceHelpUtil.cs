@@ -692,8 +692,8 @@ namespace SELNELIAService
                     mailer.AddAttachmentFiles(exportedFiles);
                     mailer.SendASyncMail(mailConfig.SenderId, scheObj.TargetMailIds, scheObj.MailSubject, scheObj.MailContent, true, out mailMessage);
                     // Mail status is appended to the report status, so the saved message covers
-                    // both stages.
-                    message += !string.IsNullOrEmpty(mailMessage) ?
+                    // both stages. MailClient answers "Success" when the mail is handed over.
+                    message += !string.IsNullOrEmpty(mailMessage) && mailMessage != "Success" ?
                                 string.Format("While trying to send the mails the following error occured. '{0}", mailMessage) :
                                 "Mail(s) sent successfully.";
                 }
