@@ -1,5 +1,6 @@
 // Replacement for AjaxControlToolkit's CalendarExtender: the date lives in the target text box,
-// written and read in Format (yyyy-MM-dd unless set); SelectedDate is null when the box holds no date.
+// written in Format (yyyy-MM-dd unless set) and read in it or the culture's form; SelectedDate is null
+// when the box holds no date.
 using System;
 using System.Globalization;
 using System.Web.UI;
@@ -26,7 +27,8 @@ namespace AjaxControlToolkit
             {
                 DateTime date;
                 TextBox tb = Target;
-                if (tb == null || !DateTime.TryParseExact(tb.Text.Trim(), Format, CultureInfo.InvariantCulture, DateTimeStyles.None, out date))
+                if (tb == null || !DateTime.TryParseExact(tb.Text.Trim(), Format, CultureInfo.InvariantCulture, DateTimeStyles.None, out date)
+                    && !DateTime.TryParse(tb.Text, out date))
                     return null;
                 return date;
             }

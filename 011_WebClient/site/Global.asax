@@ -1,0 +1,1 @@
+<%@ Application Inherits="WebClient.Global" Language="C#" %>
