@@ -138,36 +138,34 @@ namespace Tests.Service
         [Fact]
         public void ScheduleDueRunsItsReportAndMailsIt()
         {
-            int smtpPort = ServiceFixture.FreePort();
-            string mailDir = Path.Combine(Path.GetTempPath(), "adnm-mail-" + smtpPort);
-            MailServerConfiguration mail = new MailServerConfiguration { HostName = "127.0.0.1", Port = smtpPort, SenderId = "adnm@adnm.test", LoginMailId = "adnm@adnm.test", LoginPassword = "" };
+            // The SMTP server of scripts/start-smtp.sh (started by scripts/test.sh): 127.0.0.1:2525, mails in /tmp/adnm-mail/new.
+            MailServerConfiguration mail = new MailServerConfiguration { HostName = "127.0.0.1", Port = 2525, SenderId = "adnm@adnm.test", LoginMailId = "adnm@adnm.test", LoginPassword = "" };
             Assert.True(service.SaveSettings(mail.ConvertClassObjToXml(), "MailConfiguration.xml"));
 
             DateTime due = DateTime.Now.AddSeconds(75);
-            NWMSchedule target = new NWMSchedule { Scope = Scope, MailSubject = "Services of TESTPC01", TargetMailIds = new List<string> { "admin@adnm.test" } };
+            string subject = "Services of TESTPC01 " + Guid.NewGuid();
+            NWMSchedule target = new NWMSchedule { Scope = Scope, MailSubject = subject, TargetMailIds = new List<string> { "admin@adnm.test" } };
             target.Info.Add(new NWMScheduleInfo { CompGuids = new List<string> { ComputerGuid() }, FeaturesCode = (int)AvailableFeatures.Services });
             ASNScheduler schedule = new ASNScheduler
             {
                 ScheduleId = Guid.NewGuid().ToString(), ScheduleName = "services", ScheType = ScheduleType.Once, Status = ScheduleStatus.Enabled,
-                ScheInstance = new OnceSchedule(due.Date, due.Hour, due.Minute),
-                TargetStr = target.GetXmlStringFromInstance()
+                ScheInstance = new OnceSchedule(due.Date, due.Hour, due.Minute), TargetStr = target.GetXmlStringFromInstance()
             };
-            Process smtp = Process.Start(new ProcessStartInfo("/usr/bin/python3", string.Format("-m aiosmtpd -n -l 127.0.0.1:{0} -c aiosmtpd.handlers.Mailbox {1}", smtpPort, mailDir)) { UseShellExecute = false });
             try
             {
                 Assert.True(service.SaveSchedule(schedule.GetStringFromInstance()));
 
-                string reports = Path.Combine(ServiceFixture.Bin, ScheduleUtil.ScheduleDirName, schedule.ScheduleId), mails = Path.Combine(mailDir, "new");
-                for (int i = 0; i < 120 && !(Directory.Exists(mails) && Directory.GetFiles(mails).Length > 0); i++)
+                Func<string> sent = () => Directory.GetFiles("/tmp/adnm-mail/new").FirstOrDefault(f => File.ReadAllText(f).Contains("Subject: " + subject));
+                for (int i = 0; i < 120 && sent() == null; i++)
                     Thread.Sleep(1000);
 
+                Assert.NotNull(sent());
+                string reports = Path.Combine(ServiceFixture.Bin, ScheduleUtil.ScheduleDirName, schedule.ScheduleId);
                 Assert.Contains("W32Time", File.ReadAllText(Directory.GetFiles(reports, "*_TESTPC01.html").Single()));
-                Assert.Contains("Subject: Services of TESTPC01", File.ReadAllText(Directory.GetFiles(mails).Single()));
             }
             finally
             {
                 service.RemoveSchedule(schedule.ScheduleId);
-                smtp.Kill();
             }
         }
     }
