@@ -341,10 +341,12 @@ namespace DesktopClient
             {
                 formLicense = new FormLicense();
                 formLicense.SetMessage = "The trial period has been expired. Please register the license file.";
-                // Closing the licence dialog with anything but OK ends the application.
+                // Closing the licence dialog with anything but OK ends the application, once Load
+                // has returned: under Mono, exiting inside Load leaves Application.Run showing a
+                // disposed form.
                 if (formLicense.ShowDialog() != DialogResult.OK)
                 {
-                    Application.Exit();
+                    BeginInvoke(new MethodInvoker(Application.Exit));
                 }
             }
             else
