@@ -335,10 +335,9 @@ namespace CommonLib
                 // name throws ArgumentException, and nothing is returned for the names before it.
                 // A numeric string is also accepted and gives that number.
                 afKey = (AvailableFeatures)Enum.Parse(typeof(AvailableFeatures), featureText.Trim());
-                // Summing gives the same result as OR only when each name appears once and the
-                // members have no bits in common. For flags 1 and 4 the result is 5, but "A, A"
-                // with A = 1 gives 2. Callers must pass each name at most once.
-                vendorCode += (int)afKey;
+                // OR, as members share bits (UserRights holds Environment's): a sum would carry
+                // into other members' bits.
+                vendorCode |= (int)afKey;
             }
             return vendorCode;
         }

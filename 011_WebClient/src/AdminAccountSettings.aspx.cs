@@ -38,7 +38,8 @@ namespace WebClient
 
 		private void CheckLicense()
 		{
-			bool invalid = IsLicenseInValid();
+			// The default admin (no scope yet, so no domain in the session) names the first scope's admins.
+			bool invalid = Session["domain"] != null && IsLicenseInValid();
 			btnOK.Enabled = !invalid;
 		}
 
@@ -64,9 +65,9 @@ namespace WebClient
 				{
 				    ScheduleFeature keys = pair.Key; // get the key element 
                     if (keys == ScheduleFeature.ComputerMgmt)
-                        features = features + ", " + string.Join(", ", ConstString.GetFeaturesFromCode(pair.Value).ToArray());
+                        features = string.Join(", ", ConstString.GetFeaturesFromCode(pair.Value).ToArray());
                     if (keys == ScheduleFeature.AdminMgmt)
-                        adminfeatures = adminfeatures + ", " + string.Join(", ", ConstString.GetAdminFeaturesFromCode(pair.Value).ToArray());
+                        adminfeatures = string.Join(", ", ConstString.GetAdminFeaturesFromCode(pair.Value).ToArray());
 				}
 
                 dt.Rows.Add(wcf_client.AdMgrInterface.GetNameFromGuid(fmi.UserGUID, Request.QueryString["scope"]), fmi.UserGUID, features, adminfeatures);
@@ -189,13 +190,19 @@ namespace WebClient
 			{
 				FeatureManagementInfo fmi = new FeatureManagementInfo();
 				fmi.UserGUID = dr["AdminGuid"].ToString();
-				fmi.ManagedFeatures[ScheduleFeature.ComputerMgmt] = ConstString.GetFeaturesCodeFromFeatures(dr["Features"].ToString().Split(',').ToList()); ;
-                fmi.ManagedFeatures[ScheduleFeature.AdminMgmt] = ConstString.GetAdminFeaturesCodeFromAdminFeatures(dr["AdminFeatures"].ToString().Split(',').ToList()); ;
+				fmi.ManagedFeatures[ScheduleFeature.ComputerMgmt] = ConstString.GetFeaturesCodeFromFeatures(FeatureNames(dr["Features"].ToString()));
+                fmi.ManagedFeatures[ScheduleFeature.AdminMgmt] = ConstString.GetAdminFeaturesCodeFromAdminFeatures(FeatureNames(dr["AdminFeatures"].ToString()));
 				featureMgmt.featuresmanagementlist.Add(fmi);
 			}
 
 			cs.Scopes[(string)Request.QueryString["scope"]].ManagedAdmins = featureMgmt;
             wcf_client.AdMgrInterface.SaveSettings(cs.ConvertClassObjToXml(), "CommonSettings.xml");
+		}
+
+		// A grid cell holds the names joined by ", ", HTML-encoded ("&nbsp;" when there are none).
+		static List<string> FeatureNames(string cell)
+		{
+			return HttpUtility.HtmlDecode(cell).Split(',').Select(x => x.Trim()).Where(x => x.Length > 0).ToList();
 		}
 
 		private string GetSelectedFeatures(CheckBoxList cbl)

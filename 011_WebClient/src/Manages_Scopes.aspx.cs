@@ -258,6 +258,8 @@ namespace WebClient
         ScopeManagement GetScopeMgmt()
         {
             ScopeManagement scopeMgmt = new ScopeManagement();
+            scopeMgmt.DomainControllers = new List<string>();
+            scopeMgmt.ManagedAdmins = new FeatureManagement();
             scopeMgmt.Scope = tbScope.Text;
             scopeMgmt.Password = tbPassword.Text;
             scopeMgmt.Username = tbUsername.Text;
