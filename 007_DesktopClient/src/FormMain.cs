@@ -134,9 +134,13 @@ namespace DesktopClient
         {
             UCMainConfig config;
             this.configIndex = configIndex;
-            // When rbMgmt was not already checked, this also starts the worker, which later
-            // replaces the panel added below with one built from the same configIndex.
-            rbMgmt.Checked = true;
+            // When rbMgmt was not already checked, checking it starts the worker, which builds
+            // the panel from configIndex; a second panel built here would be disposed under it.
+            if (!rbMgmt.Checked)
+            {
+                rbMgmt.Checked = true;
+                return;
+            }
             config = new UCMainConfig(configIndex, _currentScope, _isCurrentDomain);
             config.Dock = DockStyle.Fill;
             pnlContent.Controls.Clear();
