@@ -13,9 +13,9 @@ namespace CommonLib
     /// </summary>
     public class ADMgmtSettings
     {       
-        public ADMgmtCreationSettings CreationSettings;
-        public ADMgmtUpdationSettings UpdationSettings;
-        public ADMgmtTableAttributeEditSettings AttrEditSettings;
+        public ADMgmtCreationSettings CreationSettings = new ADMgmtCreationSettings();
+        public ADMgmtUpdationSettings UpdationSettings = new ADMgmtUpdationSettings();
+        public ADMgmtTableAttributeEditSettings AttrEditSettings = new ADMgmtTableAttributeEditSettings();
 
         #region Methods.
 
