@@ -6,7 +6,7 @@ namespace CommonLib
 {
     public class MacroSettings
     {
-        public Dictionary<string, string> Macros;
+        public Dictionary<string, string> Macros = new Dictionary<string, string>();
 
         /// <summary>
         /// Builds a new dictionary on every read, so callers never share or alter the defaults.
