@@ -34,9 +34,12 @@ namespace WebClient
         private void Initialize()
         {
             ServiceClient client = (ServiceClient)Session["wcfclient"];
-            // Reads the stored XML through the service client kept in session; settings must
-            // contain entries for user, computer and group.
+            // Reads the stored XML through the service client kept in session; a type with no
+            // entry there (no file yet) starts empty.
             SearchSetting settings = SearchSetting.GetInstanceFromXmlString(client.AdMgrInterface.LoadSettings("SearchSettings.xml"));
+            foreach (ObjectType type in new[] { ObjectType.User, ObjectType.Computer, ObjectType.Group })
+                if (!settings.searchPars.ContainsKey(type))
+                    settings.searchPars[type] = new ObjTypeSearchSetting();
             userSettings.LoadData(settings.searchPars[ObjectType.User]);
             computerSettings.LoadData(settings.searchPars[ObjectType.Computer]);
             groupSettings.LoadData(settings.searchPars[ObjectType.Group]);
