@@ -4,7 +4,7 @@
     <asp:Label ID="lblResult" runat="server" /><br />
     <asp:FileUpload ID="fuLic" runat="server" />
     <asp:Button ID="btnRegister" runat="server" Text="Register" OnClick="btnRegister_Click" />
-    <asp:GridView ID="gvLics" runat="server" CssClass="grid" AutoGenerateColumns="false">
+    <asp:GridView ID="gvLics" runat="server" CssClass="grid" AutoGenerateColumns="false" EmptyDataText="No licences registered.">
         <Columns>
             <asp:BoundField DataField="feature" HeaderText="Feature" />
             <asp:BoundField DataField="domain" HeaderText="Domain" />

@@ -7,6 +7,7 @@ using IADManager;
 using System.Xml;
 using System.Xml.Linq;
 using System.IO;
+using System.Collections.Generic;
 
 namespace WebClient
     {
@@ -82,21 +83,19 @@ namespace WebClient
 
         private string GetResultFromLicStr (string licStr)
             {
-            // The table header is built here; any rows have to be appended before the closing tag
-            // is added.
-            string message = "<table cellspacing='0' align='center' class='sche-in-tab'>" +
-                    "<tr><th>Feature</th><th>Scope</th><th>Applied objects</th><th>Result</th></tr>";
-            LicenseInfo.ConvertXmlToClass(licStr);
-
-            message += "</table>";
-            return message;
+            // The service answers with a plain message: the result, or why the licence was refused.
+            return System.Web.HttpUtility.HtmlEncode(licStr);
             }
 
 
         private void LoadLicenses ()
             {
             IADManager.ServiceClient wcf = (IADManager.ServiceClient)Session["wcfclient"];
-            LicenseInfo monLic = LicenseInfo.ConvertXmlToClass(wcf.AdMgrInterface.LoadSettings(ConstString.LicensesXmlFileName));
+            // The licences are the service's one file, ADNMLicense.xml beside its program (one folder
+            // above its settings), where RegisterLicense writes and ValidateLicenses reads them.
+            List<LicenseInfo> lics = LicenseInfo.ConvertXmlToClasses(wcf.AdMgrInterface.LoadSettings(Path.Combine("..", ConstString.ADNMLicensefile)));
+            string msg;
+            Dictionary<string, LicStatus> status = wcf.AdMgrInterface.ValidateLicenses(out msg);
             DataTable dt = new DataTable();
             dt.Columns.Add("feature");
             dt.Columns.Add("domain");
@@ -106,6 +105,14 @@ namespace WebClient
             dt.Columns.Add("until");
             dt.Columns.Add("applied");
             dt.Columns.Add("status");
+            foreach (LicenseInfo lic in lics)
+                {
+                DataRow row = dt.Rows.Add();
+                row["domain"] = lic.DomainName;
+                row["from"] = lic.ValidFrom.ToShortDateString();
+                row["until"] = lic.ValidUntil.ToShortDateString();
+                row["status"] = status.ContainsKey(lic.DomainName) ? status[lic.DomainName].ToString() : string.Empty;
+                }
 
             gvLics.DataSource = dt;
             gvLics.DataBind();
