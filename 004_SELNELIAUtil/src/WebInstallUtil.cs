@@ -124,9 +124,8 @@ namespace SELNELIAUtil {
         public static void InstallClient(InstallerPars installPars) {
             // unzip file
             string targetPath = Path.Combine(installPars.ClientInstallPath, "ClientFiles");
-            // The zip path is relative, so it is resolved against the process's current directory,
-            // not the executable's folder.
-            CompressUtil.ExtractZip("ClientFiles.zip", targetPath);
+            // ClientFiles.zip lies beside the program, whatever folder it was started from.
+            CompressUtil.ExtractZip(Path.Combine(CommonVariables.GetExeDirectory, "ClientFiles.zip"), targetPath);
             
             // copy related files
             CopyRelatedFiles(targetPath);

@@ -32,9 +32,11 @@ namespace DesktopClient
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
         private System.Windows.Forms.ErrorProvider errorProvider1;
 
-        public FormAddNewComputerfrSchedule(NewScheduleInfo newScheduleInfo)
+        public FormAddNewComputerfrSchedule(NewScheduleInfo newScheduleInfo, string currentScope, bool isCurrentDomain)
         {
             InitializeComponent();
+            _currentScope = currentScope;
+            _isCurrentDomain = isCurrentDomain;
             if (newScheduleInfo != null)
                 SetToUI(newScheduleInfo);
         }
@@ -44,7 +46,7 @@ namespace DesktopClient
             FormObjectPicker picker;
             ObjectType[] types = new ObjectType[1];
             types[0] = ObjectType.Computer;
-            picker = new FormObjectPicker(types, false, _currentScope, _isCurrentDomain);
+            picker = new FormObjectPicker(types, true, _currentScope, _isCurrentDomain);
             picker.FormBorderStyle = FormBorderStyle.FixedSingle;
             picker.TopLevel = true;
             picker.ShowDialog();

@@ -15,9 +15,17 @@ namespace DesktopClient
         private bool _isCurrentDomain;
 
 
-        public FormAttrConfig()
+        public FormAttrConfig(string currentScope, bool isCurrentDomain)
         {
             InitializeComponent();
+            _currentScope = currentScope;
+            _isCurrentDomain = isCurrentDomain;
+            // The user layout is shown first, so the grid, the tabs and Restore default have a
+            // template and a category from the start.
+            objType = ObjectType.User;
+            cmbCategory.SelectedItem = objType.ToString();
+            template = ADPropertiesTemplate.Load(objType, isCreation, false);
+            PopulateTemplate();
         }
 
         #region Dispose
@@ -308,13 +316,13 @@ namespace DesktopClient
             this.btnCancelTop.TabIndex = 4;
             this.btnCancelTop.Text = "Cancel";
             this.btnCancelTop.UseVisualStyleBackColor = true;
+            this.btnCancelTop.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             // 
             // cmbCategory
             // 
             this.cmbCategory.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cmbCategory.Enabled = false;
             this.cmbCategory.FormattingEnabled = true;
-            this.cmbCategory.Items.AddRange(new object[] { "User", "Group", "Computer", "Contact", "OrganizationalUnit" });
+            this.cmbCategory.Items.AddRange(new object[] { "User", "Group", "Computer", "Contact" });
             this.cmbCategory.Location = new System.Drawing.Point(100, 5);
             this.cmbCategory.Name = "cmbCategory";
             this.cmbCategory.Size = new System.Drawing.Size(81, 21);
@@ -578,8 +586,6 @@ namespace DesktopClient
 
         private void cmbCategory_SelectionChangeCommitted(object sender, EventArgs e)
         {
-            ObjectType objType;
-
             // If the user declines, the combo is set back to the category of the loaded template,
             // so the two stay consistent.
             if (DialogResult.OK != MessageBox.Show("If you change the category, all the unsaved settings for thi category will lost. Are you sure to continue?", "GardaLin", MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation))
@@ -599,6 +605,7 @@ namespace DesktopClient
         {
             string _msg;
             // The message from Save is shown whether saving succeeded or not.
+            System.IO.Directory.CreateDirectory(isCreation ? CommonVariables.GetADObjectsCreateTemplateDirectory : CommonVariables.GetPropertyFilesDirectory);
             template.Save(isCreation, out _msg);
             MessageBox.Show(_msg, CommonVariables.ApplicationName);
         }

@@ -75,7 +75,7 @@ namespace DesktopClient
                     }
                     
                     if (monthlySchedule.ScheType ==
-                        MonthlyScheduleType.DayOfEnum)
+                        MonthlyScheduleType.ByNumber)
                     {
                         rdobDay.Checked = true;
                         rdobtnOn.Checked = false;
@@ -124,7 +124,7 @@ namespace DesktopClient
                         }
                     }
                     break;
-                case ScheduleType.OnetimeJob:
+                case ScheduleType.Once:
                     rbOneTime.Checked = true;
                     var onceSchedule =
                         (OnceSchedule)asnScheduler.ScheInstance;
@@ -137,7 +137,7 @@ namespace DesktopClient
         {
             CommonLib.NewScheduleInfo newScheduleInfo = new CommonLib.NewScheduleInfo();
 
-            newScheduleInfo.ComputerName =
+            newScheduleInfo.Computers =
                 dgvComputers.Rows[rowIndex].Cells["Computers"].Value.ToString();
 
             List<string> features;
@@ -154,7 +154,7 @@ namespace DesktopClient
             }
             newScheduleInfo.Features = features;
 
-            newScheduleInfo.RunAs =
+            newScheduleInfo.UserName =
                 dgvComputers.Rows[rowIndex].Cells["Runas"].Value.ToString();
 
             return newScheduleInfo;

@@ -58,7 +58,12 @@ namespace DesktopClient
 		
 		public FormWebInterface()
 		{
+			string message;
 			InitializeComponent();
+			// IIS 7 and later are managed through ServerManager, older ones through the metabase.
+			iisversion = IISUtil.GetVersionOfIIS(out message);
+			lblServiceName.Text = "GardaLinADNetworkMonitor";
+			tbServicePort.Text = (ServiceSettings.Load(Path.Combine(CommonVariables.GetConfigDirectory, "ServiceSettings.xml")) ?? new ServiceSettings()).TcpPort.ToString();
 		}
 
 		protected override void Dispose(bool disposing)
@@ -370,7 +375,7 @@ namespace DesktopClient
 			if (null != clientsettings)
 			{
 				string URL2 = string.Format("http://localhost:{0}{1}/logon.aspx", clientsettings.SitePort, !clientsettings.IsSite ? "/" + clientsettings.AppName : string.Empty);
-				Process.Start("iexplore.exe", URL2);
+				Process.Start(URL2);
 			}
 
 			// This is not an else branch. When both settings objects exist, two browser windows
@@ -378,7 +383,7 @@ namespace DesktopClient
 			if (null != pars)
 			{ 
 				string URL1 = string.Format("http://localhost:{0}{1}/logon.aspx", pars.SitePort, !pars.IsSite ? "/" + pars.AppName : string.Empty);
-				Process.Start("iexplore.exe", URL1);
+				Process.Start(URL1);
 			}
 		}
 
@@ -397,7 +402,8 @@ namespace DesktopClient
 			// Hiding the modal progress form ends ShowDialog in btnContinue_Click. This handler
 			// runs on the UI thread because the worker was started from it.
 			formProgress.Hide();
-			MessageBox.Show("Web Client Installed Successfully...", "ASN Active Directory Network Monitor", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+			// An install step that failed ends the worker with its exception.
+			MessageBox.Show(e.Error == null ? "Web Client Installed Successfully..." : "The web client was not installed: " + e.Error.Message, "ASN Active Directory Network Monitor", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 		}
      
 		private void tableLayoutPanel1_Paint(object sender, PaintEventArgs e)
@@ -417,10 +423,29 @@ namespace DesktopClient
 
 		private void btnDownloadWebClient_Click(object sender, EventArgs e)
 		{
+			SaveFileDialog fd = new SaveFileDialog();
+			fd.Filter = "Zip files|*.zip";
+			 
+			 
+			if (DialogResult.OK == fd.ShowDialog())
+			{
+				string err;
+				CreateDownloadZip(fd.FileName, out err);
+				MessageBox.Show(string.IsNullOrEmpty(err) ? "The web component was saved to " + fd.FileName : err, CommonVariables.ApplicationName);
+			}
+		}
 
+		/// <summary>
+		/// The web client's installer package: ADNMWebClientInstaller.exe with the site
+		/// (ClientFiles.zip), the libraries it needs, the uninstaller and ClientSettings.xml,
+		/// which names this machine and the service's port.
+		/// </summary>
+		public static void CreateDownloadZip(string zipFileName, out string err)
+		{
 			List<string> files = new List<string>();
 
-			ServiceSettings settings = ServiceSettings.Load(Path.Combine(CommonVariables.GetConfigDirectory, "ServiceSettings.xml"));
+			// Without a settings file the service listens on its default port.
+			ServiceSettings settings = ServiceSettings.Load(Path.Combine(CommonVariables.GetConfigDirectory, "ServiceSettings.xml")) ?? new ServiceSettings();
 
 			ClientSettings settings1 = new ClientSettings();
 
@@ -445,15 +470,7 @@ namespace DesktopClient
 			files.Add(Path.Combine(CommonVariables.GetExeDirectory, "DrabeRel.exe"));
 			files.Add(Path.Combine(CommonVariables.GetExeDirectory, "Help.html"));
 
-			SaveFileDialog fd = new SaveFileDialog();
-			fd.Filter = "Zip files|*.zip";
-			 
-			 
-			if (DialogResult.OK == fd.ShowDialog())
-			{
-				string err;
-				CompressUtil.CreateZip(fd.FileName, files.ToArray(), out err);
-			}
+			CompressUtil.CreateZip(zipFileName, files.ToArray(), out err);
 		}
  
         private void tbSitePort_TextChanged(object sender, EventArgs e)

@@ -1,14 +1,15 @@
 using System;
-using System.IO;
 using System.Windows.Forms;
 using CommonLib;
 using GeneralLib.MailUtil;
+using SELNELIAUtil;
 
 namespace DesktopClient
 {
     /// <summary>
-    /// The mail server page: host, port, account, sender and SSL, saved where
-    /// MailServerConfiguration.Load reads them, and a test mail through MailClient.
+    /// The mail server page: host, port, account, sender and SSL, saved as MailConfiguration.xml
+    /// (the file the service's schedules and the web client read), and a test mail through
+    /// MailClient to the account itself, as the web client sends it.
     /// </summary>
     public class UCMailConfiguration : FormBase
     {
@@ -18,7 +19,6 @@ namespace DesktopClient
         private TextBox tbPassword;
         private TextBox tbSender;
         private CheckBox cbSsl;
-        private TextBox tbTestTo;
         private Button btnSave;
         private Button btnTest;
         private Label lblResult;
@@ -26,7 +26,8 @@ namespace DesktopClient
         public UCMailConfiguration()
         {
             InitializeComponent();
-            MailServerConfiguration config = MailServerConfiguration.Load();
+            string xml = ServiceHelperUtilNative.LoadSettings(ConstString.MailConfigurationXmlFileName);
+            MailServerConfiguration config = string.IsNullOrEmpty(xml) ? new MailServerConfiguration { Port = 25 } : MailServerConfiguration.ConvertXmlToClass(xml);
             tbHost.Text = config.HostName;
             tbPort.Text = config.Port.ToString();
             tbUser.Text = config.LoginMailId;
@@ -55,9 +56,7 @@ namespace DesktopClient
                 lblResult.Text = "Please enter the mail server.";
                 return;
             }
-            Directory.CreateDirectory(Path.GetDirectoryName(CommonVariables.GetMailServerConfigurationFilePath));
-            File.WriteAllText(CommonVariables.GetMailServerConfigurationFilePath, GetFromUI().ConvertClassObjToXml());
-            lblResult.Text = "Mail server settings saved.";
+            lblResult.Text = ServiceHelperUtilNative.SaveSettings(GetFromUI().ConvertClassObjToXml(), ConstString.MailConfigurationXmlFileName) ? "Mail server settings saved." : "The settings could not be saved.";
         }
 
         private void btnTest_Click(object sender, EventArgs e)
@@ -65,8 +64,8 @@ namespace DesktopClient
             string message;
             MailServerConfiguration config = GetFromUI();
             MailClient client = new MailClient(config.HostName, config.Port, config.LoginMailId, config.LoginPassword, config.EnableSSL);
-            client.SendMail(config.SenderId, tbTestTo.Text.Trim(), "Test mail", "Test mail from " + CommonVariables.ApplicationName, false, out message);
-            lblResult.Text = string.IsNullOrEmpty(message) ? "Test mail sent." : message;
+            client.SendMail(config.SenderId, config.LoginMailId, "Mail server test", "This is the mail server test mail from " + CommonVariables.ApplicationName, false, out message);
+            lblResult.Text = message;
         }
 
         private static Label NewLabel(string text, int top)
@@ -103,14 +102,13 @@ namespace DesktopClient
             this.btnSave.Size = new System.Drawing.Size(80, 26);
             this.btnSave.Text = "Save";
             this.btnSave.Click += new System.EventHandler(this.btnSave_Click);
-            this.tbTestTo = NewTextBox(220);
             this.btnTest = new System.Windows.Forms.Button();
-            this.btnTest.Location = new System.Drawing.Point(386, 218);
+            this.btnTest.Location = new System.Drawing.Point(226, 180);
             this.btnTest.Size = new System.Drawing.Size(100, 26);
             this.btnTest.Text = "Send test mail";
             this.btnTest.Click += new System.EventHandler(this.btnTest_Click);
             this.lblResult = new System.Windows.Forms.Label();
-            this.lblResult.Location = new System.Drawing.Point(12, 254);
+            this.lblResult.Location = new System.Drawing.Point(12, 214);
             this.lblResult.Size = new System.Drawing.Size(470, 40);
             this.SuspendLayout();
             // 
@@ -120,7 +118,7 @@ namespace DesktopClient
             this.Controls.AddRange(new System.Windows.Forms.Control[] {
             NewLabel("Mail server", 12), this.tbHost, NewLabel("Port", 40), this.tbPort, NewLabel("Account", 68), this.tbUser,
             NewLabel("Password", 96), this.tbPassword, NewLabel("Sender", 124), this.tbSender, this.cbSsl, this.btnSave,
-            NewLabel("Test mail to", 220), this.tbTestTo, this.btnTest, this.lblResult});
+            this.btnTest, this.lblResult});
             this.Name = "UCMailConfiguration";
             this.Text = "Mail server settings";
             this.ResumeLayout(false);

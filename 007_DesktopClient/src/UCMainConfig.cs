@@ -51,10 +51,14 @@ namespace DesktopClient
         private void rbScopeManagement_CheckedChanged(object sender, EventArgs e)
         {
             if (rbScopeManagement.Checked)
-            {                
-                // RunWorkerAsync throws if the worker is still busy, so this relies on the
-                // previous scope load having finished before the button is checked again.
-                backgroundWorker1.RunWorkerAsync();                          
+            {
+                // The page is built here on the UI thread. A worker marshalling back with Invoke
+                // fails when the button is checked from the constructor (configIndex 0), before
+                // the control has a window handle, and the page then never shows.
+                UCScopeManagement m = new UCScopeManagement(_currentScope, _isCurrentDomain);
+                m.TopLevel = false; // to add to another control
+                m.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
+                ShowControls(m);
             }
         }
 
@@ -97,22 +101,10 @@ namespace DesktopClient
 
         private void tbConfiguration_CheckedChanged(object sender, EventArgs e)
         {
-            UCMainConfigProperties m = new UCMainConfigProperties();
+            if (!rbConfiguration.Checked)
+                return;
+            UCMainConfigProperties m = new UCMainConfigProperties(_currentScope, _isCurrentDomain);
             ShowControls(m);
-        }
-
-        private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
-        {
-            // DoWork runs on a worker thread, but controls must be created and added on the UI
-            // thread, so the whole body is marshalled back with Invoke. The scope page is still
-            // built on the UI thread, and only the start is deferred.
-            this.Invoke(new EventHandler(delegate
-            {
-                UCScopeManagement m = new UCScopeManagement(_currentScope, _isCurrentDomain);
-                m.TopLevel = false; // to add to another control
-                m.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
-                ShowControls(m);            
-            }));
         }
 
         protected override void Dispose(bool disposing)
@@ -240,7 +232,6 @@ namespace DesktopClient
             // 
             this.backgroundWorker1.WorkerReportsProgress = true;
             this.backgroundWorker1.WorkerSupportsCancellation = true;
-            this.backgroundWorker1.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorker1_DoWork);
             // 
             // UCMainConfig
             // 

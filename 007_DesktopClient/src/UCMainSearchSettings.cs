@@ -41,7 +41,9 @@ namespace DesktopClient
             foreach (TabPage page in tabTypes.TabPages)
             {
                 ObjTypeSearchSetting setting = (page.Controls[0] as UCSubSearchSettings).GetFromUI();
-                settings.searchPars[setting.objType] = setting;
+                // A type with neither columns nor search attributes is left out, as before.
+                if (setting.propColList.Count > 0 || setting.propertyWidSearchMode.Count > 0)
+                    settings.searchPars[setting.objType] = setting;
             }
             Directory.CreateDirectory(Path.GetDirectoryName(CommonVariables.GetSearchSettingsFilePath));
             File.WriteAllText(CommonVariables.GetSearchSettingsFilePath, SearchSetting.GetXmlStringFromInstance(settings));

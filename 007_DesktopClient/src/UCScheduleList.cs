@@ -1,15 +1,13 @@
 using System;
-using System.IO;
 using System.Windows.Forms;
 using CommonLib;
 using GeneralLib.SchedulerUtil;
-using SELNELIAUtil;
 
 namespace DesktopClient
 {
     /// <summary>
-    /// The schedule page: lists the configured schedules (name, type, status, last and next run)
-    /// and deletes the selected one.
+    /// The schedule page: lists the service's schedules of the scope (name, type, status, last and
+    /// next run), creates and edits one through FormNewSchedule and deletes the selected one.
     /// </summary>
     public class UCScheduleList : FormBase
     {
@@ -18,6 +16,8 @@ namespace DesktopClient
 
         private DataGridView dgvSchedules;
         private Button btnRefresh;
+        private Button btnNew;
+        private Button btnEdit;
         private Button btnDelete;
         private Label lblResult;
 
@@ -32,23 +32,41 @@ namespace DesktopClient
         private void LoadSchedules()
         {
             dgvSchedules.Rows.Clear();
-            // The scheduler folder does not exist until the first schedule is saved.
-            if (!Directory.Exists(ScheduleUtil.GetSchedulerDir))
+            try
             {
-                lblResult.Text = "No schedules.";
-                return;
+                IADManager.ServiceClient client = FormNewSchedule.GetServiceClient();
+                foreach (string xml in client.AdMgrInterface.LoadAllConfiguredSchedules())
+                {
+                    ASNScheduler schedule = ASNScheduler.GetSchedulerFromString(xml);
+                    if (NWMSchedule.GetInstanceFromXmlStr(schedule.TargetStr).Scope.Equals(_currentScope, StringComparison.InvariantCultureIgnoreCase))
+                        dgvSchedules.Rows.Add(schedule.ScheduleId, schedule.ScheduleName, schedule.ScheType, schedule.Status, schedule.LastRun, schedule.NextRun);
+                }
+                client.Clean();
+                lblResult.Text = string.Format("{0} schedules.", dgvSchedules.Rows.Count);
             }
-            foreach (string xml in AdnwNativeManager.LoadAllConfiguredSchedules())
+            catch (Exception ex)
             {
-                ASNScheduler schedule = ASNScheduler.GetSchedulerFromString(xml);
-                dgvSchedules.Rows.Add(schedule.ScheduleId, schedule.ScheduleName, schedule.ScheType, schedule.Status, schedule.LastRun, schedule.NextRun);
+                lblResult.Text = ex.Message;
             }
-            lblResult.Text = string.Format("{0} schedules.", dgvSchedules.Rows.Count);
         }
 
         private void btnRefresh_Click(object sender, EventArgs e)
         {
             LoadSchedules();
+        }
+
+        private void btnNew_Click(object sender, EventArgs e)
+        {
+            if (DialogResult.OK == FormBase.ShowChildDialog(this, new FormNewSchedule(null, _currentScope, _isCurrentDomain)))
+                LoadSchedules();
+        }
+
+        private void btnEdit_Click(object sender, EventArgs e)
+        {
+            if (dgvSchedules.SelectedRows.Count == 0)
+                return;
+            if (DialogResult.OK == FormBase.ShowChildDialog(this, new FormNewSchedule(Convert.ToString(dgvSchedules.SelectedRows[0].Cells[0].Value), _currentScope, _isCurrentDomain)))
+                LoadSchedules();
         }
 
         private void btnDelete_Click(object sender, EventArgs e)
@@ -57,7 +75,9 @@ namespace DesktopClient
                 return;
             if (DialogResult.OK != MessageBox.Show("Are you sure to delete the schedule?", CommonVariables.ApplicationName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question))
                 return;
-            AdnwNativeManager.RemoveSchedule(Convert.ToString(dgvSchedules.SelectedRows[0].Cells[0].Value));
+            IADManager.ServiceClient client = FormNewSchedule.GetServiceClient();
+            client.AdMgrInterface.RemoveSchedule(Convert.ToString(dgvSchedules.SelectedRows[0].Cells[0].Value));
+            client.Clean();
             LoadSchedules();
         }
 
@@ -65,6 +85,8 @@ namespace DesktopClient
         {
             this.dgvSchedules = new System.Windows.Forms.DataGridView();
             this.btnRefresh = new System.Windows.Forms.Button();
+            this.btnNew = new System.Windows.Forms.Button();
+            this.btnEdit = new System.Windows.Forms.Button();
             this.btnDelete = new System.Windows.Forms.Button();
             this.lblResult = new System.Windows.Forms.Label();
             ((System.ComponentModel.ISupportInitialize)(this.dgvSchedules)).BeginInit();
@@ -97,9 +119,25 @@ namespace DesktopClient
             this.btnRefresh.Text = "Refresh";
             this.btnRefresh.Click += new System.EventHandler(this.btnRefresh_Click);
             // 
+            // btnNew
+            // 
+            this.btnNew.Location = new System.Drawing.Point(98, 12);
+            this.btnNew.Name = "btnNew";
+            this.btnNew.Size = new System.Drawing.Size(80, 26);
+            this.btnNew.Text = "New...";
+            this.btnNew.Click += new System.EventHandler(this.btnNew_Click);
+            // 
+            // btnEdit
+            // 
+            this.btnEdit.Location = new System.Drawing.Point(184, 12);
+            this.btnEdit.Name = "btnEdit";
+            this.btnEdit.Size = new System.Drawing.Size(80, 26);
+            this.btnEdit.Text = "Edit...";
+            this.btnEdit.Click += new System.EventHandler(this.btnEdit_Click);
+            // 
             // btnDelete
             // 
-            this.btnDelete.Location = new System.Drawing.Point(98, 12);
+            this.btnDelete.Location = new System.Drawing.Point(270, 12);
             this.btnDelete.Name = "btnDelete";
             this.btnDelete.Size = new System.Drawing.Size(80, 26);
             this.btnDelete.Text = "Delete";
@@ -107,7 +145,7 @@ namespace DesktopClient
             // 
             // lblResult
             // 
-            this.lblResult.Location = new System.Drawing.Point(190, 17);
+            this.lblResult.Location = new System.Drawing.Point(362, 17);
             this.lblResult.Name = "lblResult";
             this.lblResult.Size = new System.Drawing.Size(400, 20);
             // 
@@ -116,6 +154,8 @@ namespace DesktopClient
             this.ClientSize = new System.Drawing.Size(700, 376);
             this.Controls.Add(this.dgvSchedules);
             this.Controls.Add(this.btnRefresh);
+            this.Controls.Add(this.btnNew);
+            this.Controls.Add(this.btnEdit);
             this.Controls.Add(this.btnDelete);
             this.Controls.Add(this.lblResult);
             this.Name = "UCScheduleList";

@@ -120,13 +120,20 @@ namespace DesktopClient
             while (control != null && !(control is FormMain))
                 control = control.Parent;
             if (control != null)
+            {
+                FormMain.DicLicenseStatus = ADActionUtilNative.ValidateLicenses();
                 (control as FormMain).LoadScopes();
+            }
         }
 
         private void btnTest_Click(object sender, EventArgs e)
         {
-            string message;
-            bool connected = ServiceHelperUtilNative.CheckScopeStatus(GetFromUI(), null, out message);
+            string message = "Please enter the domain controllers.";
+            ScopeManagement scope = GetFromUI();
+            // The domain controller that last answered for a scope is remembered and not bound
+            // again; the test binds with what is entered now.
+            SELNELIAService.ObjectPickerUtil.ScopesWithConnectedDC.Remove(scope.Scope.ToLower());
+            bool connected = scope.DomainControllers.Count > 0 && ServiceHelperUtilNative.CheckScopeStatus(scope, null, out message);
             lblResult.Text = connected ? "Connected to the scope." : string.Format("Not connected: {0}", message);
         }
 
