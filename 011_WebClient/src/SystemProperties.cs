@@ -115,7 +115,8 @@ namespace WebClient
                     }
                     else
                     {
-                        values.Add(cell.Text);
+                        // Cell text is HTML-encoded, "&nbsp;" for an empty cell.
+                        values.Add(cell.Text == "&nbsp;" ? string.Empty : HttpUtility.HtmlDecode(cell.Text));
                     }
                     colCount++;
 
@@ -170,6 +171,8 @@ namespace WebClient
                 }
             }
             catch { }
+            // The file is the whole answer: the page is not rendered after it.
+            currentPage.Response.End();
         }
     }
 }

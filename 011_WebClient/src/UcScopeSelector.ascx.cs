@@ -21,16 +21,17 @@ namespace WebClient
 
 
         /// <summary>
-        /// A node counts as unloaded only while its single child is the blank placeholder, so each
-        /// branch is fetched from the service once, on its first expansion; later expansions leave
-        /// the loaded children as they are.
+        /// A node counts as unloaded while its single child is the blank placeholder, or while it has
+        /// none (Mono's view state drops a populate-on-demand node's children), so each branch is
+        /// fetched from the service on its first expansion; later expansions leave the loaded
+        /// children as they are.
         /// </summary>
         protected void tvObjs_TreeNodeExpanded(object sender, TreeNodeEventArgs e)
         {
 
-            if (e.Node.ChildNodes.Count == 1)
+            if (e.Node.ChildNodes.Count <= 1)
             {
-                if (string.IsNullOrEmpty(e.Node.ChildNodes[0].Text))
+                if (e.Node.ChildNodes.Count == 0 || string.IsNullOrEmpty(e.Node.ChildNodes[0].Text))
                 {
                     e.Node.ChildNodes.Clear();
                     ServiceClient client = (ServiceClient)Session["wcfclient"];
