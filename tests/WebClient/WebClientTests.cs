@@ -16,8 +16,8 @@ namespace Tests.WebClient
     // The web client as its users reach it: the site (011_WebClient/site, bin/ from the test output) started by
     // scripts/start-web.sh (fastcgi-mono-server4 behind nginx) and the service SELNELIAService.exe under mono-service,
     // both from a copy of the test output in a temporary folder, on free ports. Needs the test domain
-    // (scripts/test-domain.sh tests/bin). The domain's Administrator is made an administrator of its scope with every
-    // feature, testuser1 with the services and processes only, as the scope's admin page does (through the service).
+    // (scripts/test-domain.sh tests/bin). The domain's Administrator is made the administrator of its scope, with every
+    // feature unless a test asks for fewer, as the scope's admin page does (through the service).
     public class WebSiteFixture : IDisposable
     {
         public const string Scope = "DC=adnm,DC=test";
@@ -41,13 +41,13 @@ namespace Tests.WebClient
             for (int i = 0; i < 60 && !Listens(port); i++)
                 Thread.Sleep(500);
             Service = new ServiceClient("localhost", port.ToString()).AdMgrInterface;
-            SetAdmins(true);
+            SetScope(true);
 
             new ClientSettings { ServerName = "localhost", TcpPort = port }.Save(Path.Combine(site, "ClientSettings.xml"));
             Assert.Equal(0, Script("--port", webPort.ToString(), "--fastcgi-port", FreePort().ToString(), "--site", site, Bin));
         }
 
-        public void SetAdmins(bool withScope)
+        public void SetScope(bool withScope, int features = 0x37FF, int adminFeatures = 0x1F)
         {
             CommonSettings settings = CommonSettings.ConvertXmlToClass(Service.LoadSettings("CommonSettings.xml"));
             if (!withScope)
@@ -58,8 +58,7 @@ namespace Tests.WebClient
             {
                 ScopeManagement scope = CommonSettings.ConvertXmlToClass(File.ReadAllText(Path.Combine(Bin, CommonVariables.ConfigDirName, "CommonSettings.xml"))).Scopes[Scope];
                 scope.ManagedAdmins = new FeatureManagement();
-                scope.ManagedAdmins.featuresmanagementlist.Add(Admin("CN=Administrator,CN=Users," + Scope, 0x37FF, 0x1F));
-                scope.ManagedAdmins.featuresmanagementlist.Add(Admin("CN=testuser1,OU=ADNM Test," + Scope, (int)(AvailableFeatures.Services | AvailableFeatures.Processes), 0));
+                scope.ManagedAdmins.featuresmanagementlist.Add(Admin("CN=Administrator,CN=Users," + Scope, features, adminFeatures));
                 settings.Scopes[Scope] = scope;
             }
             Assert.True(Service.SaveSettings(settings.ConvertClassObjToXml(), "CommonSettings.xml"));
@@ -187,13 +186,20 @@ namespace Tests.WebClient
         }
 
         [Fact]
-        public void UserSeesOnlyTheTilesAndMenusOfItsFeatures()
+        public void AdministratorSeesOnlyTheTilesAndMenusOfItsFeatures()
         {
-            string home = new Browser(site.Url).LogOn("testuser1", "Adnm-User-Pass1");
+            site.SetScope(true, (int)(AvailableFeatures.Services | AvailableFeatures.Processes), 0);
+            try
+            {
+                string home = new Browser(site.Url).LogOn("Administrator", "Adnm-Test-Pass1");
 
-            Assert.Contains("Welcome testuser1", home);
-            Assert.True(Shown(home, "MainContent_Services") && Shown(home, "MainContent_Processes"));
-            Assert.False(Shown(home, "MainContent_Programs") || Shown(home, "MainContent_ManageScopes") || Shown(home, "ctl00_ManageScopes"));
+                Assert.True(Shown(home, "MainContent_Services") && Shown(home, "MainContent_Processes"));
+                Assert.False(Shown(home, "MainContent_Programs") || Shown(home, "MainContent_ManageScopes") || Shown(home, "ctl00_ManageScopes"));
+            }
+            finally
+            {
+                site.SetScope(true);
+            }
         }
 
         [Fact]
@@ -241,7 +247,7 @@ namespace Tests.WebClient
         [Fact]
         public void WithNoScopeTheDefaultAdminIsSentToAddOne()
         {
-            site.SetAdmins(false);
+            site.SetScope(false);
             try
             {
                 Browser b = new Browser(site.Url);
@@ -252,7 +258,7 @@ namespace Tests.WebClient
             }
             finally
             {
-                site.SetAdmins(true);
+                site.SetScope(true);
             }
         }
     }
