@@ -56,6 +56,12 @@ namespace DesktopClient
             tbComputer.Tag = dn;
         }
 
+        private void tbComputer_TextChanged(object sender, EventArgs e)
+        {
+            // A name typed after browsing is no longer the picked computer.
+            tbComputer.Tag = null;
+        }
+
         private void btnOk_Click(object sender, EventArgs e)
         {
             if (string.IsNullOrWhiteSpace(tbComputer.Text))
@@ -65,7 +71,9 @@ namespace DesktopClient
             }
             _computerSelection = new ComputerSelection();
             _computerSelection.ComputerName = tbComputer.Text.Trim();
-            _computerSelection.DistinguishedName = tbComputer.Tag as string ?? string.Empty;
+            // A typed name is looked up among the domain's computers (the AD properties tab needs
+            // its distinguished name); a machine outside the domain has none.
+            _computerSelection.DistinguishedName = tbComputer.Tag as string ?? (_isDomain ? SELNELIAUtil.ADActionUtilNative.GetDnFromName(_computerSelection.ComputerName, _currentScope, _isCurrentDomain) : string.Empty);
             _computerSelection.IsUseCredential = cbCredentials.Checked;
             _computerSelection.UserName = cbCredentials.Checked ? tbUserName.Text : string.Empty;
             _computerSelection.Password = cbCredentials.Checked ? tbPassword.Text : string.Empty;
@@ -101,6 +109,7 @@ namespace DesktopClient
             this.tbComputer.Location = new System.Drawing.Point(100, 12);
             this.tbComputer.Name = "tbComputer";
             this.tbComputer.Size = new System.Drawing.Size(200, 20);
+            this.tbComputer.TextChanged += new System.EventHandler(this.tbComputer_TextChanged);
             // 
             // btnBrowse
             // 

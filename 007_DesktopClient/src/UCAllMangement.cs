@@ -743,6 +743,11 @@ namespace DesktopClient
             _currentScope = currentScope;
             _isCurrentDomain = isCurrentDomain;
             lblSelectedComputer.Text = computerSelection.ComputerName;
+            // The window opens on the chosen feature's tab (before the handle exists, so no
+            // SelectedIndexChanged runs): the first load reads that tab.
+            foreach (TabPage tabpage in tabconProperties.TabPages)
+                if (feature.ToString().Equals(tabpage.Tag as string, StringComparison.InvariantCultureIgnoreCase))
+                    tabconProperties.SelectedTab = tabpage;
         }
 
         private void tabconGeneral_DrawItem(object sender, System.Windows.Forms.DrawItemEventArgs e)

@@ -23,6 +23,10 @@ namespace DesktopClient
         {
             InitializeComponent();
             bnSearchAndProcesses.Renderer = new ASNRenderer();
+            // Mono sizes a tool strip text box by its text (an empty one gets no width): keep the
+            // designed widths.
+            tbSearch.TextBox.MinimumSize = new System.Drawing.Size(100, 0);
+            tbStartProcesses.TextBox.MinimumSize = new System.Drawing.Size(100, 0);
         }
 
         public string SetResultText { set { lblResult.Text = value; } }
