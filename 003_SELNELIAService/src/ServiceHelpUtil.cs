@@ -839,7 +839,13 @@ namespace SELNELIAService
                         break;
                 }
             }
-            catch { }
+            catch (Exception excp) { message = excp.Message; }
+
+            // An answer without data keeps the feature's columns: Mono's WCF client cannot read back
+            // a DataTable that has none.
+            if (dataTable.Columns.Count == 0)
+                foreach (string column in GetListOfColumnsForFeature(feature).Keys)
+                    dataTable.Columns.Add(column);
 
             // return collected data
             return dataTable;
