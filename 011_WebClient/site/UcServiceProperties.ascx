@@ -16,7 +16,7 @@
                                 <asp:ListItem Value="" Text="" />
                                 <asp:ListItem Value="Boot" />
                                 <asp:ListItem Value="System" />
-                                <asp:ListItem Value="Auto" Text="Automatic" />
+                                <asp:ListItem Value="Automatic" />
                                 <asp:ListItem Value="Manual" />
                                 <asp:ListItem Value="Disabled" />
                             </asp:DropDownList>
@@ -26,7 +26,7 @@
                             <asp:Button ID="btnStart" runat="server" Text="Start" OnClick="btnStart_Click" />
                             <asp:Button ID="btnStop" runat="server" Text="Stop" OnClick="btnStop_Click" />
                             <asp:Button ID="btnPause" runat="server" Text="Pause" OnClick="btnPause_Click" />
-                            <asp:Button ID="btnResume" runat="server" Text="Resume" /></td></tr>
+                            <asp:Button ID="btnResume" runat="server" Text="Resume" OnClick="btnResume_Click" /></td></tr>
                         <tr><td>Start parameters</td><td><asp:TextBox ID="tbStartPars" runat="server" />
                             <asp:CheckBox ID="cbEditPars" runat="server" Text="Change" /></td></tr>
                     </table>

@@ -29,7 +29,10 @@ namespace WebClient
             string startName = props.ContainsKey("StartName") ? props["StartName"] : string.Empty;
             SetStartName(startName);
 
-            ddlTypes.SelectedValue = props.ContainsKey("StartMode") ? props["StartMode"] : string.Empty;
+            // WMI reports an automatic start as "Auto"; the list holds StartMode's names, which
+            // ChangeStartMode takes.
+            string startMode = props.ContainsKey("StartMode") ? props["StartMode"] : string.Empty;
+            ddlTypes.SelectedValue = startMode == "Auto" ? "Automatic" : startMode;
 
 
             lbDepends.Items.Clear();
@@ -102,21 +105,39 @@ namespace WebClient
         {
             ServiceClient proxy = (ServiceClient)Session["wcfclient"];
             string result = string.Empty;
-            proxy.AdMgrInterface.StartService(Request.QueryString["name"], (Session["connectuser"] ?? string.Empty).ToString(), Session["root"].ToString(), (Session["connectpwd"] ?? string.Empty).ToString(), lblName.Text, out result);
+            ShowResult(proxy.AdMgrInterface.StartService(Request.QueryString["name"], (Session["connectuser"] ?? string.Empty).ToString(), Session["root"].ToString(), (Session["connectpwd"] ?? string.Empty).ToString(), lblName.Text, out result), result);
         }
 
         protected void btnStop_Click(object sender, EventArgs e)
         {
             ServiceClient proxy = (ServiceClient)Session["wcfclient"];
             string result = string.Empty;
-            proxy.AdMgrInterface.StopService(Request.QueryString["name"], (Session["connectuser"] ?? string.Empty).ToString(), Session["root"].ToString(), (Session["connectpwd"] ?? string.Empty).ToString(), lblName.Text, out result);
+            ShowResult(proxy.AdMgrInterface.StopService(Request.QueryString["name"], (Session["connectuser"] ?? string.Empty).ToString(), Session["root"].ToString(), (Session["connectpwd"] ?? string.Empty).ToString(), lblName.Text, out result), result);
         }
 
         protected void btnPause_Click(object sender, EventArgs e)
         {
             ServiceClient proxy = (ServiceClient)Session["wcfclient"];
             string result = string.Empty;
-            proxy.AdMgrInterface.PauseService(Request.QueryString["name"], (Session["connectuser"] ?? string.Empty).ToString(), Session["root"].ToString(), (Session["connectpwd"] ?? string.Empty).ToString(), lblName.Text, out result);
+            ShowResult(proxy.AdMgrInterface.PauseService(Request.QueryString["name"], (Session["connectuser"] ?? string.Empty).ToString(), Session["root"].ToString(), (Session["connectpwd"] ?? string.Empty).ToString(), lblName.Text, out result), result);
+        }
+
+        protected void btnResume_Click(object sender, EventArgs e)
+        {
+            ServiceClient proxy = (ServiceClient)Session["wcfclient"];
+            string result = string.Empty;
+            ShowResult(proxy.AdMgrInterface.ResumeService(Request.QueryString["name"], (Session["connectuser"] ?? string.Empty).ToString(), Session["root"].ToString(), (Session["connectpwd"] ?? string.Empty).ToString(), lblName.Text, out result), result);
+        }
+
+        // The service's answer (WMI's return code, 0 when accepted) is shown and the service read
+        // again, so its status and buttons follow the action.
+        private void ShowResult(string result, string message)
+        {
+            ServiceClient proxy = (ServiceClient)Session["wcfclient"];
+            string readMessage;
+            SetProperties(proxy.AdMgrInterface.ServiceProperties(lblName.Text, Request.QueryString["name"], (Session["connectuser"] ?? string.Empty).ToString(), Session["root"].ToString(), (Session["connectpwd"] ?? string.Empty).ToString(), out readMessage));
+            lblResult.Visible = true;
+            lblResult.Text = HttpUtility.HtmlEncode(string.Format("{0} {1}", result, message).Trim());
         }
 
         protected void btnOK_Click(object sender, EventArgs e)
