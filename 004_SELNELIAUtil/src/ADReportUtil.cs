@@ -30,10 +30,10 @@ namespace SELNELIAUtil
             switch (filterType)
             {
                 case AvailableFilters.All:
-                    // For All the four classes are OR-ed. Otherwise the enum name is used
+                    // For the All category (Unknown) the four classes are OR-ed. Otherwise the enum name is used
                     // as both objectClass and objectCategory, so the enum names must match
                     // directory class names.
-                    filter = objType == ObjectType.All
+                    filter = objType == ObjectType.Unknown
                         ? "(|(objectClass=user)(objectClass=group)(objectClass=contact)(objectClass=computer))"
                         : string.Format("(&(objectClass={0})(objectCategory={0}))", objType.ToString());
                     break;
@@ -229,7 +229,7 @@ namespace SELNELIAUtil
             if (!columnsForFilter.ContainsKey("name"))
                 columnsForFilter["name"] = "Object name";
 
-            if (objType == ObjectType.All)
+            if (objType == ObjectType.Unknown)
             {
                 // The check looks for "objectcategory" but adds "objectclass". So objectclass is
                 // added whenever no objectcategory column is present, and an existing objectclass

@@ -127,7 +127,7 @@ namespace DesktopClient
             this.tabAttributes.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
             this.tabAttributes.Location = new System.Drawing.Point(12, 12);
             this.tabAttributes.Name = "tabAttributes";
-            this.tabAttributes.Size = new System.Drawing.Size(476, 380);
+            this.tabAttributes.Size = new System.Drawing.Size(656, 380);
             // 
             // cbOverwrite
             // 
@@ -141,7 +141,7 @@ namespace DesktopClient
             // 
             this.btnOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
-            this.btnOk.Location = new System.Drawing.Point(322, 400);
+            this.btnOk.Location = new System.Drawing.Point(502, 400);
             this.btnOk.Name = "btnOk";
             this.btnOk.Size = new System.Drawing.Size(80, 26);
             this.btnOk.Text = "OK";
@@ -150,7 +150,7 @@ namespace DesktopClient
             // 
             this.btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.btnCancel.Location = new System.Drawing.Point(408, 400);
+            this.btnCancel.Location = new System.Drawing.Point(588, 400);
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(80, 26);
             this.btnCancel.Text = "Cancel";
@@ -158,7 +158,7 @@ namespace DesktopClient
             // FormADProperties
             // 
             this.CancelButton = this.btnCancel;
-            this.ClientSize = new System.Drawing.Size(500, 436);
+            this.ClientSize = new System.Drawing.Size(680, 436);
             this.Controls.Add(this.tabAttributes);
             this.Controls.Add(this.cbOverwrite);
             this.Controls.Add(this.btnOk);

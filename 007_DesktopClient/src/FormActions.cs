@@ -1006,13 +1006,19 @@ namespace DesktopClient
             {
                 this.Invoke(new System.EventHandler(delegate(object c, EventArgs ev)
                 {
-                    formProgress.Hide();
+                    // Stop ends the modal loop; Mono keeps a hidden modal form's loop running.
+                    formProgress.Stop();
                 }));
             }
         }
 
         private void FormActions_Load(object sender, EventArgs e)
         {
+            InitializeMacrosMenu();
+            // The grid's right-click menu offers saving, resetting and the attribute column options.
+            tsmiSave.Click += new EventHandler(btnOptions_Click);
+            cmsOptions.Items.AddRange(new ToolStripItem[] { tsmiCols, tsmiBasicOptions, tsmiAdvCols });
+            dgvData.ContextMenuStrip = cmsOptions;
         }
 
         /// <summary>
@@ -1202,17 +1208,17 @@ namespace DesktopClient
         }
 
         /// <summary>
-        /// Only columns after index 4 are offered for removal or renaming. Their Tag is expected to
-        /// hold the display name.
+        /// Only the attribute columns after Object and Result are offered for removal or renaming,
+        /// with their display name (Tag, else the header).
         /// </summary>
         private void tsmiCols_Click(object sender, EventArgs e)
         {
             Dictionary<string, string> colDic = new Dictionary<string, string>();
             foreach (DataGridViewColumn col in dgvData.Columns)
             {
-                if (col.Index > 4)
+                if (col.Index > colResult.Index)
                 {
-                    colDic[col.Name] = col.Tag.ToString();
+                    colDic[col.Name] = Convert.ToString(col.Tag ?? col.HeaderText);
                 }
             }
             FormAddRemoveColADObjUpdate frmCols = new FormAddRemoveColADObjUpdate(colDic, objectType);

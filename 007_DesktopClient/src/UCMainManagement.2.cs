@@ -15,19 +15,18 @@ namespace DesktopClient
             // from those clicks already have a selection object.
             _computerSelection = new ComputerSelection(); //initializing the computerselection object
             InitializeComponent();
+            _currentScope = scope;
+            _isCurrentDomain = isCurrentDomain;
+            // Fills the category and filter items, which the clicks below find by name.
+            InitializeUC();
             if (!string.IsNullOrEmpty(scope))
             {
-                _currentScope = scope;
                 // The category click must come before the filter lookup, because PopulateFilters
                 // fills ddwnFiter in the category handler. Find(...)[0] throws if no item has that
                 // name.
                 ddwnCategory.DropDownItems.Find(objType.ToString(), false)[0].PerformClick();
                 ddwnFiter.DropDownItems.Find(string.Format("{0}{1}", objType, filter), true)[0].PerformClick();
             }
-            // Assigned only after the clicks above, so the handlers they fire see the field's
-            // default value, not the caller's.
-            _isCurrentDomain = isCurrentDomain;
-            InitializeUC();
         }
 
         private void InitializeUC()
@@ -45,7 +44,7 @@ namespace DesktopClient
                 // The tree is emptied here. The scope node is added in the Load handler, so the
                 // grid is not populated from this method when a scope is given.
                 tvScope.Nodes.Clear();
-                tvScope.Text = _currentScope;
+                tvScope.Tag = _currentScope;
             }
 
             if (tvScope.SelectedNode != null && tvScope.SelectedNode.Text != "")
@@ -153,7 +152,7 @@ namespace DesktopClient
                     }
                     ADMgmtSettings mgmtSetting = ADMgmtSettings.Load();
 
-                    SELNELIAUtil.ADObjectCreationUtil.UpdateObject(_computerSelection.DistinguishedName, UpdateAttributeForm.GetAttributesAsDic(), mgmtSetting.UpdationSettings.AttrUpdationMode, _currentScope, _isCurrentDomain);
+                    lblResult.Text = SELNELIAUtil.ADObjectCreationUtil.UpdateObject(_computerSelection.DistinguishedName, UpdateAttributeForm.GetAttributesAsDic(), mgmtSetting.UpdationSettings.AttrUpdationMode, _currentScope, _isCurrentDomain);
                     return;
                 }
 
@@ -281,7 +280,7 @@ namespace DesktopClient
                 }
                 ADMgmtSettings mgmtSetting = ADMgmtSettings.Load();
 
-                SELNELIAUtil.ADObjectCreationUtil.UpdateObject(_computerSelection.DistinguishedName, UpdateAttributeForm.GetAttributesAsDic(), mgmtSetting.UpdationSettings.AttrUpdationMode, _currentScope, _isCurrentDomain);
+                lblResult.Text = SELNELIAUtil.ADObjectCreationUtil.UpdateObject(_computerSelection.DistinguishedName, UpdateAttributeForm.GetAttributesAsDic(), mgmtSetting.UpdationSettings.AttrUpdationMode, _currentScope, _isCurrentDomain);
             }
         }
     }

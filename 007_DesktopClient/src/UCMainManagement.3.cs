@@ -207,7 +207,7 @@ namespace DesktopClient
 
             // ShowDialog blocks here until the progress form closes. stopped is set to true only
             // when the dialog returns OK; any other result leaves it false.
-            if (this.ParentForm.ShowDialog(formProgress) != DialogResult.OK)
+            if (FormBase.ShowChildDialog(this.ParentForm, formProgress) != DialogResult.OK)
                 return;
             #endregion
 

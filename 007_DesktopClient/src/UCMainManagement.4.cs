@@ -18,8 +18,8 @@ namespace DesktopClient
             ObjectType thisCategory = (ObjectType)ddwnCategory.Tag;
             ToolStripItem item;
 
-            // For the All category, one "All objects" entry is added and the list is not cleared
-            // first.
+            // For the All category, one "All objects" entry is added.
+            ddwnFiter.DropDownItems.Clear();
             if (thisCategory == ObjectType.Unknown)
             {
                 item = ddwnFiter.DropDownItems.Add("All objects");
@@ -27,11 +27,11 @@ namespace DesktopClient
             }
             else
             {
-                ddwnFiter.DropDownItems.Clear();
                 foreach (var filterDescription in CurrentSettings.GetFilterByCategory(thisCategory))
                 {
                     item = ((ToolStripDropDownButton)ddwnFiter).DropDownItems.Add(filterDescription.Value);
                     item.Tag = filterDescription.Key;
+                    item.Name = string.Format("{0}{1}", thisCategory, filterDescription.Key);
                     item.Image = Properties.Resources.ResourceManager.GetObject(string.Format("{0}{1}", thisCategory, filterDescription.Key)) as Image;
                 }
             }
@@ -51,6 +51,7 @@ namespace DesktopClient
             foreach (var category in CurrentSettings.GetObjectTypesWithDisplayName)
             {
                 item = ddwnCategory.DropDownItems.Add(category.Value);
+                item.Name = category.Key.ToString();
                 item.Image = Properties.Resources.ResourceManager.GetObject(category.Key.ToString()) as Image;
                 item.Tag = category.Key;
             }
@@ -114,7 +115,7 @@ namespace DesktopClient
             // thread.
             this.Invoke(new EventHandler(delegate
             {
-                scope = _currentScope;
+                scope = tvScope.SelectedNode.Text;
             }));
             // The stopped flag is passed by reference so the report can see a stop request made
             // while it is running.

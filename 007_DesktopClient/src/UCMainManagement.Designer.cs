@@ -267,6 +267,8 @@ namespace DesktopClient
             // 
             // tbSearch
             // 
+            // Mono sizes a ToolStripTextBox by its box's preferred width, 0 for an empty box.
+            this.tbSearch.TextBox.MinimumSize = new System.Drawing.Size(120, 0);
             this.tbSearch.Name = "tbSearch";
             this.tbSearch.Size = new System.Drawing.Size(120, 25);
             // 
