@@ -108,6 +108,7 @@ namespace WebClient
         protected void imgEdit_Click(object sender, ImageClickEventArgs e)
         {
             string s = (sender as System.Web.UI.WebControls.ImageButton).CommandArgument;
+            Response.Redirect("New-Schedule.aspx?id=" + HttpUtility.UrlEncode(s));
         }
 
         protected void imgDelete_Click(object sender, System.Web.UI.ImageClickEventArgs e)

@@ -276,7 +276,11 @@ namespace WebClient
 
             #endregion
 
-            client.AdMgrInterface.SaveSchedule(schedule.GetStringFromInstance());
+            // A saved schedule is shown in the list of schedules.
+            if (client.AdMgrInterface.SaveSchedule(schedule.GetStringFromInstance()))
+                Response.Redirect("List-Schedules.aspx");
+            this.lblResult.Text = "The schedule could not be saved.";
+            this.lblResult.Visible = true;
         }
 
         protected void btnAddMail_Click(object sender, EventArgs e)

@@ -56,7 +56,7 @@ namespace WebClient
                 // second entry gives 15.
                 int hour = 0;
                 hour = int.Parse(tbHour.Text);
-                if (cellMode.Visible)
+                if (TwelveHourMode)
                     if (ddlAMPM.SelectedIndex != 0)
                         hour += 12;
                 return hour;
@@ -65,9 +65,17 @@ namespace WebClient
             {
                 // In 12-hour mode, hours above 12 are shown less 12. For example, 15 is shown as
                 // "3" with the second AM/PM entry.
-                tbHour.Text = (cellMode.Visible ? (value > 12 ? (value - 12) : value) : value).ToString();
+                tbHour.Text = (TwelveHourMode ? (value > 12 ? (value - 12) : value) : value).ToString();
                 ddlAMPM.SelectedIndex = value > 12 ? 1 : 0;
             }
+        }
+
+        // cellMode.Visible reads false while an ancestor is hidden (an inactive wizard step), so the
+        // mode is read from the hour box's limit that Is12HourMode sets: 12-hour unless it set 23,
+        // as the markup shows the AM/PM cell.
+        private bool TwelveHourMode
+        {
+            get { return tbHour.Attributes["maxval"] != "23"; }
         }
 
         public int Minutes

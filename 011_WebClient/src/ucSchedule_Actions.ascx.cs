@@ -31,7 +31,7 @@ namespace WebClient
             dt.Columns.Add("comguids");
             foreach (GridViewRow row in gvActions.Rows)
             {
-                dt.Rows.Add(new object[] { row.Cells[2].Text, row.Cells[3].Text, row.Cells[4].Text, row.Cells[5].Text, row.Cells[6].Text });
+                dt.Rows.Add(new object[] { CellText(row, 2), CellText(row, 3), CellText(row, 4), CellText(row, 5), CellText(row, 6) });
             }
             return dt;
         }
@@ -84,6 +84,13 @@ namespace WebClient
             }
         }
 
+        // A bound cell's text is HTML-encoded, "&nbsp;" when the value is empty.
+        static string CellText(GridViewRow row, int index)
+        {
+            string text = row.Cells[index].Text;
+            return text == "&nbsp;" ? string.Empty : HttpUtility.HtmlDecode(text);
+        }
+
         // Get selected info list 
         public List<NWMScheduleInfo> GetInfo()
         {
@@ -92,10 +99,10 @@ namespace WebClient
             foreach (GridViewRow row in gvActions.Rows)
             {
                 info = new NWMScheduleInfo();
-                info.FeaturesCode = ConstString.GetFeaturesCodeFromFeatures(row.Cells[3].Text.Split(',').ToList());
-                info.CompGuids = row.Cells[6].Text.Split(',').ToList();
-                info.RunAs = row.Cells[4].Text;
-                info.Password = row.Cells[5].Text;
+                info.FeaturesCode = ConstString.GetFeaturesCodeFromFeatures(CellText(row, 3).Split(',').ToList());
+                info.CompGuids = CellText(row, 6).Split(',').Select(x => x.Trim()).ToList();
+                info.RunAs = CellText(row, 4);
+                info.Password = CellText(row, 5);
                 infos.Add(info);
             }
             return infos;
@@ -142,17 +149,17 @@ namespace WebClient
         protected void imgEdit_Click(object sender, ImageClickEventArgs e)
         {
             GridViewRow row = (sender as ImageButton).NamingContainer as System.Web.UI.WebControls.GridViewRow;
-            tbComps.Text = row.Cells[2].Text;
-            tbComps.Attributes.Add("val", row.Cells[6].Text);
+            tbComps.Text = CellText(row, 2);
+            tbComps.Attributes.Add("val", CellText(row, 6));
             cblFeatures.ClearSelection();
-            foreach(string s in row.Cells[3].Text.Split(','))
+            foreach(string s in CellText(row, 3).Split(','))
             {
                 ListItem item = cblFeatures.Items.FindByValue(s.Trim());
                 if (item != null)
                     item.Selected = true;
             }
-            tbUser.Text = row.Cells[4].Text;
-            tbPassword.Text = row.Cells[5].Text;
+            tbUser.Text = CellText(row, 4);
+            tbPassword.Text = CellText(row, 5);
             mpePopup.Show();
         }
 
