@@ -606,6 +606,8 @@ namespace DesktopClient
             string _msg;
             // The message from Save is shown whether saving succeeded or not.
             System.IO.Directory.CreateDirectory(isCreation ? CommonVariables.GetADObjectsCreateTemplateDirectory : CommonVariables.GetPropertyFilesDirectory);
+            // A layout with no file yet has no name, and a null name cannot be written.
+            template.Name = template.Name ?? template.AccType.ToString();
             template.Save(isCreation, out _msg);
             MessageBox.Show(_msg, CommonVariables.ApplicationName);
         }

@@ -17,8 +17,8 @@ namespace DesktopClient
         {
             if (asnScheduler.ScheInstance.EndTime != DateTime.MinValue)
             {
-                dtpEndOn.Text = asnScheduler.ScheInstance.EndTime.ToString();
-                dtpStartOn.Text = asnScheduler.ScheInstance.StartTime.ToString();
+                dtpEndOn.Value = asnScheduler.ScheInstance.EndTime;
+                dtpStartOn.Value = asnScheduler.ScheInstance.StartTime;
             }
 
             dtpRunOn.Value = new DateTime(DateTime.Now.Year,
@@ -128,7 +128,7 @@ namespace DesktopClient
                     rbOneTime.Checked = true;
                     var onceSchedule =
                         (OnceSchedule)asnScheduler.ScheInstance;
-                    dtpOnetime.Text = onceSchedule.Date.ToString();
+                    dtpOnetime.Value = onceSchedule.Date;
                     break;
             }
         }

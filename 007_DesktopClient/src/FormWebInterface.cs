@@ -11,6 +11,7 @@ using CommonLib;
 using SELNELIAUtil;
 using GeneralLib.WebServerUtil;
 using GeneralLib.FileUtil;
+using GeneralLib.Install;
 
 
 namespace DesktopClient
@@ -63,6 +64,14 @@ namespace DesktopClient
 			// IIS 7 and later are managed through ServerManager, older ones through the metabase.
 			iisversion = IISUtil.GetVersionOfIIS(out message);
 			lblServiceName.Text = "GardaLinADNetworkMonitor";
+			try
+			{
+				lblServiceStatus.Text = WinServiceInstallUtil.GetServiceStatus(lblServiceName.Text).ToString();
+			}
+			catch (Exception ex)
+			{
+				lblServiceStatus.Text = ex.Message;
+			}
 			tbServicePort.Text = (ServiceSettings.Load(Path.Combine(CommonVariables.GetConfigDirectory, "ServiceSettings.xml")) ?? new ServiceSettings()).TcpPort.ToString();
 		}
 
@@ -371,7 +380,22 @@ namespace DesktopClient
 	 
 		private void btnLaunch_Click(object sender, EventArgs e)
 		{
+			try
+			{
+				LaunchClient();
+			}
+			catch (Exception ex)
+			{
+				// No browser is registered for http links.
+				MessageBox.Show(ex.Message, CommonVariables.ApplicationName);
+			}
+		}
 
+		/// <summary>
+		/// Opens the web client's logon page in the default browser.
+		/// </summary>
+		private void LaunchClient()
+		{
 			if (null != clientsettings)
 			{
 				string URL2 = string.Format("http://localhost:{0}{1}/logon.aspx", clientsettings.SitePort, !clientsettings.IsSite ? "/" + clientsettings.AppName : string.Empty);
@@ -394,16 +418,22 @@ namespace DesktopClient
 
 		private void bgwWebClient_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
-			// Lock the inputs after installing, since btnLaunch builds its URL from the static
-			// pars filled in from them.
-			pnlClient.Enabled = false;
-            btnContinue.Visible = false;
-            btnLaunch.Enabled = true;
 			// Hiding the modal progress form ends ShowDialog in btnContinue_Click. This handler
 			// runs on the UI thread because the worker was started from it.
 			formProgress.Hide();
-			// An install step that failed ends the worker with its exception.
-			MessageBox.Show(e.Error == null ? "Web Client Installed Successfully..." : "The web client was not installed: " + e.Error.Message, "ASN Active Directory Network Monitor", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+			// An install step that failed ends the worker with its exception; the inputs stay
+			// open for another try.
+			if (e.Error != null)
+			{
+				MessageBox.Show("The web client was not installed: " + e.Error.Message, "ASN Active Directory Network Monitor", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+				return;
+			}
+			// Lock the inputs after installing, since btnLaunch builds its URL from the static
+			// pars filled in from them.
+			pnlSitePort.Enabled = pnlSiteName.Enabled = cmbAppPools.Enabled = false;
+            btnContinue.Visible = false;
+            btnLaunch.Enabled = true;
+			MessageBox.Show("Web Client Installed Successfully...", "ASN Active Directory Network Monitor", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 		}
      
 		private void tableLayoutPanel1_Paint(object sender, PaintEventArgs e)

@@ -56,7 +56,7 @@ namespace DesktopClient
                 else if (field.FieldType.IsClass && field.FieldType != typeof(string))
                 {
                     if (value != null && !(value is System.Collections.IEnumerable))
-                        AddFields(section, value);
+                        AddFields(section + " / " + field.Name, value);
                     continue;
                 }
                 int index = dgvSettings.Rows.Add(section, field.Name, Convert.ToString(value));

@@ -158,6 +158,7 @@ namespace DesktopClient
             this.Controls.Add(this.btnEdit);
             this.Controls.Add(this.btnDelete);
             this.Controls.Add(this.lblResult);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             this.Name = "UCScheduleList";
             this.Text = "Schedules";
             ((System.ComponentModel.ISupportInitialize)(this.dgvSchedules)).EndInit();

@@ -194,7 +194,7 @@ namespace DesktopClient
             this.Controls.AddRange(new System.Windows.Forms.Control[] {
             this.lstScopes, NewLabel("Domain", 12), this.tbDomain, NewLabel("Scope (DN)", 40), this.tbScope,
             NewLabel("Account", 68), this.tbUser, NewLabel("Password", 96), this.tbPassword,
-            NewLabel("Domain controllers (a,b)", 124), this.tbControllers, this.btnNew, this.btnSave, this.btnDelete,
+            NewLabel("Domain controllers", 124), this.tbControllers, this.btnNew, this.btnSave, this.btnDelete,
             this.btnTest, this.lblResult});
             this.Name = "UCScopeManagement";
             this.Text = "Scope management";
