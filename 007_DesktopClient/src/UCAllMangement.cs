@@ -942,6 +942,7 @@ namespace DesktopClient
                     // rejects a top-level form inside another control.
                     ADpropForm.TopLevel = false;
                     ADpropForm.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
+                    ADpropForm.Dock = DockStyle.Fill;
                     this.Propertiestabpage.Controls.Add(ADpropForm);
                     ADpropForm.Show();
                     // return rather than break, although nothing follows the switch, so the effect
@@ -983,9 +984,10 @@ namespace DesktopClient
 
         private void bgwAllReports_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
-            // Invoke blocks this worker until LoadProperties finishes on the UI thread, because
-            // every control touched there belongs to that thread.
-            this.Invoke(new EventHandler(bb));
+            // This worker waits until LoadProperties finishes on the UI thread, because every
+            // control touched there belongs to that thread. BeginInvoke always posts to that
+            // thread; Mono's Invoke runs inline while the form's handle is still being created.
+            this.EndInvoke(this.BeginInvoke(new EventHandler(bb)));
         }
 
   

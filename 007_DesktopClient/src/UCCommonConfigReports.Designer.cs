@@ -65,8 +65,8 @@ namespace DesktopClient
             // 
             this.tblLoPnlServices.BackColor = System.Drawing.Color.White;
             this.tblLoPnlServices.ColumnCount = 2;
-            this.tblLoPnlServices.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 65F));
-            this.tblLoPnlServices.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 35F));
+            this.tblLoPnlServices.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 80F));
+            this.tblLoPnlServices.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 20F));
             this.tblLoPnlServices.Controls.Add(this.panel3, 0, 0);
             this.tblLoPnlServices.Controls.Add(this.dgvConfigReports, 0, 1);
             this.tblLoPnlServices.Controls.Add(this.lblResult, 1, 0);
