@@ -318,6 +318,8 @@ namespace DesktopClient
                 mnuStripItem.TextImageRelation = TextImageRelation.ImageBeforeText;
                 mnuStripItem.Tag = val.Key;
             }
+            // Removed first: the menus are rebuilt on every category change, and one click must open one dialog.
+            actionsToolStripMenuItem.DropDownItemClicked -= new ToolStripItemClickedEventHandler(bnRightActions_ItemClicked);
             actionsToolStripMenuItem.DropDownItemClicked += new ToolStripItemClickedEventHandler(bnRightActions_ItemClicked);
 
             // The Features section exists only for users. For other types, featuresLabel stays
@@ -345,6 +347,7 @@ namespace DesktopClient
                 featuresLabel.TextAlign = ContentAlignment.MiddleCenter;
                 featuresLabel.Padding = new Padding(6, 4, 6, 4);
 
+                featuresToolStripMenuItem.DropDownItemClicked -= new ToolStripItemClickedEventHandler(bnRightActions_ItemClicked);
                 featuresToolStripMenuItem.DropDownItemClicked += new ToolStripItemClickedEventHandler(bnRightActions_ItemClicked);
 
                 // Every AvailableFeatures value appears in both the context submenu and the side
