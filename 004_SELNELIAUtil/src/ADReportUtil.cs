@@ -45,7 +45,7 @@ namespace SELNELIAUtil
                 // Uses the bitwise OR matching rule, which matches when any bit of 4294967295 is
                 // set. In practice that means any nonzero lockoutTime.
                 case AvailableFilters.Locked: filter = "(&(&(&(objectCategory=person)(objectClass=user)(lockoutTime:1.2.840.113556.1.4.804:=4294967295))))"; break;
-                case AvailableFilters.Unlocked: filter = "(&(objectClass=user)(objectCategory=person)(!lockoutTime=*))"; break;
+                case AvailableFilters.Unlocked: filter = "(&(objectClass=user)(objectCategory=person)(!(lockoutTime=*)))"; break;
                 // Bitwise AND against 65536, so only that single flag of userAccountControl is
                 // tested.
                 case AvailableFilters.PasswordNeverExpireUsers: filter = string.Format("(&(objectCategory=person)(objectClass=user)(userAccountControl:1.2.840.113556.1.4.803:={0}))", 65536); break;
