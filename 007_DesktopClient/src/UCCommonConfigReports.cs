@@ -34,12 +34,9 @@ namespace DesktopClient
 
         public void LoadReport(ConnectionInfo info)
         {
-            // The first connection is kept for the life of the control; later calls reuse it for
-            // the work, but the argument still supplies the progress caption and the worker input.
-            if (this.info == null)
-            {
-                this.info = info;
-            }
+            // The latest connection is kept: Refresh, Kill, Start and Properties act on the
+            // computer chosen last (Change Computer passes a new one).
+            this.info = info;
             // Reloading is skipped once a full load has finished; callers that need fresh data
             // clear _isLoad first, as Refresh, Kill and the column dialog do.
             if (!_isLoad)
