@@ -232,8 +232,11 @@ namespace Tests.DesktopManagement
             setting.propertyWidSearchMode["samaccountname"] = (int)SearchMode.StartsWith;
             SearchSetting settings = SearchSetting.Load();
             settings.searchPars[ObjectType.User] = setting;
+            string saved = File.ReadAllText(CommonVariables.GetSearchSettingsFilePath);
             File.WriteAllText(CommonVariables.GetSearchSettingsFilePath, SearchSetting.GetXmlStringFromInstance(settings));
             string csv = Path.Combine(Path.GetTempPath(), "adnm-actions-" + Guid.NewGuid() + ".csv");
+            try
+            {
             using (FormActions form = new FormActions(ObjectType.User, ADAction.Move, new List<string>(), Scope, false))
             {
                 form.Show();
@@ -289,7 +292,12 @@ namespace Tests.DesktopManagement
                 Assert.Equal(0, grid.Rows.Count);
                 Assert.Equal(2, grid.Columns.Count);
             }
-            File.Delete(csv);
+            }
+            finally
+            {
+                File.WriteAllText(CommonVariables.GetSearchSettingsFilePath, saved);
+                File.Delete(csv);
+            }
         }
     }
 }
