@@ -347,8 +347,7 @@ namespace CommonLib
         User = 2,
         Contact = 4,
         Group = 8,
-        Unknown = 9,
-        All = Computer | User | Contact | Group
+        Unknown = 9
     }
 
     #endregion
