@@ -55,12 +55,16 @@ namespace System.DirectoryServices
         }
     }
 
-    /// <summary>One bound LDAP connection; Dispose disconnects.</summary>
+    /// <summary>
+    /// One bound LDAP connection. Connections stay open and are shared by server and account: disconnecting one lets
+    /// Novell's reader thread meet a disposed stream now and then, which ends the whole process under Mono.
+    /// </summary>
     internal sealed class LdapServer : IDisposable
     {
         public readonly LdapConnection Connection = new LdapConnection();
         public readonly string Host;
 
+        static readonly Dictionary<string, LdapServer> open = new Dictionary<string, LdapServer>();
         static readonly Dictionary<string, Dictionary<string, string>> syntaxes = new Dictionary<string, Dictionary<string, string>>();
 
         LdapServer(string host) { Host = host; }
@@ -89,7 +93,15 @@ namespace System.DirectoryServices
                 user = Environment.GetEnvironmentVariable("ADNM_DOMAIN_USER");
                 password = Environment.GetEnvironmentVariable("ADNM_DOMAIN_PASSWORD");
             }
-            var s = new LdapServer(path.Server ?? DefaultServer);
+            string host = path.Server ?? DefaultServer;
+            string key = host + ":" + path.Port + "|" + user + "|" + password;
+            LdapServer s;
+            lock (open)
+            {
+                if (open.TryGetValue(key, out s) && s.Connection.Connected)
+                    return s;
+            }
+            s = new LdapServer(host);
             try
             {
                 s.Connection.Connect(s.Host, path.Port);
@@ -100,15 +112,17 @@ namespace System.DirectoryServices
             }
             catch (LdapException e)
             {
-                s.Dispose();
+                try { s.Connection.Disconnect(); } catch (LdapException) { }
                 throw Error(e);
             }
+            lock (open)
+                open[key] = s;
             return s;
         }
 
+        /// <summary>The connection stays open for the next entry of the same server and account.</summary>
         public void Dispose()
         {
-            try { Connection.Disconnect(); } catch (LdapException) { }
         }
 
         /// <summary>Reads one attribute of the server's RootDSE.</summary>
