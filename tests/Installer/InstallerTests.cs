@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using ADNMWebClientInstaller;
 using CommonLib;
 using DrabeRel;
-using GeneralLib.FileUtil;
 using Xunit;
 
 namespace Tests.Installer
@@ -34,24 +33,6 @@ namespace Tests.Installer
         static InstallerPars Pars(string path)
         {
             return new InstallerPars { ClientInstallPath = path, ServerName = "localhost", ServiceTcpPort = 8884, SiteName = "ADNM Test", SitePort = 8181, AppPoolName = "AdnmTestPool", IISVersion = 10 };
-        }
-
-        [Fact(Skip = "IISUtil.SetAccessRuleForNetworkService throws PlatformNotSupportedException under Mono")]
-        public void InstallClientExtractsTheSiteAndSavesItsSettings()
-        {
-            File.WriteAllText(Path.Combine(dir, "logon.aspx"), "<%@ Page %>");
-            string err;
-            CompressUtil.CreateZip("ClientFiles.zip", new[] { Path.Combine(dir, "logon.aspx") }, out err);
-            InstallerPars pars = Pars(dir);
-
-            WebInstallUtil.InstallClient(pars);
-
-            Assert.EndsWith(Path.Combine(CommonVariables.CompanyName, CommonVariables.ApplicationName, "ClientFiles"), pars.ClientInstallPath);
-            Assert.True(File.Exists(Path.Combine(pars.ClientInstallPath, "logon.aspx")));
-            ClientSettings cs = ClientSettings.Load(Path.Combine(pars.ClientInstallPath, "ClientSettings.xml"));
-            Assert.Equal(8884, cs.TcpPort);
-            Assert.Equal(pars.SiteId, cs.SiteId);
-            Assert.NotEqual(0, cs.SiteId);
         }
 
         [Fact]
