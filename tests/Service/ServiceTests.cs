@@ -2,18 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Net.Sockets;
 using System.Threading;
 using System.Xml.Linq;
 using CommonLib;
-using GeneralLib.PasswordUtil;
 using GeneralLib.SchedulerUtil;
 using IADManager;
-using Microsoft.Win32;
 using Xunit;
 
 namespace Tests.Service
@@ -127,9 +125,7 @@ namespace Tests.Service
         public void LicencesOfTheScopesAreInTrial()
         {
             // The trial runs from the first start of the desktop program, which writes this date (DesktopClient Program.RegisterApplication).
-            using (RegistryKey root = RegistryKey.OpenBaseKey(RegistryHive.ClassesRoot, Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32))
-                if (root.OpenSubKey(".aadnm") == null)
-                    root.CreateSubKey(".aadnm").SetValue("", PasswordUtil.GetEncryptPasswordString(DateTime.Now.ToString(CultureInfo.InvariantCulture)));
+            Type.GetType("DesktopClient.Program, DesktopClient").GetMethod("RegisterApplication", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
 
             string message;
             Assert.Equal(LicStatus.Trial, service.ValidateLicenses(out message)["adnm.test"]);

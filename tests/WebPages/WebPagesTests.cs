@@ -1,17 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Web;
 using CommonLib;
-using GeneralLib.PasswordUtil;
-using Microsoft.Win32;
 using Tests.WebClient;
 using Xunit;
 
@@ -135,9 +133,7 @@ namespace Tests.WebPages
         {
             this.site = site;
             // The trial runs from the desktop program's first start, which records it here (as tests/Service does).
-            using (RegistryKey root = RegistryKey.OpenBaseKey(RegistryHive.ClassesRoot, Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32))
-                if (root.OpenSubKey(".aadnm") == null)
-                    root.CreateSubKey(".aadnm").SetValue("", PasswordUtil.GetEncryptPasswordString(DateTime.Now.ToString(CultureInfo.InvariantCulture)));
+            Type.GetType("DesktopClient.Program, DesktopClient").GetMethod("RegisterApplication", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
             // The computer reports show every column, and the object pickers find users, groups and computers by name, whatever
             // other tests left in the output this site was copied from.
             site.Service.SaveSettings(Settings("Default_ReportColumnSettings.xml"), "ReportColumnSettings.xml");
