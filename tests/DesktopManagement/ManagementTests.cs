@@ -232,7 +232,7 @@ namespace Tests.DesktopManagement
             setting.propertyWidSearchMode["samaccountname"] = (int)SearchMode.StartsWith;
             SearchSetting settings = SearchSetting.Load();
             settings.searchPars[ObjectType.User] = setting;
-            string saved = File.ReadAllText(CommonVariables.GetSearchSettingsFilePath);
+            string saved = File.Exists(CommonVariables.GetSearchSettingsFilePath) ? File.ReadAllText(CommonVariables.GetSearchSettingsFilePath) : string.Empty;
             File.WriteAllText(CommonVariables.GetSearchSettingsFilePath, SearchSetting.GetXmlStringFromInstance(settings));
             string csv = Path.Combine(Path.GetTempPath(), "adnm-actions-" + Guid.NewGuid() + ".csv");
             try

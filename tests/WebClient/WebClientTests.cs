@@ -32,6 +32,8 @@ namespace Tests.WebClient
         public WebSiteFixture()
         {
             string svc = Path.Combine(dir, "service"), site = Path.Combine(dir, "site");
+            // The test domain's computer answers WMI through the stand-in's data file of this machine.
+            File.Copy(Path.Combine(Bin, "machines", "localhost.xml"), Path.Combine(Bin, "machines", "TESTPC01.xml"), true);
             Copy(Bin, svc);
             Copy(Path.Combine(Root, "011_WebClient", "site"), site);
             int port = FreePort();

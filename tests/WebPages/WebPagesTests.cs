@@ -222,13 +222,13 @@ namespace Tests.WebPages
         public void MailSettingsAreSavedAndATestMailSent()
         {
             Visitor v = Open("Mail-Configuration.aspx");
-            v.Post("tbHost", string.Empty, "btnTest", "Test");
-            Assert.Equal("The SMTP host was not specified", v.Text("lblResult"));
-
             string to = Guid.NewGuid().ToString("N") + "@adnm.test";
             v.Post("tbHost", "127.0.0.1", "tbPort", "2525", "tbUser", to, "btnSave", "Save");
             Assert.Contains("<user>" + to + "</user>", Settings("MailConfiguration.xml"));
-            v.Post("btnTest", "Test");
+            v.Post("tbHost", string.Empty, "btnTest", "Test");
+            Assert.Equal("The SMTP host was not specified", v.Text("lblResult"));
+
+            v.Post("tbHost", "127.0.0.1", "btnTest", "Test");
             Assert.Equal("Success", v.Text("lblResult"));
             for (int i = 0; i < 20 && !Directory.GetFiles("/tmp/adnm-mail/new").Any(f => File.ReadAllText(f).Contains(to)); i++)
                 Thread.Sleep(500);
