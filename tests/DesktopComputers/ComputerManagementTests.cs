@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using CommonLib;
 using DesktopClient;
 using Xunit;
+using static Tests.Desktop.FormAccess;
 
 namespace Tests.DesktopComputers
 {
@@ -26,35 +27,6 @@ namespace Tests.DesktopComputers
             File.Copy(Path.Combine(Machines, "localhost.xml"), Path.Combine(Machines, "ADNM8PC.xml"), true);
             File.Copy(Path.Combine(CommonVariables.GetConfigDirectory, ConstString.Default_ReportColumnsXmlFileName),
                 Path.Combine(CommonVariables.GetConfigDirectory, ConstString.ReportColumnsXmlFileName), true);
-        }
-
-        static T Get<T>(object o, string field)
-        {
-            return (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
-        }
-
-        static IEnumerable<Control> All(Control c)
-        {
-            return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
-        }
-
-        /// <summary>Runs act once on the first visible open form that match accepts, while a modal loop runs.</summary>
-        static void OnDialog(Func<Form, bool> match, Action<Form> act)
-        {
-            Timer timer = new Timer { Interval = 200 };
-            timer.Tick += delegate
-            {
-                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && match(f));
-                if (form == null) return;
-                timer.Stop();
-                act(form);
-            };
-            timer.Start();
-        }
-
-        static void OK(Form form)
-        {
-            All(form).OfType<Button>().First(b => b.Text == "OK").PerformClick();
         }
 
         /// <summary>The window opened from the home panel on feature for computer, once its first tab has loaded.</summary>

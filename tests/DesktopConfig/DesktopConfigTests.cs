@@ -12,6 +12,7 @@ using GeneralLib.SchedulerUtil;
 using SELNELIAUtil;
 using Tests.Service;
 using Xunit;
+using static Tests.Desktop.FormAccess;
 
 namespace Tests.DesktopConfig
 {
@@ -25,7 +26,6 @@ namespace Tests.DesktopConfig
         internal static readonly string Domain = Environment.GetEnvironmentVariable("ADNM_DOMAIN");
         internal static readonly string Scope = "DC=" + Domain.Replace(".", ",DC=");
 
-        internal static T Get<T>(object o, string field) => (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         internal static void Set(object o, string textBox, string text) => Get<TextBox>(o, textBox).Text = text;
         internal static void Invoke(object o, string handler) => o.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { null, EventArgs.Empty });
 
@@ -238,20 +238,20 @@ namespace Tests.DesktopConfig
             using (FormNewSchedule form = new FormNewSchedule(null, scope, false))
             {
                 DesktopConfigTests.Set(form, "tbScheduleName", name);
-                DesktopConfigTests.Get<DataGridView>(form, "dgvComputers").Rows.Add("CN=TESTPC01,OU=ADNM Test," + scope, "Services", "", "");
-                DesktopConfigTests.Get<ListBox>(form, "lstbxEmailId").Items.Add("admin@adnm.test");
+                Get<DataGridView>(form, "dgvComputers").Rows.Add("CN=TESTPC01,OU=ADNM Test," + scope, "Services", "", "");
+                Get<ListBox>(form, "lstbxEmailId").Items.Add("admin@adnm.test");
                 DesktopConfigTests.Invoke(form, "btnSave_Click");
             }
 
             UCScheduleList list = new UCScheduleList(scope, false);
-            DataGridViewRow row = DesktopConfigTests.Get<DataGridView>(list, "dgvSchedules").Rows.Cast<DataGridViewRow>().Single(r => name.Equals(r.Cells[1].Value));
+            DataGridViewRow row = Get<DataGridView>(list, "dgvSchedules").Rows.Cast<DataGridViewRow>().Single(r => name.Equals(r.Cells[1].Value));
             string id = (string)row.Cells[0].Value;
             try
             {
                 Assert.InRange((DateTime)row.Cells[5].Value, DateTime.Now, DateTime.Now.AddDays(1));
                 using (FormNewSchedule form = new FormNewSchedule(id, scope, false))
                 {
-                    DesktopConfigTests.Get<NumericUpDown>(form, "nudRecurDaysfrDay").Value = 2;
+                    Get<NumericUpDown>(form, "nudRecurDaysfrDay").Value = 2;
                     DesktopConfigTests.Invoke(form, "btnSave_Click");
                 }
                 ASNScheduler schedule = ASNScheduler.GetSchedulerFromString(fixture.Service.GetSchedule(id));

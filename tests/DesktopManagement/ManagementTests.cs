@@ -9,6 +9,7 @@ using CommonLib;
 using DesktopClient;
 using SELNELIAUtil;
 using Xunit;
+using static Tests.Desktop.FormAccess;
 
 namespace Tests.DesktopManagement
 {
@@ -24,30 +25,6 @@ namespace Tests.DesktopManagement
         static readonly string Group = "CN=Test Group," + TestOu;
         static string User(int i) { return "CN=testuser" + i + "," + TestOu; }
 
-        static T Get<T>(object o, string field)
-        {
-            return (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
-        /// <summary>Runs act once on the first visible open form that match accepts, while a modal loop runs.</summary>
-        static void OnDialog(Func<Form, bool> match, Action<Form> act)
-        {
-            Timer timer = new Timer { Interval = 200 };
-            timer.Tick += delegate
-            {
-                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && match(f));
-                if (form == null) return;
-                timer.Stop();
-                act(form);
-            };
-            timer.Start();
-        }
-
-        static IEnumerable<Control> All(Control c)
-        {
-            return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
-        }
-
         /// <summary>Answers the next save file dialog with path.</summary>
         static void SaveAs(string path)
         {
@@ -56,11 +33,6 @@ namespace Tests.DesktopManagement
                 All(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
                 All(f).OfType<Button>().First(b => b.Text.Contains("Save")).PerformClick();
             });
-        }
-
-        static void OK(Form messageBox)
-        {
-            All(messageBox).OfType<Button>().First(b => b.Text == "OK").PerformClick();
         }
 
         /// <summary>One attribute of an object, read afresh through the program's template loading.</summary>
