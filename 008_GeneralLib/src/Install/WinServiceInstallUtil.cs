@@ -49,6 +49,14 @@ namespace GeneralLib.Install
         [DllImport("advapi32.dll", SetLastError = true)]
         private static extern bool CloseServiceHandle(IntPtr handle);
 
+        private static IntPtr OpenManager()
+        {
+            IntPtr scm = OpenSCManager(null, null, SC_MANAGER_ALL_ACCESS);
+            if (scm == IntPtr.Zero)
+                throw new Win32Exception(Marshal.GetLastWin32Error());
+            return scm;
+        }
+
         public static ServiceState GetServiceStatus(string serviceName)
         {
             using (ServiceController sc = new ServiceController(serviceName))
@@ -70,9 +78,7 @@ namespace GeneralLib.Install
         /// </summary>
         public static void InstallAndStart(string serviceName, string displayName, string fileName, string account, string password)
         {
-            IntPtr scm = OpenSCManager(null, null, SC_MANAGER_ALL_ACCESS);
-            if (scm == IntPtr.Zero)
-                throw new Win32Exception(Marshal.GetLastWin32Error());
+            IntPtr scm = OpenManager();
             try
             {
                 IntPtr service = OpenService(scm, serviceName, SERVICE_ALL_ACCESS);
@@ -108,9 +114,7 @@ namespace GeneralLib.Install
 
         public static void Uninstall(string serviceName)
         {
-            IntPtr scm = OpenSCManager(null, null, SC_MANAGER_ALL_ACCESS);
-            if (scm == IntPtr.Zero)
-                throw new Win32Exception(Marshal.GetLastWin32Error());
+            IntPtr scm = OpenManager();
             try
             {
                 IntPtr service = OpenService(scm, serviceName, SERVICE_ALL_ACCESS);
