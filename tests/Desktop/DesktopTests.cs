@@ -21,11 +21,17 @@ namespace Tests.Desktop
         static readonly string Domain = Environment.GetEnvironmentVariable("ADNM_DOMAIN");
         static readonly string Scope = "DC=" + Domain.Replace(".", ",DC=");
 
-        /// <summary>Program.Main's first step: the first-run record under HKCR\.aadnm.</summary>
-        static void RegisterApplication()
+        /// <summary>
+        /// Program.Main's first step: the first-run record under HKCR\.aadnm. Mono writes a key left open (as
+        /// RegisterApplication leaves it when no browser opens the product page) about three seconds later; the
+        /// flush writes it now, for the service's process to read.
+        /// </summary>
+        internal static void RegisterApplication()
         {
             typeof(FormMain).Assembly.GetType("DesktopClient.Program")
                 .GetMethod("RegisterApplication", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(".aadnm"))
+                key.Flush();
         }
 
         [Fact]

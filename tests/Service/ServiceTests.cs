@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Reflection;
 using System.Net.Sockets;
 using System.Threading;
 using System.Xml.Linq;
@@ -125,7 +124,7 @@ namespace Tests.Service
         public void LicencesOfTheScopesAreInTrial()
         {
             // The trial runs from the first start of the desktop program, which writes this date (DesktopClient Program.RegisterApplication).
-            Type.GetType("DesktopClient.Program, DesktopClient").GetMethod("RegisterApplication", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            Tests.Desktop.DesktopTests.RegisterApplication();
 
             string message;
             Assert.Equal(LicStatus.Trial, service.ValidateLicenses(out message)["adnm.test"]);

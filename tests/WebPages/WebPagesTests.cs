@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -133,7 +132,7 @@ namespace Tests.WebPages
         {
             this.site = site;
             // The trial runs from the desktop program's first start, which records it here (as tests/Service does).
-            Type.GetType("DesktopClient.Program, DesktopClient").GetMethod("RegisterApplication", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            Tests.Desktop.DesktopTests.RegisterApplication();
             // The computer reports show every column, and the object pickers find users, groups and computers by name, whatever
             // other tests left in the output this site was copied from.
             site.Service.SaveSettings(Settings("Default_ReportColumnSettings.xml"), "ReportColumnSettings.xml");
