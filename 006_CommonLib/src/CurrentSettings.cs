@@ -44,7 +44,7 @@ namespace CommonLib
 
         //Gets the default search settings
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static SearchSetting GetDefaultSearchSettings()
+        internal static SearchSetting GetDefaultSearchSettings()
         {
             // Builds a fresh setting each call; the four object types below each get their own
             // ObjTypeSearchSetting, so none is shared between types.

@@ -40,9 +40,16 @@ namespace CommonLib
             {
             }
 
-            return o;
+            return WithDefaults(o);
         }
 
+        // A type without saved settings searches with the defaults.
+        static SearchSetting WithDefaults(SearchSetting o)
+        {
+            foreach (var d in CurrentSettings.GetDefaultSearchSettings().searchPars)
+                if (!o.searchPars.ContainsKey(d.Key)) o.searchPars[d.Key] = d.Value;
+            return o;
+        }
 
         public static string GetXmlStringFromInstance(SearchSetting searchSettingObj)
         {
@@ -86,8 +93,8 @@ namespace CommonLib
         }
 
         /// <summary>
-        /// Returns an empty setting when the file is missing. It returns what was read so far when
-        /// parsing fails.
+        /// Returns the default settings when the file is missing. It returns what was read so far,
+        /// with the defaults for the types not read, when parsing fails.
         /// </summary>
         public static SearchSetting Load()
         {
@@ -141,7 +148,7 @@ namespace CommonLib
 
             }
 
-            return o;
+            return WithDefaults(o);
         }
     }
 

@@ -35,11 +35,8 @@ namespace WebClient
         {
             ServiceClient client = (ServiceClient)Session["wcfclient"];
             // Reads the stored XML through the service client kept in session; a type with no
-            // entry there (no file yet) starts empty.
+            // entry there (no file yet) starts with the default settings.
             SearchSetting settings = SearchSetting.GetInstanceFromXmlString(client.AdMgrInterface.LoadSettings("SearchSettings.xml"));
-            foreach (ObjectType type in new[] { ObjectType.User, ObjectType.Computer, ObjectType.Group })
-                if (!settings.searchPars.ContainsKey(type))
-                    settings.searchPars[type] = new ObjTypeSearchSetting();
             userSettings.LoadData(settings.searchPars[ObjectType.User]);
             computerSettings.LoadData(settings.searchPars[ObjectType.Computer]);
             groupSettings.LoadData(settings.searchPars[ObjectType.Group]);

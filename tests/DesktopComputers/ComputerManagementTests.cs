@@ -83,11 +83,6 @@ namespace Tests.DesktopComputers
         [Fact]
         public void ATypedDomainComputerShowsItsDirectoryProperties()
         {
-            string templates = CommonVariables.GetPropertyFilesDirectory;
-            Directory.CreateDirectory(templates);
-            if (!File.Exists(Path.Combine(templates, "Computer.xml")))
-                File.WriteAllText(Path.Combine(templates, "Computer.xml"), "<template type=\"Computer\" name=\"Computer\"><tab name=\"General\">"
-                    + "<property ldap=\"name\" display=\"Name\" options=\"\" help=\"\" editable=\"false\" type=\"Text\" value=\"\" /></tab></template>");
             using (FormComputerSelection selection = new FormComputerSelection(true, false, Scope, "Properties"))
             {
                 selection.Show();

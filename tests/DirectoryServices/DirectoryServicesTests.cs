@@ -54,6 +54,24 @@ namespace Tests.DirectoryServices
         }
 
         [Fact]
+        public void ObjectPickerWithoutSavedSettingsSearchesWithTheDefaults()
+        {
+            string path = CommonVariables.GetSearchSettingsFilePath, saved = path + ".saved";
+            if (File.Exists(path))
+                File.Move(path, saved);
+            try
+            {
+                DataTable found = ObjectPickerUtilNative.GetADobjProperties(Scope, ObjectType.Group, "Test", false, Scope);
+                Assert.Contains("Test Group", found.Rows.Cast<DataRow>().Select(r => (string)r["samaccountname"]));
+            }
+            finally
+            {
+                if (File.Exists(saved))
+                    File.Move(saved, path);
+            }
+        }
+
+        [Fact]
         public void GuidAndDistinguishedNameRoundTrip()
         {
             string guid = AdnwNativeManager.GetGuidFromDistName(User, Scope);
