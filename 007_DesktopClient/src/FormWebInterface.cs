@@ -371,7 +371,7 @@ namespace DesktopClient
 
 			this.formProgress = new FormProgress("This may take few minutes. Please wait...", false);
 			// Start the worker before ShowDialog. ShowDialog blocks this handler until the
-			// progress form is hidden, so starting the worker afterwards would never run the
+			// progress form is closed, so starting the worker afterwards would never run the
 			// install.
 			this.bgwWebClient.RunWorkerAsync();
 			this.formProgress.ShowDialog();
@@ -418,9 +418,10 @@ namespace DesktopClient
 
 		private void bgwWebClient_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
-			// Hiding the modal progress form ends ShowDialog in btnContinue_Click. This handler
-			// runs on the UI thread because the worker was started from it.
-			formProgress.Hide();
+			// Stopping the modal progress form ends ShowDialog in btnContinue_Click (Mono keeps a
+			// hidden modal form's loop running). This handler runs on the UI thread because the
+			// worker was started from it.
+			formProgress.Stop();
 			// An install step that failed ends the worker with its exception; the inputs stay
 			// open for another try.
 			if (e.Error != null)
