@@ -22,6 +22,9 @@ namespace WebClient
             // Hidden on every request so a result message only shows on the request that set it;
             // the handlers that report a result turn it back on.
             lblResult.Visible = false;
+            // A password box is rendered empty; only the popup's own postbacks (its domain controller
+            // buttons) put the typed password back, so the popup keeps it until OK.
+            tbPassword.Attributes.Remove("value");
 
             // Also reloads on a postback whose event argument is "ModalDialogPostBack", so the
             // grid is rebuilt after the dialog posts back, not only on the first load.
@@ -273,6 +276,7 @@ namespace WebClient
 
         protected void btnAddDC_Click(object sender, EventArgs e)
         {
+            tbPassword.Attributes["value"] = tbPassword.Text;
             // Blank input is ignored. The same name can be added more than once.
             if (!string.IsNullOrEmpty(tbDC.Text))
             {
@@ -283,6 +287,7 @@ namespace WebClient
 
         protected void btnUpDC_Click(object sender, EventArgs e)
         {
+            tbPassword.Attributes["value"] = tbPassword.Text;
             // up
             int index = lbDCs.SelectedIndex;
             // The first item cannot move up. Remove then insert at index - 1 moves it one place,
@@ -297,6 +302,7 @@ namespace WebClient
 
         protected void btnDownDC_Click(object sender, EventArgs e)
         {
+            tbPassword.Attributes["value"] = tbPassword.Text;
             // down
             if (lbDCs.SelectedItem != null && lbDCs.SelectedIndex < lbDCs.Items.Count - 1)
             {
@@ -309,6 +315,7 @@ namespace WebClient
 
         protected void btnRemove_Click(object sender, EventArgs e)
         {
+            tbPassword.Attributes["value"] = tbPassword.Text;
             // Does nothing when no controller is selected.
             if (lbDCs.SelectedItem != null)
             {

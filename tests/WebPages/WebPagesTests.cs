@@ -161,20 +161,21 @@ namespace Tests.WebPages
         {
             Visitor v = Open("Manages-Scopes.aspx");
             v.Post("btnAdd", "Add scope");
-            v.Post("tbDC", "localhost", "btnAddDC", "Add");
+            // The password is typed before the controllers: the popup's own postbacks keep it until OK.
+            v.Post("tbDomain", "adnm.test", "tbScope", Test, "tbUsername", "Administrator@adnm.test", "tbPassword", "Adnm-Test-Pass1", "tbDC", "localhost", "btnAddDC", "Add");
             v.Post("tbDC", "127.0.0.1", "btnAddDC", "Add");
             v.Post("lbDCs", "127.0.0.1", "btnUpDC", "Up");
-            v.Post("tbDomain", "adnm.test", "tbScope", Test, "tbUsername", "Administrator@adnm.test", "tbPassword", "wrong", "btnOK", "OK");
+            v.Post("btnOK", "OK");
             Assert.Contains("dc=\"127.0.0.1,localhost\"", Settings("CommonSettings.xml"));
 
             // The added scope is the grid's second row, after the test domain's own.
             v.Post("gvScopes$ctl03$btnStatus", "Check");
+            Assert.Equal("Success", v.Text("gvScopes_ctl03_lblStatus_1"));
+            v.Click("gvScopes$ctl03$imgEdit");
+            v.Post("cbEditPwd", "on", "tbPassword", "wrong", "btnOK", "OK");
+            v.Post("gvScopes$ctl03$btnStatus", "Check");
             Assert.NotEqual("Success", v.Text("gvScopes_ctl03_lblStatus_1"));
             Assert.NotEmpty(v.Text("gvScopes_ctl03_lblStatus_1"));
-            v.Click("gvScopes$ctl03$imgEdit");
-            v.Post("cbEditPwd", "on", "tbPassword", "Adnm-Test-Pass1", "btnOK", "OK");
-            v.Post("gvScopes$ctl03$btnStatus", "Check");
-            Assert.Equal("Success", v.Text("gvScopes_ctl03_lblStatus_1"));
 
             v.Click("gvScopes$ctl03$imgDelete");
             Assert.Contains("removed successfully", v.Page);
