@@ -40,8 +40,8 @@
                     <tr><td>Scope</td><td><asp:TextBox ID="tbScope" runat="server" Width="250" /></td></tr>
                     <tr><td>User name</td><td><asp:TextBox ID="tbUsername" runat="server" Width="250" /></td></tr>
                     <tr><td>Password</td><td><asp:TextBox ID="tbPassword" runat="server" TextMode="Password" />
-                        <asp:CheckBox ID="cbEditPwd" runat="server" Text="Change"
-                            onclick="this.parentNode.querySelector('input[type=password]').disabled = !this.querySelector('input').checked;" /></td></tr>
+                        <asp:CheckBox ID="cbEditPwd" runat="server" Text="Change" onclick="enablePassword(this);" />
+                        <script type="text/javascript">enablePassword(document.currentScript);</script></td></tr>
                 </table>
                 <asp:Label ID="Label3" runat="server" Text="Domain controllers" />
                 <asp:UpdatePanel ID="UpdatePanel2" runat="server">

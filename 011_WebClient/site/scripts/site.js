@@ -1,4 +1,5 @@
 // Client script the pages call: row selection in grids, the month/day pickers of New-Schedule,
+// the password box that Manage Scopes' "Change" opens,
 // and the modal window (an iframe over the page) that dialog pages open in.
 
 // Marks a grid row as the selected one and checks its check box; the other rows are cleared.
@@ -19,6 +20,13 @@ function setMonths(text, checked, textBoxClientId) {
     if (checked && at < 0) items.push(text);
     if (!checked && at >= 0) items.splice(at, 1);
     box.value = items.join(", ");
+}
+
+// Enables the password box of a table cell while the cell's check box ("Change") is ticked; element is any element of the cell.
+function enablePassword(element) {
+    var cell = element.parentNode;
+    var box = cell.querySelector("input[type=checkbox]");
+    if (box) cell.querySelector("input[type=password]").disabled = !box.checked;
 }
 
 // Opens url in a modal window over this page.
