@@ -18,7 +18,7 @@
             <asp:Button ID="btnAdd" runat="server" Text="Add" OnClick="btnAdd_Click" />
             <asp:Button ID="btnEdit" runat="server" Text="Edit" OnClick="btnEdit_Click" />
             <asp:Button ID="btnRemove" runat="server" Text="Remove" OnClick="btnRemove_Click" />
-            <input type="button" value="Close" onclick="closeWindow();" />
+            <input type="button" value="Close" onclick="if (parent !== window) parent.__doPostBack('', 'ModalDialogPostBack'); closeWindow();" />
             <%-- Column 0 selects the row; cells 1-4 are Admin, AdminGuid, Features and AdminFeatures. --%>
             <asp:GridView ID="gvAccounts" runat="server" CssClass="grid">
                 <Columns>
