@@ -143,7 +143,7 @@ namespace WebClient
         protected void btnOK_Click(object sender, EventArgs e)
         {
             SaveChanges();
-            ScriptManager.RegisterStartupScript(this, this.GetType(), "closeserviceproperties", "closeWindow()", true);
+            ScriptManager.RegisterStartupScript(this, this.GetType(), "closeserviceproperties", "closeWindow();", true);
         }
 
         protected void btnApply_Click(object sender, EventArgs e)

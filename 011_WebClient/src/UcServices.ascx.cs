@@ -68,7 +68,7 @@ namespace WebClient
         {
             // The service name and computer are URL-encoded first, then the whole URL is encoded
             // again as a JavaScript string, because it lands inside quotes in the startup script.
-            ScriptManager.RegisterStartupScript(this, this.GetType(), "openserviceproperties", string.Format("fnOpenModal('{0}')", 
+            ScriptManager.RegisterStartupScript(this, this.GetType(), "openserviceproperties", string.Format("fnOpenModal('{0}');", 
                 HttpUtility.JavaScriptStringEncode(string.Format("Windows-Service-Properties.aspx?service={0}&name={1}",
                 HttpUtility.UrlEncode((sender as LinkButton).CommandArgument), HttpUtility.UrlEncode(this.Request.QueryString["name"])))), true);
         }

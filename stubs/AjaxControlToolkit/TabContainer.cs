@@ -1,7 +1,8 @@
 // Replacement for AjaxControlToolkit's TabContainer and TabPanel: the panels are declared directly
 // inside the container; the container renders a header link per visible panel and shows only the
 // active panel. A header click posts back, sets ActiveTabIndex and raises ActiveTabChanged.
-// A panel that has been shown as the active one keeps WasLoadedOnce set across postbacks.
+// A panel that has been shown as the active one keeps WasLoadedOnce set across postbacks; a clicked
+// panel has it set before the page's Load, so the page loads its content in the click's own request.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -40,6 +41,16 @@ namespace AjaxControlToolkit
                 int index = ActiveTabIndex;
                 return index >= 0 && index < tabs.Count ? tabs[index] : null;
             }
+        }
+
+        protected override void OnInit(EventArgs e)
+        {
+            base.OnInit(e);
+            Page.PreLoad += delegate
+            {
+                if (Page.Request.Form["__EVENTTARGET"] == UniqueID)
+                    Tabs[int.Parse(Page.Request.Form["__EVENTARGUMENT"])].WasLoadedOnce = true;
+            };
         }
 
         public void RaisePostBackEvent(string eventArgument)

@@ -282,18 +282,22 @@ namespace Tests.WebPages
         [Fact]
         public void EveryTabOfTheComputerLoads()
         {
-            Visitor v = new Visitor(site.Url);
-            foreach (string tab in new[] { "Services", "Processes", "Programs", "Devices", "UserRights" })
+            // The tabs after the first are reached by their header's postback, as a browser posts it, and show their data in its response.
+            Visitor v = Open("Computer-Properties.aspx?name=TESTPC01&feature=Services");
+            Assert.NotEmpty(v.Text("UcServices_lblResult"));
+            string[] tabs = { "UcComputer_Common_Properties", "UcServices", "UcProcesses", "UcInstalled_Programs", "UcDevices", "UcUserRights" };
+            for (int tab = 2; tab < tabs.Length; tab++)
             {
-                v.Get("Computer-Properties.aspx?name=TESTPC01&feature=" + tab);
-                Assert.NotEmpty(v.Text("Uc\\w+_lblResult"));
+                v.Post("__EVENTTARGET", "tcComProp", "__EVENTARGUMENT", tab.ToString());
+                Assert.NotEmpty(v.Text(tabs[tab] + "_lblResult"));
             }
-            v.Get("Computer-Properties.aspx?name=" + Environment.MachineName + "&feature=Sessions");
+            v.Post("__EVENTTARGET", "tcComProp", "__EVENTARGUMENT", "0");
+            Assert.Contains("value=\"CN=TESTPC01," + Test + "\"", v.Page);
+            v.Get("Computer-Properties.aspx?name=" + Environment.MachineName + "&feature=Processes");
+            v.Post("__EVENTTARGET", "tcComProp", "__EVENTARGUMENT", "6");
             Assert.Equal(Environment.MachineName.ToLower(), v.Text("lblCompName").ToLower());
             Assert.NotEmpty(v.Text("lblSessionResult"));
             Assert.Contains("Records", v.Text("lblEnvResult"));
-            v.Get("Computer-Properties.aspx?name=TESTPC01&feature=Properties");
-            Assert.Contains("value=\"CN=TESTPC01," + Test + "\"", v.Page);
         }
 
         [Fact]
