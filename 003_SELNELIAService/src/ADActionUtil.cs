@@ -69,9 +69,9 @@ namespace SELNELIAService
             DirectoryEntry domainRoot = new DirectoryEntry(dcpath,ctx.Username,ctx.Password );
             try
             {
-                // The group entry is built without the credentials held by ctx. It is reused for
+                // The group entry is built with the credentials held by ctx. It is reused for
                 // every row, so its cached "member" values carry over between iterations.
-                DirectoryEntry group = new DirectoryEntry(path );
+                DirectoryEntry group = new DirectoryEntry(path, ctx.Username, ctx.Password );
 
                 for (int i = 0; i < data.Rows.Count; i++)
                 {
@@ -151,14 +151,14 @@ namespace SELNELIAService
             DirectoryEntry domainRoot = new DirectoryEntry(dcpath,ctx.Username,ctx.Password );
             try
             {
-                DirectoryEntry dest = new DirectoryEntry(depath);
+                DirectoryEntry dest = new DirectoryEntry(depath, ctx.Username, ctx.Password);
 
                 for (int i = 0; i < data.Rows.Count; i++)
                 {
                     // Every row is addressed through the same server returned for managedScope, so
                     // moves and the destination resolve on one domain controller.
                     string path = string.Format( "LDAP://{0}/{1}", dcServer, data.Rows[i]["dn"] );
-                    DirectoryEntry obj = new DirectoryEntry(path);
+                    DirectoryEntry obj = new DirectoryEntry(path, ctx.Username, ctx.Password);
                     string result = string.Empty;
                     try
                     {
@@ -195,7 +195,7 @@ namespace SELNELIAService
                     for (int i = 0; i < data.Rows.Count; i++)
                     {
                         string path = string.Format( "LDAP://{0}/{1}", server, data.Rows[i]["dn"] );
-                        DirectoryEntry comp = new DirectoryEntry( path );
+                        DirectoryEntry comp = new DirectoryEntry( path, ctx.Username, ctx.Password );
                         string result = string.Empty;
                         try
                         {
