@@ -26,28 +26,32 @@ namespace SELNELIAService
                 var scopeMgnt = ServiceHelpUtil.GetOptimizedDC(managedScope, out connectedDC);
                 string bindDomainLadpPath = string.Format("LDAP://{0}{1}", string.IsNullOrEmpty(connectedDC) ? string.Empty : (connectedDC + "/"),
                                                 distinguishedName);
-                DirectoryEntry domain = new DirectoryEntry(bindDomainLadpPath, scopeMgnt.Username, scopeMgnt.Password);
+                using (DirectoryEntry domain = new DirectoryEntry(bindDomainLadpPath, scopeMgnt.Username, scopeMgnt.Password))
                 //get the collection of OUs/container thats a one level below from this domain DN
-                DirectorySearcher searchForChildOUs = new DirectorySearcher(domain);
+                using (DirectorySearcher searchForChildOUs = new DirectorySearcher(domain))
+                {
                 // The scope is one level, so only the direct child OUs and containers are
                 // returned, which keeps each expand step of the tree cheap.
                 searchForChildOUs.Filter = "(|(ObjectCategory=container)(ObjectCategory=organizationalunit))";
                 searchForChildOUs.SearchScope = SearchScope.OneLevel;
                 //ensure that columns are present in datatable even if nothing is found
                 dt.Columns.Add("distinguishedName");
-                // The cn column is filled with the GUID, because each row supplies only two values
-                // and they fill the first two columns.
+                // The cn column is filled from the cn attribute when the result has one, and is
+                // left empty otherwise.
                 dt.Columns.Add("cn");
                 dt.Columns.Add("objectGUID");
-                foreach (SearchResult oSearchResult in searchForChildOUs.FindAll())
+                using (SearchResultCollection childResults = searchForChildOUs.FindAll())
+                foreach (SearchResult oSearchResult in childResults)
                 {
                     var data = new List<string>();
                     // A result with no distinguishedName or objectGUID throws here, which ends the
                     // loop; the caller then gets the rows collected before it.
                     data.Add(oSearchResult.Properties["distinguishedName"][0].ToString());
+                    data.Add(oSearchResult.Properties.Contains("cn") ? oSearchResult.Properties["cn"][0].ToString() : string.Empty);
                     var guid = (byte[])(oSearchResult.Properties["objectGUID"][0]);
                     data.Add(new Guid(guid).ToString());
                     dt.Rows.Add(data.ToArray());
+                }
                 }
             }
             catch (Exception ex)
@@ -64,12 +68,12 @@ namespace SELNELIAService
             {
                 string connectedDC = string.Empty;
                 var scopeMgnt = ServiceHelpUtil.GetOptimizedDC(managedScope, out connectedDC);
-                // The host part is always written here, even when connectedDC is empty. The other
-                // two methods leave the host out in that case.
-                string bindLdapPath = string.Format("LDAP://{0}/{1}", connectedDC, scopeDN);
+                // The host part is written only when connectedDC is set, as in the other two
+                // methods.
+                string bindLdapPath = string.Format("LDAP://{0}{1}", string.IsNullOrEmpty(connectedDC) ? string.Empty : (connectedDC + "/"), scopeDN);
                 using (var rootEntry = new DirectoryEntry(bindLdapPath, scopeMgnt.Username, scopeMgnt.Password))
+                using (var searcher = new DirectorySearcher(rootEntry))
                 {
-                    var searcher = new DirectorySearcher(rootEntry);
                     SearchSetting searchSetting = SearchSetting.GetInstanceFromXmlString(ServiceHelpUtil.LoadSettings(ConstString.SearchSettingsXmlFileName));
                     var objSearchSetting = searchSetting.searchPars;
                     var searchProps = new List<string>(objSearchSetting[objectType].propColList.Keys);
@@ -86,7 +90,8 @@ namespace SELNELIAService
                     }
                     searcher.Filter = GetFilterQueryString(objSearchSetting[objectType], keyword);
                     searcher.SearchScope = SearchScope.Subtree;
-                    foreach (SearchResult oSearchResult in searcher.FindAll())
+                    using (SearchResultCollection results = searcher.FindAll())
+                    foreach (SearchResult oSearchResult in results)
                     {
                         var data = new List<string>();
                         foreach (var s in searchProps)
@@ -123,10 +128,11 @@ namespace SELNELIAService
         public static int GetTotalObjects(string scopeDN, ObjectType objectType)
         {
             var objCountScope = 0;            
-            // The cache key is the lower-cased DN alone and does not include objectType. After one
-            // type has been counted for a scope, later calls return that stored number for any
-            // type. A failed search stores nothing, so it returns 0 and is tried again next time.
-            if (!ServiceHelpUtil.ScopesWithCount.ContainsKey(scopeDN.ToLower()))
+            // The cache key is the lower-cased DN together with objectType, so each type is
+            // counted and stored on its own for a scope.
+            // A failed search stores nothing, so it returns 0 and is tried again next time.
+            var countKey = scopeDN.ToLower() + "|" + objectType;
+            if (!ServiceHelpUtil.ScopesWithCount.ContainsKey(countKey))
             {
                 try
                 {
@@ -143,8 +149,9 @@ namespace SELNELIAService
                         // CacheResults is turned off because only Count is read, so there is no
                         // need to keep the result set on the client.
                         searcher.CacheResults = false;
+                        searcher.PageSize = 1000;
                         objCountScope = searcher.FindAll().Count;
-                        ServiceHelpUtil.ScopesWithCount[scopeDN.ToLower()] = objCountScope;
+                        ServiceHelpUtil.ScopesWithCount[countKey] = objCountScope;
                     }
                 }
                 catch (Exception ex)
@@ -153,7 +160,7 @@ namespace SELNELIAService
                 }
             }
             else
-                objCountScope = ServiceHelpUtil.ScopesWithCount[scopeDN.ToLower()];
+                objCountScope = ServiceHelpUtil.ScopesWithCount[countKey];
             return objCountScope;
         }
 
