@@ -899,10 +899,10 @@ namespace SELNELIAService
                                         string grpName = membString[i];
                                         string grpPath = string.Format("LDAP://{0}/{1}", dcName, grpName);
                                         DirectoryEntry grpEntryForModify = new DirectoryEntry(grpPath, scopeMgmt.Username, scopeMgmt.Password);
-                                        if (!grpEntryForModify.Properties.Contains(kvp.Key))
-                                            entryForModify.Properties[kvp.Key].Value = entryForModify.Properties["distinguishedname"][0];
+                                        if (!grpEntryForModify.Properties.Contains("member"))
+                                            grpEntryForModify.Properties["member"].Value = entryForModify.Properties["distinguishedname"][0];
                                         else
-                                            entryForModify.Properties[kvp.Key].Add(entryForModify.Properties["distinguishedname"][0]);
+                                            grpEntryForModify.Properties["member"].Add(entryForModify.Properties["distinguishedname"][0]);
 
                                         grpEntryForModify.CommitChanges();
                                         grpEntryForModify.Close();
@@ -918,13 +918,14 @@ namespace SELNELIAService
                                     break;
                             }
                         }
-                        // All attribute changes are written in one commit. A failure is swallowed,
-                        // so the caller gets no indication that nothing was saved.
+                        // All attribute changes are written in one commit. A failure is passed on
+                        // to the caller.
                         entryForModify.CommitChanges();
                     }
                     catch (Exception err)
                     {
                         string message = err.Message;
+                        throw;
                     }
                 }
             }

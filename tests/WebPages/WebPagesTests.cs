@@ -303,14 +303,22 @@ namespace Tests.WebPages
         [Fact]
         public void ComputerGetsADescriptionAndAManager()
         {
+            // TESTPC01 leaves the group first, whatever an earlier run left.
+            System.Data.DataTable computer = new System.Data.DataTable("data_action");
+            computer.Columns.Add("dn");
+            computer.Columns.Add("result");
+            computer.Rows.Add("CN=TESTPC01," + Test, string.Empty);
+            site.Service.DoActions(ADAction.Unjoin, computer, "CN=Test Group," + Test, ObjectType.Computer, Scope);
             Visitor v = Open("Computer-Properties.aspx?name=TESTPC01&feature=Properties");
             Pick(v, "btnChangeMgr", "ucObjSelector", "testuser2");
+            Pick(v, "btnAdd", "ucObjSelector", "Test Group");
             string description = "web " + Guid.NewGuid().ToString("N");
             v.Post("tbDescription", description, "btnApply", "Apply");
 
             v.Get("Computer-Properties.aspx?name=TESTPC01&feature=Properties");
             Assert.Contains("value=\"" + description + "\"", v.Page);
             Assert.Contains("value=\"CN=testuser2," + Test + "\"", v.Page);
+            Assert.Contains("value=\"CN=Test Group," + Test + "\"", v.Page);
         }
 
         [Fact]
