@@ -42,10 +42,11 @@ namespace SELNELIAUtil
                     // not capped at the server's size limit.
                     dSearch.PageSize = 1000;
 
-                    SearchResultCollection resColln = dSearch.FindAll();
-
-                    // Reading Count enumerates every page of the result set.
-                    count = resColln.Count;
+                    using (SearchResultCollection resColln = dSearch.FindAll())
+                    {
+                        // Reading Count enumerates every page of the result set.
+                        count = resColln.Count;
+                    }
                 }
             }
 
