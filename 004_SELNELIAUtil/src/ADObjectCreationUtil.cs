@@ -166,8 +166,7 @@ namespace SELNELIAUtil
                     case "c":
                     case "co":
                     case "accountexpires":
-                        commit = true;
-                        break;
+                        goto default;
                     case "grouptype":
                         commit = true;
 

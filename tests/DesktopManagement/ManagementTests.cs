@@ -147,10 +147,12 @@ namespace Tests.DesktopManagement
                     Assert.True(shown);
                 }
                 Assert.Equal(text, Read(User(1), "description"));
+                ADObjectCreationUtil.UpdateObject(User(1), new Dictionary<string, object> { { "co", "Germany" } }, AttributeUpdationMode.ContinueOnFailure, Scope, false);
+                Assert.Equal("Germany", Read(User(1), "co"));
             }
             finally
             {
-                ADObjectCreationUtil.UpdateObject(User(1), new Dictionary<string, object> { { "description", null } }, AttributeUpdationMode.ContinueOnFailure, Scope, false);
+                ADObjectCreationUtil.UpdateObject(User(1), new Dictionary<string, object> { { "description", null }, { "co", null } }, AttributeUpdationMode.ContinueOnFailure, Scope, false);
             }
         }
 
