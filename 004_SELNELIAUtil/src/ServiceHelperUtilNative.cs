@@ -26,6 +26,7 @@ namespace SELNELIAUtil
             // A null or empty attribute falls back to samaccountname.
             attribute = string.IsNullOrEmpty(attribute) ? "samaccountname" : attribute;
             string dc = string.Empty;
+            ScopeManagement scopeMgmt = SELNELIAService.ServiceHelpUtil.GetOptimizedDC(managedScope, out dc);
 
             foreach (string guid in guids)
             {
@@ -33,11 +34,23 @@ namespace SELNELIAUtil
 
                 try
                 {
-                    // Binding by GUID needs no DN or server, so an object that was moved or
+                    // Binding by GUID needs no DN, so an object that was moved or
                     // renamed still resolves.
                     string strDe = string.Format("LDAP://<GUID={0}>", guid);
 
-                    System.DirectoryServices.DirectoryEntry de = new System.DirectoryServices.DirectoryEntry(strDe);
+                    System.DirectoryServices.DirectoryEntry de;
+                    if (scopeMgmt != null)
+                    {
+                        if (!string.IsNullOrEmpty(dc))
+                        {
+                            strDe = string.Format("LDAP://{0}/<GUID={1}>", dc, guid);
+                        }
+                        de = new System.DirectoryServices.DirectoryEntry(strDe, scopeMgmt.Username, scopeMgmt.Password);
+                    }
+                    else
+                    {
+                        de = new System.DirectoryServices.DirectoryEntry(strDe);
+                    }
 
                     if (de.Properties.Contains(attribute))
                     {
@@ -157,13 +170,13 @@ namespace SELNELIAUtil
 
                                     string memberOfLdap = string.Format("LDAP://{0}", value);
                                     System.DirectoryServices.DirectoryEntry memberOf = new System.DirectoryServices.DirectoryEntry(memberOfLdap);
-                                    if (!memberOf.Properties.Contains(values.Key))
+                                    if (!memberOf.Properties.Contains("member"))
                                     {
-                                        de.Properties[values.Key].Value = de.Properties["distinguishedname"][0];
+                                        memberOf.Properties["member"].Value = de.Properties["distinguishedname"][0];
                                     }
                                     else
                                     {
-                                        de.Properties[values.Key].Add(de.Properties["distinguishedname"][0]);
+                                        memberOf.Properties["member"].Add(de.Properties["distinguishedname"][0]);
                                     }
                             
                                     memberOf.CommitChanges();
@@ -589,6 +602,7 @@ namespace SELNELIAUtil
                                     // The first DC that binds is used and cached, and the rest are
                                     // not tried.
                                     dc = dcName;
+                                    message = string.Empty;
                                     SELNELIAService.ObjectPickerUtil.ScopesWithConnectedDC[scope.Scope.ToLower()] = dcName;
                                     break;
                                 }
