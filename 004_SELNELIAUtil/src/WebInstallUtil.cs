@@ -170,10 +170,8 @@ namespace SELNELIAUtil {
                 clientSettings.SitePort, clientSettings.IsSite ? string.Empty : ("/" + clientSettings.AppName));
 
             // program shortcut
-            var asm = Assembly.GetExecutingAssembly();
-            // The uninstaller shortcut points to the ClientFiles folder beside this assembly, not
-            // to targetPath where the files were copied.
-            string programDirPath = Path.Combine(Path.GetDirectoryName(asm.Location), "ClientFiles");
+            // The uninstaller shortcut points to targetPath, where the uninstaller was copied.
+            string programDirPath = targetPath;
 
             CreateShortCut(InstallMode.Client, programDirPath, 
                 installPars.ShortcutForAllUsers,  hyperLink, Path.Combine(targetPath, "selnelia.ico"));
