@@ -128,11 +128,13 @@ namespace ASNExportLib
                 string fileType = System.IO.Path.GetExtension(fileName).Trim(new char[] { '.' }).ToLower();
                 if (renderingExts.ContainsKey(fileType))
                 {
-                    // The dialog result is not checked, so the success box below appears whatever
-                    // the user chose.
+                    // The success box below appears only when the user confirmed the dialog.
                     DialogResult r = reportViewer1.ExportDialog(renderingExts[fileType], string.Empty, fileName);
-                    MessageBox.Show("Report saved successfully", "SollevexNet Exporter", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                    message = "success";
+                    if (r == DialogResult.OK)
+                    {
+                        MessageBox.Show("Report saved successfully", "SollevexNet Exporter", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        message = "success";
+                    }
                 }
             }
             catch (Exception ex)
