@@ -25,7 +25,7 @@ namespace CommonLib
             XElement template = new XElement("template");
 
             template.Add(new XAttribute("type", this.AccType));
-            template.Add(new XAttribute("name", this.Name));
+            template.Add(new XAttribute("name", this.Name ?? string.Empty));
 
             foreach (ADPropertiesTabConfig tab in AdPropertyTabs)
             {
