@@ -74,8 +74,8 @@ namespace CommonLib
                 cs = new ClientSettings();
                 // A missing element falls back to the text of a freshly built element. That text
                 // is the default's invariant string form, so the parse takes the default.
-                cs.SitePort = int.Parse(elt.Element(sitePortElt)?.Value ?? new XElement(sitePortElt, 8880).Value);
-                cs.SiteId = int.Parse(elt.Element(siteIdElt)?.Value ?? new XElement(siteIdElt, 8880).Value);
+                cs.SitePort = int.Parse(elt.Element(sitePortElt)?.Value ?? new XElement(sitePortElt, 81).Value);
+                cs.SiteId = int.Parse(elt.Element(siteIdElt)?.Value ?? new XElement(siteIdElt, 1).Value);
 
                 // TcpPort is read alongside the site values. When the element is missing it gets
                 // 8880, which matches the constructor.
