@@ -47,8 +47,8 @@ namespace CommonLib {
 		public static CommonSettings ConvertXmlToClass(string xmlStr) {
 			CommonSettings settings = new CommonSettings();
 			settings.Scopes = new Dictionary<string, ScopeManagement>();
-			// Any failure below is swallowed. The caller then gets the default InstalledDate and
-			// only the scopes read before the failure.
+			// An empty text (no settings file yet) gives the defaults. Any other failure below is
+			// passed on to the caller, so partially read settings are never returned.
 			try {
 				XElement settingNode = XElement.Parse(xmlStr);
 				settings.InstalledDate = DateTime.Parse(settingNode.Element(ConstString.InstalledDate).Value);
@@ -69,6 +69,8 @@ namespace CommonLib {
 				}
 			}
 			catch (Exception) {
+				if (!string.IsNullOrEmpty(xmlStr))
+					throw;
 			}
 			return settings;
 		}
