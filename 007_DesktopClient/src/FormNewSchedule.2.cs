@@ -41,6 +41,10 @@ namespace DesktopClient
         }
         private void btnEditComputer_Click(object sender, EventArgs e)
         {
+            if (this.dataGridView1.CurrentCell == null)
+            {
+                return;
+            }
             int rowIndex = this.dataGridView1.CurrentCell.RowIndex;
             FormAddNewComputerfrSchedule frm = new FormAddNewComputerfrSchedule(this.dataGridView1.Rows[rowIndex].Tag as NewScheduleInfo);
             if (FormBase.ShowChildDialog(this, frm) == DialogResult.OK)
@@ -101,7 +105,7 @@ namespace DesktopClient
                     switch (stt)
                     {
                         case ScheduleTransferType.OneTime:
-                            if (dt1 != dt2)
+                            if (dt1 == dt2)
                             {
                                 flag = false;
                                 // This break only leaves the switch, so the loop still goes on to
@@ -110,20 +114,20 @@ namespace DesktopClient
                             }
                             break;
                         case ScheduleTransferType.Daily:
-                            if ((dt1.Minute != dt2.Minute || dt1.Hour != dt2.Hour))
+                            if ((dt1.Minute == dt2.Minute && dt1.Hour == dt2.Hour))
                             {
                                 flag = false;
                             }
                             break;
                         case ScheduleTransferType.Weekly:
-                            if ((dt1.Minute != dt2.Minute || dt1.Hour != dt2.Hour ||
-                                dt1.DayOfWeek != dt2.DayOfWeek))
+                            if ((dt1.Minute == dt2.Minute && dt1.Hour == dt2.Hour &&
+                                dt1.DayOfWeek == dt2.DayOfWeek))
                             {
                                 flag = false;
                             }
                             break;
                         case ScheduleTransferType.Monthly:
-                            if ((dt1.Minute != dt2.Minute || dt1.Hour != dt2.Hour || dt1.Day != dt2.Day))
+                            if ((dt1.Minute == dt2.Minute && dt1.Hour == dt2.Hour && dt1.Day == dt2.Day))
                             {
                                 flag = false;
                             }
@@ -260,7 +264,6 @@ namespace DesktopClient
                     {
                         if (FormMain.ShowYesNoMsg("您设定的时间在当前时间之前，\r\n将从明天开始更新，请遵照管理员通知，有备无患。\r\n是否继续？") == DialogResult.Yes)
                         {
-                            this.DialogResult = DialogResult.OK;
                             return true;
                         }
                         else
