@@ -919,8 +919,14 @@ namespace DesktopClient
                     flag = false;
                     dataTable = SELNELIAUtil.AdnwNativeManager.GetNetworkMgtData(AvailableFeatures.SystemInfo, _computerSelection.ComputerName, _computerSelection.UserName, _currentScope, _computerSelection.Password, _isCurrentDomain, null, null, ref flag, out ErrorMessage);
 
-                    // ErrorMessage is not checked here, so SetToSystemInfoUI relies on the table
-                    // holding at least one row.
+                    // SetToSystemInfoUI relies on the table holding at least one row, so an empty
+                    // result shows ErrorMessage and leaves sysInfoLoaded clear for the next visit.
+                    if (dataTable == null || dataTable.Rows.Count == 0)
+                    {
+                        if (!string.IsNullOrEmpty(ErrorMessage))
+                            MessageBox.Show(ErrorMessage);
+                        break;
+                    }
                     this.SetToSystemInfoUI(dataTable);
                     sysInfoLoaded = true;
                     break;
