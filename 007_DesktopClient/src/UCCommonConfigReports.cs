@@ -39,7 +39,7 @@ namespace DesktopClient
             this.info = info;
             // Reloading is skipped once a full load has finished; callers that need fresh data
             // clear _isLoad first, as Refresh, Kill and the column dialog do.
-            if (!_isLoad)
+            if (!_isLoad && !bgwReports.IsBusy)
             {
                 lblResult.Text = string.Empty;
                 dgvConfigReports.Rows.Clear();
