@@ -186,10 +186,12 @@ namespace DesktopClient
 
                     dgvReport.Invoke(new EventHandler(delegate
                     {
-                        dgvReport.Rows.Add(vals.ToArray());
+                        if (dgvReport.Columns.Count > 0)
+                            dgvReport.Rows.Add(vals.ToArray());
                         formProgress.ShowStop = true;
                         // 스크롤 내리기
-                        dgvReport.FirstDisplayedScrollingRowIndex = dgvReport.Rows.Count - 1;
+                        if (dgvReport.Rows.Count > 0)
+                            dgvReport.FirstDisplayedScrollingRowIndex = dgvReport.Rows.Count - 1;
                         formProgress.SetProgressMax = resultCount;
                         formProgress.UpdateProgress();
                     }));
