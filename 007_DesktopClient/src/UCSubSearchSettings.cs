@@ -373,12 +373,12 @@ namespace DesktopClient
 		/// <summary>
 		/// Adds up the SearchMode values named in a comma-separated list, e.g. "A,B" with A = 1 and
 		/// B = 4 gives 5. Enum.Parse ignores case and surrounding spaces, so entries joined with ",
-		/// " still parse. An empty entry makes Enum.Parse throw.
+		/// " still parse. Empty entries are skipped, so an empty list gives 0.
 		/// </summary>
 		private int GetModeValue(string modes)
 		{
 			int modeValue = 0;
-            var ars = modes.Split(new char[] { ',' });
+            var ars = modes.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             var i = 0;
             while(true)
             {
