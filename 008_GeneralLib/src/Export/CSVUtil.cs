@@ -29,6 +29,10 @@ namespace GeneralLib.Export
 
                 for (int x = 1; x < lines.Length; x++)
                 {
+                    if (string.IsNullOrEmpty(lines[x]))
+                    {
+                        continue;
+                    }
                     DataRow row = dataTable.NewRow();
                     if (lines[x].Contains('"'))
                     {
