@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.IO;
 using System.Data;
+using System.Security;
 using Microsoft.Reporting.WinForms;
 using System.Windows.Forms;
 
@@ -112,10 +113,11 @@ namespace GeneralLib.Export
 
             foreach (DataColumn dc in pTestTable.Columns)
             {
-                // The column name serves as the field name, the data field and the name inside the
-                // =Fields!Name.Value expressions, so it must be usable as an RDL identifier.
-                strSample = strSample + "        <Field Name=\"" + dc.ColumnName + "\">" + "\n";
-                strSample = strSample + "          <DataField>" + dc.ColumnName + "</DataField>" + "\n";
+                // The column name serves as the data field. The field name, also used inside the
+                // =Fields!Name.Value expressions, comes from the column position so it is always a
+                // valid RDL identifier.
+                strSample = strSample + "        <Field Name=\"" + FieldName(dc) + "\">" + "\n";
+                strSample = strSample + "          <DataField>" + SecurityElement.Escape(dc.ColumnName) + "</DataField>" + "\n";
                 // Type.ToString gives the full type name, for example System.Int32 or
                 // System.String.
                 strSample = strSample + "          <rd:TypeName>" + dc.DataType.ToString() + "</rd:TypeName>" + "\n";
@@ -157,11 +159,11 @@ namespace GeneralLib.Export
                 {
                     strSample = strSample + "                <TableCell>" + "\n";
                     strSample = strSample + "                  <ReportItems>" + "\n";
-                    // The detail textbox takes the bare column name. The header textbox below adds
-                    // the "header_" prefix, so for a column "Total" the names are "Total" and
-                    // "header_Total", and they stay unique within the report.
-                    strSample = strSample + "                    <Textbox Name=\"" + dc.ColumnName + "\">";
-                    strSample = strSample + "                      <rd:DefaultName>" + dc.ColumnName + "</rd:DefaultName>" + "\n";
+                    // The detail textbox takes the bare field name. The header textbox below adds
+                    // the "header_" prefix, so for the first column the names are "Col0" and
+                    // "header_Col0", and they stay unique within the report.
+                    strSample = strSample + "                    <Textbox Name=\"" + FieldName(dc) + "\">";
+                    strSample = strSample + "                      <rd:DefaultName>" + FieldName(dc) + "</rd:DefaultName>" + "\n";
                     strSample = strSample + "                      <Style>" + "\n";
                     strSample = strSample + "                        <BorderStyle><Default>Solid</Default></BorderStyle>" + "\n";
                     strSample = strSample + "                        <BorderWidth><Default>0.5pt</Default></BorderWidth>" + "\n";
@@ -175,7 +177,7 @@ namespace GeneralLib.Export
                     // fixed 0.1875in height.
                     strSample = strSample + "                      <CanGrow>false</CanGrow>" + "\n";
                     // This is an expression, so it is evaluated once per data row.
-                    strSample = strSample + "                      <Value>=Fields!" + dc.ColumnName + ".Value</Value>" + "\n";
+                    strSample = strSample + "                      <Value>=Fields!" + FieldName(dc) + ".Value</Value>" + "\n";
                     strSample = strSample + "                    </Textbox>" + "\n";
                     strSample = strSample + "                  </ReportItems>" + "\n";
                     strSample = strSample + "                </TableCell>" + "\n";
@@ -197,8 +199,8 @@ namespace GeneralLib.Export
                 {
                     strSample = strSample + "                <TableCell>" + "\n";
                     strSample = strSample + "                  <ReportItems>" + "\n";
-                    strSample = strSample + "                    <Textbox Name=\"header_" + dc.ColumnName + "\">" + "\n";
-                    strSample = strSample + "                      <rd:DefaultName>header_" + dc.ColumnName + "</rd:DefaultName>" + "\n";
+                    strSample = strSample + "                    <Textbox Name=\"header_" + FieldName(dc) + "\">" + "\n";
+                    strSample = strSample + "                      <rd:DefaultName>header_" + FieldName(dc) + "</rd:DefaultName>" + "\n";
                     strSample = strSample + "                      <Style>" + "\n";
                     strSample = strSample + "                        <Color>White</Color>" + "\n";
                     strSample = strSample + "                        <BackgroundColor>DimGray</BackgroundColor>" + "\n";
@@ -213,7 +215,7 @@ namespace GeneralLib.Export
                     strSample = strSample + "                      <CanGrow>false</CanGrow>" + "\n";
                     // There is no leading "=", so the header shows the column name as literal
                     // text.
-                    strSample = strSample + "                      <Value>" + dc.ColumnName + "</Value>" + "\n";
+                    strSample = strSample + "                      <Value>" + SecurityElement.Escape(dc.ColumnName) + "</Value>" + "\n";
                     strSample = strSample + "                    </Textbox>" + "\n";
                     strSample = strSample + "                  </ReportItems>" + "\n";
                     strSample = strSample + "                </TableCell>" + "\n";
@@ -253,6 +255,11 @@ namespace GeneralLib.Export
 
 
             return strSample;
+        }
+
+        private static string FieldName(DataColumn dc)
+        {
+            return "Col" + dc.Ordinal;
         }
 
         #endregion
