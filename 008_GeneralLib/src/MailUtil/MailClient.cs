@@ -130,10 +130,13 @@ namespace GeneralLib.MailUtil
             }
 
             mailMessage.IsBodyHtml = isHtml;
+            SmtpClient sendClient = client;
+            Attachment heldAttachment = attachment;
             try
             {
                 if (isAsync)
                 {
+                    sendClient.SendCompleted += (sender, args) => ReleaseMail(sendClient, mailMessage, heldAttachment);
                     // SendAsync returns before delivery, so "Success" here only means the message
                     // was queued. Delivery errors arrive later through SendCompleted and never
                     // reach this message. The new GUID is passed as the user token for that event.
@@ -150,7 +153,31 @@ namespace GeneralLib.MailUtil
             {
                 // Only exceptions from Send or SendAsync are turned into the error text.
                 message = e.Message;
+                if (isAsync)
+                {
+                    ReleaseMail(sendClient, mailMessage, heldAttachment);
+                }
             }
+            finally
+            {
+                if (!isAsync)
+                {
+                    ReleaseMail(sendClient, mailMessage, heldAttachment);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Releasing the message, its file attachments and the client, keeping the held attachment usable
+        /// </summary>
+        private void ReleaseMail(SmtpClient smtpClient, MailMessage mailMessage, Attachment heldAttachment)
+        {
+            if (heldAttachment != null)
+            {
+                mailMessage.Attachments.Remove(heldAttachment);
+            }
+            mailMessage.Dispose();
+            smtpClient.Dispose();
         }
     }
 }
