@@ -21,12 +21,13 @@ namespace GeneralLib.SchedulerUtil
             status = ScheduleStatus.Active;
             result = -1;
 
-            DateTime d = DateTime.Today;
+            DateTime d = this.StartTime.Date > DateTime.Today ? this.StartTime.Date : DateTime.Today;
             var rt = d.AddHours(this.RunHour);
             nextRun = rt.AddMinutes(this.RunMinute);
 
-            // Steps forward in RunEveryNDays days from today's run time until it is not in the
-            // past; a RunEveryNDays of zero or less never ends this loop.
+            // Steps forward in RunEveryNDays days from the run time of today or of the start date,
+            // whichever is later, until it is not in the past; a RunEveryNDays of zero or less
+            // never ends this loop.
             while (nextRun < DateTime.Now)
                 nextRun = nextRun.AddDays(this.RunEveryNDays);
 
