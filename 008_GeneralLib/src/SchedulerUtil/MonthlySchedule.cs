@@ -87,8 +87,8 @@ namespace GeneralLib.SchedulerUtil
             MonthDates.Sort();
             bool isSameMonths = true;
             int lastMonth = months[months.Count - 1];
-            // True when some chosen month is still ahead this year. Otherwise the run moves to the
-            // first chosen month of next year.
+            // True when some chosen month is still ahead this year. Otherwise, unless a date remains
+            // this month, the run moves to the first chosen month of next year.
             isSameMonths = lastMonth > DateTime.Now.Month;
 
             foreach (int monthInterest in months)
@@ -143,11 +143,11 @@ namespace GeneralLib.SchedulerUtil
                             break;
                         }
                     }
-                    else
+                    else if (monthInterest == lastMonth)
                     {
                         // No chosen month remains this year, so the earliest chosen month of next
                         // year is used.
-                        scheduledTime = scheduledTime.AddYears(1).AddMonths(monthInterest - 1);
+                        scheduledTime = scheduledTime.AddYears(1).AddMonths(months[0] - 1);
                         interval = ((TimeSpan)(scheduledTime - DateTime.Now)).TotalMilliseconds;
                         break;
                     }
@@ -213,9 +213,9 @@ namespace GeneralLib.SchedulerUtil
                             break;
                         }
                     }
-                    else
+                    else if (monthInterest == lastMonth)
                     {
-                        scheduledTime = scheduledTime.AddYears(1).AddMonths(monthInterest - 1);
+                        scheduledTime = scheduledTime.AddYears(1).AddMonths(months[0] - 1);
                         monthDays = GetDatesInMonthFromDays(scheduledTime.Year, scheduledTime.Month);
                         scheduledTime = scheduledTime.AddDays(monthDays[0] - 1);
                         interval = ((TimeSpan)(scheduledTime - DateTime.Now)).TotalMilliseconds;
@@ -298,9 +298,9 @@ namespace GeneralLib.SchedulerUtil
             }
 
 
-            // Union of the list with itself drops duplicate days and keeps first-seen order, which
-            // is weekday order and then week order, not day order.
-            return daysToReturn.Union(daysToReturn).ToList();
+            // Union of the list with itself drops duplicate days, and the result is sorted in day
+            // order.
+            return daysToReturn.Union(daysToReturn).OrderBy(d => d).ToList();
         }
 
 
