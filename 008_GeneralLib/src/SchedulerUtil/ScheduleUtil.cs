@@ -128,6 +128,7 @@ namespace GeneralLib.SchedulerUtil
                 // The next run is worked out before the job thread starts, so NextRun and Status
                 // already point past this run when the job begins.
                 ms = scheduler.ScheInstance.GetNextRun(out scheduler.NextRun, out scheduler.Status);
+                if (scheduler.Status != ScheduleStatus.Active) ms = 0;
                 System.Threading.Thread t = new System.Threading.Thread(ASNScheduler.DelTarget);
                 t.Start(scheduler);
                 // Running is set after GetNextRun and overwrites the status it returned, and that
@@ -137,6 +138,7 @@ namespace GeneralLib.SchedulerUtil
             else
             {
                 ms = scheduler.ScheInstance.GetNextRun(out scheduler.NextRun, out scheduler.Status);
+                if (scheduler.Status != ScheduleStatus.Active) ms = 0;
             }
             // Zero or less means there is no further run, so the timer stays off but remains in
             // triggers.
