@@ -28,8 +28,8 @@ namespace GeneralLib.SchedulerUtil
                 daysToRunIdx.Add(weekDay);
             }
             // DayOfWeek counts Sunday as 0, so this moves back to the Sunday of StartTime's week
-            // and keeps StartTime's time of day.
-            weekStart = StartTime.AddDays(-(int)StartTime.DayOfWeek);
+            // and starts at its midnight.
+            weekStart = StartTime.Date.AddDays(-(int)StartTime.DayOfWeek);
             foreach (WeekDay weekDay in daysToRunIdx)
             {
                 DateTime runDateTime;
