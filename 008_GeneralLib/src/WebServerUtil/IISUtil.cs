@@ -446,12 +446,11 @@ namespace GeneralLib.WebServerUtil
                             newVDir.Properties["AccessScript"][0] = true;
                             newVDir.Properties["AccessFlags"].Value = 513;
                             newVDir.Properties["AuthFlags"].Value = 7;
-                            // AppPoolId is set on the parent entry, not on the new directory. It
-                            // is committed only if the parent is committed elsewhere.
-                            oDE.Properties["AppPoolId"].Value = appPool;
+                            // AppPoolId is set on the new directory and committed with it.
+                            newVDir.Properties["AppPoolId"].Value = appPool;
                             newVDir.Properties["AppFriendlyName"][0] = vDirName;
                             newVDir.Properties["AppIsolated"][0] = "1";
-                            newVDir.Properties["AppRoot"][0] = "/LM" + iisPath.Substring(iisPath.IndexOf("/", "IIS://".Length));
+                            newVDir.Properties["AppRoot"][0] = "/LM" + iisPath.Substring(iisPath.IndexOf("/", "IIS://".Length)) + "/" + vDirName;
                             newVDir.CommitChanges();
                             Console.WriteLine(" Done.");
                         }
@@ -549,7 +548,7 @@ namespace GeneralLib.WebServerUtil
                 identityReference,
                 FileSystemRights.WriteData | FileSystemRights.AppendData | FileSystemRights.WriteExtendedAttributes |
                 FileSystemRights.DeleteSubdirectoriesAndFiles | FileSystemRights.WriteAttributes,
-                InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit, PropagationFlags.InheritOnly,
+                InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit, PropagationFlags.None,
                 AccessControlType.Allow);
             // AddAccessRule merges with existing rules for the same identity. Existing rules for
             // other identities are kept.
