@@ -90,13 +90,16 @@ namespace SystemManagement
                         {
                             if (prop.Equals("InstallDate"))
                             {
-                                // A non-string value such as a number makes this cast throw, which
-                                // ends the whole load through the outer catch.
-                                string instDate = (string)rk2.GetValue(prop) ?? string.Empty;
+                                // A non-string value such as a number is converted to its text form
+                                // rather than cast.
+                                string instDate = Convert.ToString(rk2.GetValue(prop)) ?? string.Empty;
+                                DateTime parsedDate;
                                 if (string.IsNullOrEmpty(instDate))
                                     rowItems.Add(string.Empty);
+                                else if (DateTime.TryParseExact(instDate, "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out parsedDate))
+                                    rowItems.Add(parsedDate.ToShortDateString());
                                 else
-                                    rowItems.Add(DateTime.ParseExact(instDate, "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None).ToShortDateString());
+                                    rowItems.Add(instDate);
                             }
                             else
                                 rowItems.Add((rk2.GetValue(prop) ?? string.Empty).ToString());
