@@ -238,7 +238,7 @@ namespace SystemManagement
                         // and seventh slots after the name-related leading nulls carry the account
                         // name and password, and null leaves every other setting unchanged.
                         // Reordering this array changes which service setting is written.
-                        service.InvokeMethod("Change", new object[] { null, null, null, null, null, null, userName, password, null, null, null });
+                        strParameter = Convert.ToString(service.InvokeMethod("Change", new object[] { null, null, null, null, null, null, userName, password, null, null, null }));
                     }
                     catch (Exception e)
                     {
@@ -250,8 +250,8 @@ namespace SystemManagement
                 }
             }
             finally { objSearcher.Dispose(); }
-            // Change's own return code is not read, so an empty string means the call did not
-            // throw, not that it succeeded. "Service Not Found" is returned only when the
+            // Change's own return code is returned as text, as in the other actions; an empty
+            // string means no service matched. "Service Not Found" is returned only when the
             // not-found failure is caught.
             return strParameter;
         }
