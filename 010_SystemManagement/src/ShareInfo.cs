@@ -35,10 +35,9 @@ namespace SystemManagement
             // but for convinience creating management object using the scope method with out path
             try
             {                
-                // This class is bound to the local namespace path, not to
-                // connection.connectionScope, so the share is created on the local machine even
-                // when the connection points elsewhere.
-                ManagementClass classInstance = new ManagementClass("\\root\\CIMV2", "Win32_Share", null);
+                // This class is bound to connection.connectionScope, so the share is created on
+                // the machine the connection points to.
+                ManagementClass classInstance = new ManagementClass(connection.connectionScope, new ManagementPath("Win32_Share"), null);
                 inParams = classInstance.GetMethodParameters("Create");
                 // Argument names must match the Create method's parameter names exactly or setting
                 // them throws.
