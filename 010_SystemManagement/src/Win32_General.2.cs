@@ -60,6 +60,10 @@ namespace SystemManagement
                 {
                 }
             }
+            if (values.Count > table.Columns.Count)
+            {
+                values.RemoveRange(table.Columns.Count, values.Count - table.Columns.Count);
+            }
             table.Rows.Add(values.ToArray());
             return table;
         }
