@@ -241,9 +241,8 @@ namespace SystemManagement
             }
 
 
-            // One shared value list spans all queries, so a query that returns two objects adds
-            // extra values and shifts later cells; a query that fails adds none and leaves
-            // trailing columns empty.
+            // One shared value list spans all queries and takes only the first object of each
+            // query; a query that fails adds none and leaves trailing columns empty.
             List<string> data = new List<string>();
 
             foreach (string query in queryPropDic.Keys)
@@ -272,6 +271,7 @@ namespace SystemManagement
                             }
                             catch (Exception ex) { data.Add(string.Empty); }
                         }
+                        break;
                     }
                 }
                 catch (Exception ex) { }
