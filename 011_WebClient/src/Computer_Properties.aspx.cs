@@ -102,6 +102,7 @@ namespace WebClient
             controlToLoad = (SystemProperties)LoadControl(string.Format("{0}.ascx", tab.CssClass));
             controlToLoad.ID = tab.CssClass;
             tab.Controls.Add(controlToLoad);
+            tab.WasLoadedOnce = true;
             controlToLoad.LoadProperties(Request.QueryString["name"]);
             tcComProp.ActiveTabIndex = tabIndex;
             // This sets the field to the one opened tab and replaces what the loop above added.
@@ -174,13 +175,15 @@ namespace WebClient
         /// 
         protected void tcComProp_ActiveTabChanged(object sender, EventArgs e)
         {
-            // The control added here gets no LoadProperties call. Its data is loaded by Page_Load
-            // on the next request, when WasLoadedOnce is true.
+            // The control added here loads its data at once. Page_Load rebuilds it on later
+            // requests, when WasLoadedOnce is true.
             if (!tcComProp.ActiveTab.WasLoadedOnce)
             {
                 SystemProperties controlToLoad = (SystemProperties)LoadControl(string.Format("{0}.ascx", tcComProp.ActiveTab.CssClass));
                 controlToLoad.ID = tcComProp.ActiveTab.CssClass;
                 tcComProp.ActiveTab.Controls.Add(controlToLoad);
+                controlToLoad.LoadProperties(Request.QueryString["name"]);
+                controlToLoad.LoadedOnce = true;
                 tcComProp.ActiveTab.WasLoadedOnce = true;
             }
 
