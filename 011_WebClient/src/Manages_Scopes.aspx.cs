@@ -163,6 +163,12 @@ namespace WebClient
                     settings.Scopes[hfAction.Value].DomainControllers.Add(item.Text);
                 }
                 lblResult.Text = string.Format("Scope '{0}' updated successfully.", HttpUtility.HtmlEncode(hfAction.Value));
+                if (!tbScope.Text.Equals(hfAction.Value))
+                {
+                    ScopeManagement edited = settings.Scopes[hfAction.Value];
+                    settings.Scopes.Remove(hfAction.Value);
+                    settings.Scopes.Add(edited.Scope, edited);
+                }
             }
             else
             {
