@@ -136,9 +136,10 @@ namespace WebClient
             String path = Path.Combine(currentPage.Request.PhysicalApplicationPath, "App_Data");
             // Excel gets the "xls" extension; every other type uses its own name in lower case,
             // such as "pdf".
-            path = Path.Combine(path, "myexport." + (type == FileType.Excel ? "xls" : type.ToString().ToLower()));
+            String fileName = "myexport." + (type == FileType.Excel ? "xls" : type.ToString().ToLower());
+            path = Path.Combine(path, Guid.NewGuid().ToString("N") + "_" + fileName);
             currentPage.Response.Clear();
-            currentPage.Response.AppendHeader("Content-Disposition", string.Format("attachment;filename={0}", Path.GetFileName(path)));
+            currentPage.Response.AppendHeader("Content-Disposition", string.Format("attachment;filename={0}", fileName));
             switch(type)
             {
                 case FileType.Csv:
