@@ -77,10 +77,12 @@ namespace WebClient
             DataTable sourceFromGrid = GetSourceFromGrid();
             // The row index is kept so btnOk_Click replaces this row on the next postback.
             hfEdit.Value = row.RowIndex.ToString();
+            rowCondition.Visible = true;
             ddlAttrs.SelectedValue = sourceFromGrid.Rows[row.RowIndex][0].ToString();
+            cblConds.ClearSelection();
             // Conditions are stored as the comma-joined values of the ticked cblConds items, so
             // each part is looked up by value.
-            foreach (string str in sourceFromGrid.Rows[row.RowIndex][1].ToString().Split(new char[] { ',' }))
+            foreach (string str in sourceFromGrid.Rows[row.RowIndex][1].ToString().Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 cblConds.Items.FindByValue(str).Selected = true;
             }
@@ -172,7 +174,7 @@ namespace WebClient
         private int GetModeValue(string modes)
         {
             int num = 0;
-            foreach (string str in modes.Split(new char[] { ',' }))
+            foreach (string str in HttpUtility.HtmlDecode(modes).Trim().Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 SearchMode mode = (SearchMode)Enum.Parse(typeof(SearchMode), str, true);
                 num += (int)mode;
@@ -189,8 +191,9 @@ namespace WebClient
             {
                 // The table is rebuilt from the rendered cell text on each postback. The third and
                 // fourth cells must hold the attribute and the conditions, so moving grid columns
-                // changes what is read here.
-                table.Rows.Add(new object[] { row.Cells[2].Text, row.Cells[3].Text });
+                // changes what is read here. An empty conditions cell renders as "&nbsp;", which is
+                // read back as an empty text.
+                table.Rows.Add(new object[] { row.Cells[2].Text, HttpUtility.HtmlDecode(row.Cells[3].Text).Trim() });
             }
             return table;
         }
