@@ -93,7 +93,7 @@ namespace WebClient
                     grpDistNames.Add(distName);
                 }
                 
-                d["memberof"] = String.Join(",", grpDistNames.ToArray());
+                d["memberof"] = String.Join(";", grpDistNames.ToArray());
             }
 
             hfChangedFields.Value = this.GetStrFromDic(d);
