@@ -92,17 +92,18 @@ namespace CommonLib
 
             strXml += "      <Fields>\n";
 
-            // Column names go into the XML unescaped and into the =Fields!Name.Value expressions.
-            // They must therefore be valid XML text and usable as report field names.
+            // Column names go into the XML escaped, as each field's DataField and the header text.
+            // Field and textbox names, also used in the =Fields!Name.Value expressions, come from the
+            // column position.
             foreach (DataColumn currCol in pTestTable.Columns)
             {
                 string[] fieldArray = new string[8];
                 fieldArray[0] = strXml;
                 fieldArray[1] = "        <Field Name=\"";
-                fieldArray[2] = currCol.ColumnName.ToString();
+                fieldArray[2] = "Col" + currCol.Ordinal;
                 fieldArray[3] = "\">\n" +
                                 "          <DataField>";
-                fieldArray[4] = currCol.ColumnName.ToString();
+                fieldArray[4] = System.Security.SecurityElement.Escape(currCol.ColumnName);
                 fieldArray[5] = "</DataField>\n" +
                                 "          <rd:TypeName>";
                 // The CLR type name, for example "System.Int32", is recorded as the field's
@@ -159,12 +160,12 @@ namespace CommonLib
                 fieldArray[1] = "                <TableCell>\n" +
                                 "                  <ReportItems>\n" +
                                 "                    <Textbox Name=\"";
-                fieldArray[2] = currCol.ColumnName.ToString();
+                fieldArray[2] = "Col" + currCol.Ordinal;
                 // No newline follows the closing quote, so the rd:DefaultName element starts on
                 // the same line. XML treats this whitespace the same way.
                 fieldArray[3] = "\">" +
                                 "                      <rd:DefaultName>";
-                fieldArray[4] = currCol.ColumnName.ToString();
+                fieldArray[4] = "Col" + currCol.Ordinal;
                 fieldArray[5] = "</rd:DefaultName>\n" +
                                 "                      <Style>\n" +
                                 "                        <BorderStyle><Default>Solid</Default></BorderStyle>\n" +
@@ -177,7 +178,7 @@ namespace CommonLib
                                 "                      </Style>\n" +
                                 "                      <CanGrow>false</CanGrow>\n" +
                                 "                      <Value>=Fields!";
-                fieldArray[6] = currCol.ColumnName.ToString();
+                fieldArray[6] = "Col" + currCol.Ordinal;
                 fieldArray[7] = ".Value</Value>\n" +
                                 "                    </Textbox>\n" +
                                 "                  </ReportItems>\n" +
@@ -206,10 +207,10 @@ namespace CommonLib
                 fieldArray[1] = "                <TableCell>\n" +
                                 "                  <ReportItems>\n" +
                                 "                    <Textbox Name=\"header_";
-                fieldArray[2] = currCol.ColumnName.ToString();
+                fieldArray[2] = "Col" + currCol.Ordinal;
                 fieldArray[3] = "\">\n" +
                                 "                      <rd:DefaultName>header_";
-                fieldArray[4] = currCol.ColumnName.ToString();
+                fieldArray[4] = "Col" + currCol.Ordinal;
                 fieldArray[5] = "</rd:DefaultName>\n" +
                                 "                      <Style>\n" +
                                 "                        <Color>White</Color>\n" +
@@ -224,7 +225,7 @@ namespace CommonLib
                                 "                      </Style>\n" +
                                 "                      <CanGrow>false</CanGrow>\n" +
                                 "                      <Value>";
-                fieldArray[6] = currCol.ColumnName.ToString();
+                fieldArray[6] = System.Security.SecurityElement.Escape(currCol.ColumnName);
                 fieldArray[7] = "</Value>\n" +
                                 "                    </Textbox>\n" +
                                 "                  </ReportItems>\n" +
