@@ -86,18 +86,23 @@ namespace SystemManagement
                         {
                             if (prop.Equals("InstallDate"))
                             {
-                                // A non-string value makes this cast throw and aborts the
-                                // remaining load.
-                                string installDate = (string) programKey.GetValue(prop) ?? string.Empty;
+                                // A non-string value such as a number is converted to its
+                                // text form rather than cast.
+                                string installDate = Convert.ToString(programKey.GetValue(prop)) ?? string.Empty;
+                                DateTime parsedDate;
                                 if (string.IsNullOrEmpty(installDate))
                                 {
                                     rowItems.Add(string.Empty);
                                 }
+                                else if (DateTime.TryParseExact(installDate, "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out parsedDate))
+                                {
+                                    // Exact yyyyMMdd text is shown as the current culture's short
+                                    // date; any other text is shown as it is.
+                                    rowItems.Add(parsedDate.ToShortDateString());
+                                }
                                 else
                                 {
-                                    // Only exact yyyyMMdd text parses; anything else aborts the
-                                    // load, and output follows the current culture's short date.
-                                    rowItems.Add(DateTime.ParseExact(installDate, "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None).ToShortDateString());
+                                    rowItems.Add(installDate);
                                 }
                             }
                             else
