@@ -59,11 +59,11 @@ namespace SELNELIAService
 
         private static DataTable JoinGroup(DataTable data,string groupDn,string managedScope,bool join)
         {
-            string  ls;
-            var ctx = ServiceHelpUtil.GetOptimizedDC( managedScope,out ls );
+            string  dcServer;
+            var ctx = ServiceHelpUtil.GetOptimizedDC( managedScope,out dcServer );
 
-            string dcpath = string.Format( "LDAP://{0}/{1}", ls,managedScope );
-            string path = string.Format( "LDAP://{0}/{1}", ls, groupDn );
+            string dcpath = string.Format( "LDAP://{0}/{1}", dcServer,managedScope );
+            string path = string.Format( "LDAP://{0}/{1}", dcServer, groupDn );
             // domainRoot is bound with ctx credentials for the managed scope and is disposed in
             // the finally block. The per-row entries are not bound through it.
             DirectoryEntry domainRoot = new DirectoryEntry(dcpath,ctx.Username,ctx.Password );

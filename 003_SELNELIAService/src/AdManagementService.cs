@@ -85,10 +85,10 @@ namespace SELNELIAService
         public List<string> LoadSchemaAttributes(ObjectType type)
         {
             List<string> attrsList = new List<string>();
-            ActiveDirectorySchemaClass cmpClass = ActiveDirectorySchema.GetCurrentSchema().FindClass(type.ToString().ToLower());
-            foreach (var item in cmpClass.MandatoryProperties)
+            ActiveDirectorySchemaClass schemaClass = ActiveDirectorySchema.GetCurrentSchema().FindClass(type.ToString().ToLower());
+            foreach (var item in schemaClass.MandatoryProperties)
                 attrsList.Add(item.ToString().ToLower());
-            foreach (var item in cmpClass.OptionalProperties)
+            foreach (var item in schemaClass.OptionalProperties)
                 if (!attrsList.Contains(item.ToString().ToLower()))
                     attrsList.Add(item.ToString().ToLower());
             return attrsList;

@@ -39,15 +39,14 @@ public class NetworkManagerService : ServiceBase
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 	protected override void OnStart(string[] args)
 	{
-		ServiceSettings serviceSettings = (ServiceSettings)ServiceSettings.Load(System.IO.Path.Combine(CommonVariables.GetConfigDirectory, "ServiceSettings.xml"));
+		ServiceSettings serviceSettings = ServiceSettings.Load(System.IO.Path.Combine(CommonVariables.GetConfigDirectory, "ServiceSettings.xml"));
 		StartService(serviceSettings.TcpPort.ToString());
 	}
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 	public void StartService(string port)
 	{
-		bool flag = null == productHost;
-		if (!flag)
+		if (null != productHost)
 		{
 			productHost.Close();
 		}
@@ -59,8 +58,8 @@ public class NetworkManagerService : ServiceBase
 		serviceThrottlingBehavior.MaxConcurrentSessions = int.MaxValue;
 		productHost.Description.Behaviors.Add(serviceThrottlingBehavior);
 		NetTcpBinding netTcpBinding = new NetTcpBinding();
-		netTcpBinding.MaxReceivedMessageSize = 2147483647L;
-		netTcpBinding.MaxBufferPoolSize = 2147483647L;
+		netTcpBinding.MaxReceivedMessageSize = int.MaxValue;
+		netTcpBinding.MaxBufferPoolSize = int.MaxValue;
 		// Mono's NetTcpBinding has no reliable session (null); the rest of the binding stays.
 		if (netTcpBinding.ReliableSession != null)
 		{
@@ -70,9 +69,9 @@ public class NetworkManagerService : ServiceBase
 		netTcpBinding.ReceiveTimeout = TimeSpan.MaxValue;
 		netTcpBinding.SendTimeout = TimeSpan.MaxValue;
 		netTcpBinding.ReaderQuotas.MaxDepth = 100;
-		netTcpBinding.ReaderQuotas.MaxStringContentLength = 2147483647;
-		netTcpBinding.ReaderQuotas.MaxArrayLength = 2147483647;
-		netTcpBinding.ReaderQuotas.MaxBytesPerRead = 2147483647;
+		netTcpBinding.ReaderQuotas.MaxStringContentLength = int.MaxValue;
+		netTcpBinding.ReaderQuotas.MaxArrayLength = int.MaxValue;
+		netTcpBinding.ReaderQuotas.MaxBytesPerRead = int.MaxValue;
 		netTcpBinding.Security.Transport.ClientCredentialType = TcpClientCredentialType.None;
 		netTcpBinding.Security.Mode = SecurityMode.None;
 		productHost.AddServiceEndpoint(typeof(IADManager.IAdnwManager), netTcpBinding, "");

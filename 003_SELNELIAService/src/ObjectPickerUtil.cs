@@ -252,8 +252,8 @@ namespace SELNELIAService
             string res=string.Empty;
             
             //get the option string set
-            var sop = GetSearchModeOptListFromEnum(code);
-            foreach (var s in sop)
+            var optionList = GetSearchModeOptListFromEnum(code);
+            foreach (var s in optionList)
             {
                 if ((s.Equals(SearchMode.Equals.ToString())))
                     res += "(" + attr + "={0})";

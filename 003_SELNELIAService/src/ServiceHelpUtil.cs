@@ -536,8 +536,8 @@ namespace SELNELIAService
 
                 // A malformed schedule file throws here and stops the remaining schedules from
                 // starting.
-                XElement trydoc = XElement.Load(schedulefilestr);
-                ASNScheduler sche = ASNScheduler.GetSchedulerFromString(trydoc.ToString());
+                XElement scheduleElement = XElement.Load(schedulefilestr);
+                ASNScheduler sche = ASNScheduler.GetSchedulerFromString(scheduleElement.ToString());
 
                 ScheduleUtil.StartSchedule(sche);
             }
@@ -865,12 +865,12 @@ namespace SELNELIAService
         {
             // The computer is located by cn. The first match is then re-bound by GUID on the same
             // DC, so the changes go to that exact object.
-            string sAMAccountName = string.Format(@"(&(objectclass=computer)(cn={0}))", EscapeLdapFilterValue(compName));
+            string computerFilter = string.Format(@"(&(objectclass=computer)(cn={0}))", EscapeLdapFilterValue(compName));
             string dcName = string.Empty;
             ScopeManagement scopeMgmt = ServiceHelpUtil.GetOptimizedDC(managedScope, out dcName);
             string dcPathForSearch = string.Format("LDAP://{0}/{1}", dcName, managedScope);
             DirectoryEntry entryForSearch = new DirectoryEntry(dcPathForSearch, scopeMgmt.Username, scopeMgmt.Password);
-            DirectorySearcher searcher = new DirectorySearcher(entryForSearch, sAMAccountName, CommonLib.ConstString.adPropList.ToArray());
+            DirectorySearcher searcher = new DirectorySearcher(entryForSearch, computerFilter, CommonLib.ConstString.adPropList.ToArray());
 
             try
             {
@@ -880,10 +880,10 @@ namespace SELNELIAService
                 {
                     try
                     {
-                        string attributeValue =
+                        string objectGuid =
                            new System.Guid(singleResult.Properties["objectguid"][0] as byte[]).ToString();
 
-                        string dcPathForModify = string.Format("LDAP://{0}/<GUID={1}>", dcName, attributeValue);
+                        string dcPathForModify = string.Format("LDAP://{0}/<GUID={1}>", dcName, objectGuid);
                         DirectoryEntry entryForModify = new DirectoryEntry(dcPathForModify, scopeMgmt.Username, scopeMgmt.Password);
 
                         foreach (KeyValuePair<string, string> kvp in changedAttributes)
@@ -893,10 +893,10 @@ namespace SELNELIAService
                                 case "memberof":
                                     // The value holds group DNs separated by ';'. Each group is
                                     // bound on the same DC.
-                                    string[] membString = kvp.Value.Split(';');
-                                    for (int i = 0; i < membString.Length; i++)
+                                    string[] groupDns = kvp.Value.Split(';');
+                                    for (int i = 0; i < groupDns.Length; i++)
                                     {
-                                        string grpName = membString[i];
+                                        string grpName = groupDns[i];
                                         string grpPath = string.Format("LDAP://{0}/{1}", dcName, grpName);
                                         DirectoryEntry grpEntryForModify = new DirectoryEntry(grpPath, scopeMgmt.Username, scopeMgmt.Password);
                                         if (!grpEntryForModify.Properties.Contains("member"))

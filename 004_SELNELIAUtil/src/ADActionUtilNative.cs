@@ -27,12 +27,12 @@ namespace SELNELIAUtil
             ScopeManagement scopeMgmt = isCurrentDomain ? null : SELNELIAService.ServiceHelpUtil.GetScopeMgmt(scope);
 
             string dcMessage;
-            string ipAdd = scopeMgmt != null ? ServiceHelperUtilNative.GetConnectedDC(scopeMgmt, null, out dcMessage) : string.Empty;
+            string dc = scopeMgmt != null ? ServiceHelperUtilNative.GetConnectedDC(scopeMgmt, null, out dcMessage) : string.Empty;
 
             // If no DC address comes back, the bind falls back to serverless binding with default
             // credentials, even when scope settings were found.
-            DirectoryEntry de = string.IsNullOrEmpty(ipAdd) ? new DirectoryEntry(string.Format("LDAP://{0}", scope)) :
-                new DirectoryEntry(string.Format("LDAP://{0}/{1}", ipAdd, scope), scopeMgmt.Username, scopeMgmt.Password);
+            DirectoryEntry de = string.IsNullOrEmpty(dc) ? new DirectoryEntry(string.Format("LDAP://{0}", scope)) :
+                new DirectoryEntry(string.Format("LDAP://{0}/{1}", dc, scope), scopeMgmt.Username, scopeMgmt.Password);
 
             using (DirectoryEntry dEntry = de)
             {
@@ -288,7 +288,7 @@ namespace SELNELIAUtil
 		}
 		
         [MethodImpl(MethodImplOptions.NoInlining)]
-		public static string GetDnFromName(string dn, string scope, bool isCurrentDomain)
+		public static string GetDnFromName(string name, string scope, bool isCurrentDomain)
 		{
             string retVal = string.Empty;
 
@@ -307,7 +307,7 @@ namespace SELNELIAUtil
                     // The search is limited to computer objects, so the DN of a user or group with
                     // this name is never returned. FindOne gives the first match when several
                     // share the name.
-                    DirectorySearcher searcher = new DirectorySearcher(entry, string.Format("(&(objectclass=computer)(name={0}))", EscapeLdapFilterValue(dn)),
+                    DirectorySearcher searcher = new DirectorySearcher(entry, string.Format("(&(objectclass=computer)(name={0}))", EscapeLdapFilterValue(name)),
                         new string[] { "distinguishedname" });
 
                     SearchResult result = searcher.FindOne();

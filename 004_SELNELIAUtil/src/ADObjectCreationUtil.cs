@@ -26,10 +26,10 @@ namespace SELNELIAUtil
         public static string UpdateObject(string objectDn, Dictionary<string, object> objData, AttributeUpdationMode updateMode, string scope, bool isCurrentDomain)
         {
             ScopeManagement scopeMgmt = ServiceHelpUtil.GetScopeMgmt(scope);
-            string connectedServerName;
+            string dcMessage;
             // With no scope there is no connected domain controller, and the path binds
             // serverless.
-            string connectedDC = scopeMgmt == null ? string.Empty : ServiceHelperUtilNative.GetConnectedDC(scopeMgmt, null, out connectedServerName);
+            string connectedDC = scopeMgmt == null ? string.Empty : ServiceHelperUtilNative.GetConnectedDC(scopeMgmt, null, out dcMessage);
             string entryPath = string.IsNullOrEmpty(connectedDC) ? string.Format("LDAP://{0}", objectDn) : string.Format("LDAP://{0}/{1}", connectedDC, objectDn);
             // Binds with the scope's credentials when a scope exists, and otherwise as the current
             // security context.
@@ -179,7 +179,7 @@ namespace SELNELIAUtil
                         int grouptype;
                         // A value that is not numeric falls back to 2. For example, "abc" is
                         // stored as 2 and "-2147483646" is stored as given.
-                        grouptype = int.TryParse(attrValue.ToString(), out grouptype) ? grouptype : 2;
+                        grouptype = int.TryParse(attrValue.ToString(), out grouptype) ? grouptype : (int)GroupType.GlobalGroup;
 
                         if (entry.Properties.Contains(ldapAttr))
                         {

@@ -164,7 +164,7 @@ namespace SELNELIAUtil
                             {
                                 // objectSid arrives as a binary SID starting at offset 0. It is
                                 // rendered in the usual S-1-... string form.
-                                SecurityIdentifier objSid = new SecurityIdentifier((byte[])((ResultPropertyValueCollection)searchResult.Properties[attribute])[0], 0);
+                                SecurityIdentifier objSid = new SecurityIdentifier((byte[])searchResult.Properties[attribute][0], 0);
                                 attrValue = objSid.ToString();
                                 break;
                             }
@@ -346,12 +346,12 @@ namespace SELNELIAUtil
 
             timeDate += year.ToString();
 
-            int key = date.Month;
+            int month = date.Month;
 
-            if (key < 10)
+            if (month < 10)
                 timeDate += "0";
 
-            timeDate += key.ToString();
+            timeDate += month.ToString();
 
             int day = date.Day;
             if (day < 10)
@@ -433,10 +433,10 @@ namespace SELNELIAUtil
         /// </summary>
         public static bool IsaccidentalDeletionEnabled(DirectoryEntry ouEntry)
         {
-            var usersgroupsSID = new System.Security.Principal.SecurityIdentifier(System.Security.Principal.WellKnownSidType.WorldSid, null);
+            var everyoneSid = new System.Security.Principal.SecurityIdentifier(System.Security.Principal.WellKnownSidType.WorldSid, null);
             // The well-known SID is translated to the local account name, because the rules below
             // are read as NTAccount and compared by name.
-            var usersgroupsAcct = (System.Security.Principal.NTAccount)usersgroupsSID.Translate(typeof(System.Security.Principal.NTAccount));
+            var everyoneAccount = (System.Security.Principal.NTAccount)everyoneSid.Translate(typeof(System.Security.Principal.NTAccount));
 
             foreach (ActiveDirectoryAccessRule ace in ouEntry.ObjectSecurity.GetAccessRules(true, false, typeof(System.Security.Principal.NTAccount)))
             {
@@ -447,7 +447,7 @@ namespace SELNELIAUtil
                     continue;
                 }
 
-                if (ace.IdentityReference.Value == usersgroupsAcct.Value)
+                if (ace.IdentityReference.Value == everyoneAccount.Value)
                 {
                     return true;
                 }

@@ -56,8 +56,8 @@ namespace SELNELIAUtil
 			else
 			{
 				CommonLib.ScopeManagement Optimizedsm = GetOptimizedDC(managedScope, out DCName);
-				string earlyStepAdsiPath = string.Format("LDAP://{0}/{1}", DCName, scopeDn);
-				deCurrentDomain = new DirectoryEntry(earlyStepAdsiPath, Optimizedsm.Username, Optimizedsm.Password);
+				string adsiPath = string.Format("LDAP://{0}/{1}", DCName, scopeDn);
+				deCurrentDomain = new DirectoryEntry(adsiPath, Optimizedsm.Username, Optimizedsm.Password);
 			}
 
 			try
@@ -67,22 +67,22 @@ namespace SELNELIAUtil
 					SearchResultCollection src = ds.FindAll();
 					foreach (SearchResult sr in src)
 					{
-						List<string> parms1 = new List<string>();
+						List<string> rowValues = new List<string>();
 						foreach (string propName in propNames)
 						{
 							// A computer that lacks an attribute gets an empty string, so every
 							// row still has exactly one cell per column.
 							if (!sr.Properties.Contains(propName))
 							{
-								parms1.Add(string.Empty);
+								rowValues.Add(string.Empty);
 							}
 							else
 							{
 								// Only the first value of a multi-valued attribute is kept.
-								parms1.Add(sr.Properties[propName][0].ToString());
+								rowValues.Add(sr.Properties[propName][0].ToString());
 							}
 						}
-						comps_scope.Rows.Add(parms1.ToArray());
+						comps_scope.Rows.Add(rowValues.ToArray());
 					}
 				}
 				message = "";
@@ -117,8 +117,8 @@ namespace SELNELIAUtil
 			if (!isCurrentDomain)
 			{
 				CommonLib.ScopeManagement Optimizedsm = GetOptimizedDC(managedScope, out DCName);
-				string earlyStepAdsiPath = string.Format("LDAP://{0}/{1}", DCName, scopeDn);
-				deCurrentDomain = new DirectoryEntry(earlyStepAdsiPath, Optimizedsm.Username, Optimizedsm.Password);
+				string adsiPath = string.Format("LDAP://{0}/{1}", DCName, scopeDn);
+				deCurrentDomain = new DirectoryEntry(adsiPath, Optimizedsm.Username, Optimizedsm.Password);
 			}
 			else
 			{
@@ -133,17 +133,17 @@ namespace SELNELIAUtil
 					SearchResultCollection src = ds.FindAll();
 					foreach (SearchResult sr in src)
 					{
-						List<string> parms1 = new List<string>();
+						List<string> rowValues = new List<string>();
 						foreach (string s in propNames)
 						{
 							if (!sr.Properties.Contains(s))
 							{
-								parms1.Add(string.Empty);
+								rowValues.Add(string.Empty);
 								continue;
 							}
-							parms1.Add(sr.Properties[s][0].ToString());
+							rowValues.Add(sr.Properties[s][0].ToString());
 						}
-						comps_scope.Rows.Add(parms1.ToArray());
+						comps_scope.Rows.Add(rowValues.ToArray());
 					}
 				}
 				message = "";
@@ -360,10 +360,10 @@ namespace SELNELIAUtil
 		public static List<string> GetNamesFromGuids(List<string> guids, string managedScope, string attribute, bool isCurrentDomain)
 		{
 			List<string> names = new List<string>();
-			string scopeDN = string.Empty;
+			string dcName = string.Empty;
 			// The out value is the chosen controller name, not a DN. It becomes the server part of
 			// the GUID path below.
-			ScopeManagement sm = SELNELIAService.ServiceHelpUtil.GetOptimizedDC(managedScope, out scopeDN);
+			ScopeManagement sm = SELNELIAService.ServiceHelpUtil.GetOptimizedDC(managedScope, out dcName);
 
 			foreach (string guid in guids)
 			{
@@ -372,7 +372,7 @@ namespace SELNELIAUtil
 				{
 					// The <GUID=...> form binds by objectGUID, so the object is found even if it
 					// was moved or renamed.
-					string scopeAdsiPath = isCurrentDomain ? string.Format("LDAP://<GUID={0}>", guid) : string.Format("LDAP://{0}/<GUID={1}>", scopeDN, guid);
+					string scopeAdsiPath = isCurrentDomain ? string.Format("LDAP://<GUID={0}>", guid) : string.Format("LDAP://{0}/<GUID={1}>", dcName, guid);
 
 					DirectoryEntry objEntry = isCurrentDomain ? new DirectoryEntry(scopeAdsiPath) : new DirectoryEntry(scopeAdsiPath, sm.Username, sm.Password);
 					// Any failure, such as an unknown GUID or a failed bind, drops that GUID
@@ -412,26 +412,26 @@ namespace SELNELIAUtil
 			string attrValue = string.Empty;
 			try
 			{
-				string scopeDN = string.Empty;
+				string dcName = string.Empty;
 				ScopeManagement sm = new ScopeManagement();
 				string scopeAdsiPath = string.Empty;
 				DirectoryEntry objEntry = new DirectoryEntry();
 
 				if (!isCurrentDomain)
 				{
-					sm = SELNELIAService.ServiceHelpUtil.GetOptimizedDC(managedScope, out scopeDN);
-					scopeAdsiPath = string.Format("LDAP://{0}/<GUID={1}>", scopeDN, guid);
+					sm = SELNELIAService.ServiceHelpUtil.GetOptimizedDC(managedScope, out dcName);
+					scopeAdsiPath = string.Format("LDAP://{0}/<GUID={1}>", dcName, guid);
 					objEntry = new DirectoryEntry(scopeAdsiPath, sm.Username, sm.Password);
 				}
 				else
 				{
-					string strDnsDomainName;
+					string connectedServer;
 					using (PrincipalContext context = new PrincipalContext(ContextType.Domain))
 					{
 						// ConnectedServer names the controller the principal context actually
 						// reached, so the GUID bind goes to that server.
-						strDnsDomainName = context.ConnectedServer;
-						scopeAdsiPath = string.Format("LDAP://{0}/<GUID={1}>", strDnsDomainName, guid);
+						connectedServer = context.ConnectedServer;
+						scopeAdsiPath = string.Format("LDAP://{0}/<GUID={1}>", connectedServer, guid);
 						objEntry = new DirectoryEntry(scopeAdsiPath);
 					}
 				}
@@ -459,11 +459,11 @@ namespace SELNELIAUtil
 			string guid = string.Empty;
 			try
 			{
-				string scopeDN = string.Empty;
-				ScopeManagement sm = SELNELIAService.ServiceHelpUtil.GetOptimizedDC(managedScope, out scopeDN);
+				string dcName = string.Empty;
+				ScopeManagement sm = SELNELIAService.ServiceHelpUtil.GetOptimizedDC(managedScope, out dcName);
 
 
-				string scopeAdsiPath = string.Format("LDAP://{0}/{1}", scopeDN, dn);
+				string scopeAdsiPath = string.Format("LDAP://{0}/{1}", dcName, dn);
 
 				DirectoryEntry objEntry = new DirectoryEntry(scopeAdsiPath, sm.Username, sm.Password);
 
@@ -487,8 +487,8 @@ namespace SELNELIAUtil
 		/// <returns>List of object distinguish names</returns>
 		public static List<string> GetdnsFromGuids(List<string> guids, string managedScope, bool isCurrentDomain)
 		{
-			string scopeDN = string.Empty;
-			ScopeManagement sm = SELNELIAService.ServiceHelpUtil.GetOptimizedDC(managedScope, out scopeDN);
+			string dcName = string.Empty;
+			ScopeManagement sm = SELNELIAService.ServiceHelpUtil.GetOptimizedDC(managedScope, out dcName);
 
 			List<string> names = new List<string>();
 			// The try wraps the whole loop, so the first GUID that fails stops processing of all
@@ -497,9 +497,9 @@ namespace SELNELIAUtil
 			{
 				foreach (string guid in guids)
 				{
-					string scopeAdsiPath = isCurrentDomain ? string.Format("LDAP://<GUID={0}>", guid) : string.Format("LDAP://{0}/<GUID={1}>", scopeDN, guid);
+					string scopeAdsiPath = isCurrentDomain ? string.Format("LDAP://<GUID={0}>", guid) : string.Format("LDAP://{0}/<GUID={1}>", dcName, guid);
 					// When sm is null the bind falls back to the caller's credentials, but a
-					// non-current-domain path still uses scopeDN as the server.
+					// non-current-domain path still uses dcName as the server.
 					DirectoryEntry objEntry = sm == null ? new DirectoryEntry(scopeAdsiPath) : new DirectoryEntry(scopeAdsiPath, sm.Username, sm.Password);
 					names.Add(objEntry.Properties["distinguishedname"][0].ToString());
 				}
@@ -521,13 +521,13 @@ namespace SELNELIAUtil
 			ActiveDirectorySchema schema = ActiveDirectorySchema.GetCurrentSchema();
 			// FindClass takes the lower-cased enum name as the schema class name, so each
 			// ObjectType member must match an AD class name, for example "computer".
-			ActiveDirectorySchemaClass cmpClass = schema.FindClass(type.ToString().ToLower());
-			foreach (var item in cmpClass.MandatoryProperties)
+			ActiveDirectorySchemaClass schemaClass = schema.FindClass(type.ToString().ToLower());
+			foreach (var item in schemaClass.MandatoryProperties)
 			{
 				attrsList.Add(item.ToString().ToLower());
 			}
 
-			foreach (var item in cmpClass.OptionalProperties)
+			foreach (var item in schemaClass.OptionalProperties)
 			{
 				// Mandatory attributes come first. Optional attributes are added only if not
 				// already present, so every name appears once and is lower-cased.

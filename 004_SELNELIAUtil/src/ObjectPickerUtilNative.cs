@@ -34,9 +34,9 @@ namespace SELNELIAUtil
                 else
                 {
                     // Not current Scope, so grab stored Credential and an available DC to connect to.
-                    string connectedDC = string.Empty;
+                    string dcMessage = string.Empty;
                     var scopeMgmt = AdnwNativeManager.GetScopeMgmt(scope);
-                    pathString = string.Format(@"LDAP://{0}/{1}", AdnwNativeManager.GetConnectedDC(scopeMgmt, out connectedDC), distinguishedName);
+                    pathString = string.Format(@"LDAP://{0}/{1}", AdnwNativeManager.GetConnectedDC(scopeMgmt, out dcMessage), distinguishedName);
                     directoryEntry = new DirectoryEntry(pathString, scopeMgmt.Username, scopeMgmt.Password);
                 }
 
@@ -79,9 +79,9 @@ namespace SELNELIAUtil
                 else
                 {
                     // Not current Scope, so grab stored Credential and an available DC to connect to.
-                    string connectedDC = string.Empty;
+                    string dcMessage = string.Empty;
                     var scopeMgmt = AdnwNativeManager.GetScopeMgmt(currentScope);
-                    pathString = string.Format(@"LDAP://{0}/{1}", AdnwNativeManager.GetConnectedDC(scopeMgmt, out connectedDC), scopeDN);
+                    pathString = string.Format(@"LDAP://{0}/{1}", AdnwNativeManager.GetConnectedDC(scopeMgmt, out dcMessage), scopeDN);
                     directoryEntry = new DirectoryEntry(pathString, scopeMgmt.Username, scopeMgmt.Password);
                 }
 

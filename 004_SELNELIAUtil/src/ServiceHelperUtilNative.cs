@@ -22,7 +22,7 @@ namespace SELNELIAUtil
             // The result is not index-aligned with the input. A GUID that fails to bind or read is
             // skipped silently, so the list can be shorter than guids, and only the order of the
             // successes is kept.
-            List<string> objGuids = new List<string>();
+            List<string> names = new List<string>();
             // A null or empty attribute falls back to samaccountname.
             attribute = string.IsNullOrEmpty(attribute) ? "samaccountname" : attribute;
             string dc = string.Empty;
@@ -30,7 +30,7 @@ namespace SELNELIAUtil
 
             foreach (string guid in guids)
             {
-                string strGuid = string.Empty;
+                string resolvedName = string.Empty;
 
                 try
                 {
@@ -54,19 +54,19 @@ namespace SELNELIAUtil
 
                     if (de.Properties.Contains(attribute))
                     {
-                        strGuid = de.Properties[attribute][0].ToString();
+                        resolvedName = de.Properties[attribute][0].ToString();
                     }
                     else
                     {
-                        strGuid = de.Properties["name"][0].ToString();
+                        resolvedName = de.Properties["name"][0].ToString();
                     }
-                    objGuids.Add(strGuid);
+                    names.Add(resolvedName);
                 }
                 catch
                 {
                 }
             }
-            return objGuids;
+            return names;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -139,8 +139,8 @@ namespace SELNELIAUtil
             // compName is escaped so that characters such as '*' or '(' in the name match
             // literally and cannot change the filter's structure.
             string filter = string.Format("(&(objectclass=computer)(cn={0}))", EscapeLdapFilterValue(compName));
-            string dn = string.Format("LDAP://{0}", managedScope);
-            System.DirectoryServices.DirectoryEntry rootDE = new System.DirectoryServices.DirectoryEntry(dn);
+            string rootPath = string.Format("LDAP://{0}", managedScope);
+            System.DirectoryServices.DirectoryEntry rootDE = new System.DirectoryServices.DirectoryEntry(rootPath);
             // The search is rooted at managedScope, so only computers inside that container are
             // found. When several share the cn, FindOne returns just one of them.
             using (System.DirectoryServices.DirectorySearcher searcher = new System.DirectoryServices.DirectorySearcher(rootDE, filter, null))
@@ -159,13 +159,13 @@ namespace SELNELIAUtil
                         string ldap = string.Format("LDAP://<GUID={0}>", guid);
                         System.DirectoryServices.DirectoryEntry de = new System.DirectoryServices.DirectoryEntry(ldap);
 
-                        foreach (KeyValuePair<string, string> values in changedAttributes)
+                        foreach (KeyValuePair<string, string> changedAttribute in changedAttributes)
                         {
                             // memberof takes a ';'-separated list of group DNs, and each DN is
                             // bound and committed on its own.
-                            if (values.Key == "memberof")
+                            if (changedAttribute.Key == "memberof")
                             {
-                                foreach (string value in values.Value.Split(';'))
+                                foreach (string value in changedAttribute.Value.Split(';'))
                                 {
 
                                     string memberOfLdap = string.Format("LDAP://{0}", value);
@@ -189,13 +189,13 @@ namespace SELNELIAUtil
                             // An existing attribute has its value replaced, and a missing one is
                             // added. Either way the attribute ends up holding the single given
                             // string.
-                            if (de.Properties.Contains(values.Key))
+                            if (de.Properties.Contains(changedAttribute.Key))
                             {
-                                de.Properties[values.Key].Value = values.Value;
+                                de.Properties[changedAttribute.Key].Value = changedAttribute.Value;
                             }
                             else
                             {
-                                de.Properties[values.Key].Add(values.Value);
+                                de.Properties[changedAttribute.Key].Add(changedAttribute.Value);
                             }
                         }
                         // All non-memberof changes are written in one commit. If an exception
@@ -456,14 +456,14 @@ namespace SELNELIAUtil
 
                     case AvailableFeatures.Devices:
                         machineConn = GetConnection(machineName, userName, managedScope, password, @"\root\CIMV2", isCurrentDomain, out message);
-                        DeviceInfo info2 = new DeviceInfo(machineConn);
-                        dataTable = info2.GetDeviceProfiles(SELNELIAService.ServiceHelpUtil.GetListOfColumnsForFeature(AvailableFeatures.Devices), progress, update, ref stopped, out message);
+                        DeviceInfo deviceInfo = new DeviceInfo(machineConn);
+                        dataTable = deviceInfo.GetDeviceProfiles(SELNELIAService.ServiceHelpUtil.GetListOfColumnsForFeature(AvailableFeatures.Devices), progress, update, ref stopped, out message);
                         break;
 
                     case AvailableFeatures.SystemInfo:
                         machineConn = GetConnection(machineName, userName, managedScope, password, @"\root\CIMV2", isCurrentDomain, out message);
-                        SystemInfo info3 = new SystemInfo(machineConn);
-                        dataTable = info3.GetSystemDetails();
+                        SystemInfo systemInfo = new SystemInfo(machineConn);
+                        dataTable = systemInfo.GetSystemDetails();
                         break;
 
                     // For software reports the domain name that is passed differs by case: the
@@ -473,14 +473,14 @@ namespace SELNELIAUtil
                             if (isCurrentDomain)
                             {
                                 machineConn = GetConnection(machineName, userName, managedScope, password, @"\root\CIMV2", isCurrentDomain, out message);
-                                ProgramsInfo info4 = new ProgramsInfo(machineConn);
-                                dataTable = info4.GetInstalledProgramsList(SELNELIAService.ServiceHelpUtil.GetListOfColumnsForFeature(AvailableFeatures.Programs), machineName, userName, password, Domain.GetCurrentDomain().Name, progress, update, ref stopped, out message);
+                                ProgramsInfo currentDomainProgramsInfo = new ProgramsInfo(machineConn);
+                                dataTable = currentDomainProgramsInfo.GetInstalledProgramsList(SELNELIAService.ServiceHelpUtil.GetListOfColumnsForFeature(AvailableFeatures.Programs), machineName, userName, password, Domain.GetCurrentDomain().Name, progress, update, ref stopped, out message);
                                 break;
                             }
                             CommonLib.ScopeManagement scopeMgmnt = SELNELIAService.ServiceHelpUtil.GetScopeMgmt(managedScope);
                             machineConn = GetConnection(machineName, userName, managedScope, password, @"\root\CIMV2", isCurrentDomain, out message);
-                            ProgramsInfo info5 = new ProgramsInfo(machineConn);
-                            dataTable = info5.GetInstalledProgramsList(SELNELIAService.ServiceHelpUtil.GetListOfColumnsForFeature(AvailableFeatures.Programs), machineName, userName, password, scopeMgmnt.DomainName, progress, update, ref stopped, out message);
+                            ProgramsInfo programsInfo = new ProgramsInfo(machineConn);
+                            dataTable = programsInfo.GetInstalledProgramsList(SELNELIAService.ServiceHelpUtil.GetListOfColumnsForFeature(AvailableFeatures.Programs), machineName, userName, password, scopeMgmnt.DomainName, progress, update, ref stopped, out message);
                             break;
                         }
                     case AvailableFeatures.DiskSpace:
