@@ -37,7 +37,7 @@ namespace CommonLib
         {
             ADPropertiesTabConfig tab = new ADPropertiesTabConfig();
             // If the name attribute is missing, the name becomes an empty string rather than null.
-            tab.Name = (string)(eltTab.Attribute("name") ?? new XAttribute("name", string.Empty)).Value;
+            tab.Name = (eltTab.Attribute("name") ?? new XAttribute("name", string.Empty)).Value;
 
             // Every child element is parsed as a property parameter, whatever its element name.
             foreach (XElement eltElement in eltTab.Elements())

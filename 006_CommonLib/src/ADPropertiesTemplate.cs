@@ -42,7 +42,7 @@ namespace CommonLib
             // If the type attribute is missing, the type falls back to User. Parsing ignores case.
             // A value that names no ObjectType makes Enum.Parse throw.
             schema.AccType = (ObjectType)Enum.Parse(typeof(ObjectType), (eltTemplate.Attribute("type") ?? new XAttribute("type", ObjectType.User)).Value, true);
-            schema.Name = (string)(eltTemplate.Attribute("name") ?? new XAttribute("name", string.Empty)).Value;
+            schema.Name = (eltTemplate.Attribute("name") ?? new XAttribute("name", string.Empty)).Value;
 
             // Every child element is read as a tab, whatever its element name.
             foreach (XElement eltElement in eltTemplate.Elements())

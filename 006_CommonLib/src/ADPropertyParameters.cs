@@ -30,14 +30,14 @@ namespace CommonLib
             XElement xmlProperty;
 
             xmlProperty = new XElement(XName.Get("property"));
-            xmlProperty.Add(new XAttribute((XName)"ldap", LdapName));
-            xmlProperty.Add(new XAttribute((XName)"display", DisplayName));
+            xmlProperty.Add(new XAttribute("ldap", LdapName));
+            xmlProperty.Add(new XAttribute("display", DisplayName));
             // Options are joined with ';', so an option containing ';' splits into two on reading;
             // an empty list gives "".
-            xmlProperty.Add(new XAttribute((XName)"options", string.Join(";", Options.ToArray())));
-            xmlProperty.Add(new XAttribute((XName)"help", HelpInfo));
-            xmlProperty.Add(new XAttribute((XName)"editable", Editable));
-            xmlProperty.Add(new XAttribute((XName)"type", PropertyType));
+            xmlProperty.Add(new XAttribute("options", string.Join(";", Options.ToArray())));
+            xmlProperty.Add(new XAttribute("help", HelpInfo));
+            xmlProperty.Add(new XAttribute("editable", Editable));
+            xmlProperty.Add(new XAttribute("type", PropertyType));
             // Value is written as an attribute, so it comes back as its string form only.
             xmlProperty.Add(new XAttribute("value", Value));
 
@@ -55,19 +55,19 @@ namespace CommonLib
             ADPropertyParameters objProp;
 
             objProp = new ADPropertyParameters();
-            objProp.DisplayName = (eltAttr.Attribute((XName)"display") ?? new XAttribute((XName)"display", string.Empty)).Value;
-            objProp.LdapName = (string)(eltAttr.Attribute((XName)"ldap") ?? new XAttribute((XName)"ldap", string.Empty)).Value;
-            objProp.Value = (eltAttr.Attribute((XName)"value") ?? new XAttribute((XName)"value", string.Empty)).Value;
+            objProp.DisplayName = (eltAttr.Attribute("display") ?? new XAttribute("display", string.Empty)).Value;
+            objProp.LdapName = (eltAttr.Attribute("ldap") ?? new XAttribute("ldap", string.Empty)).Value;
+            objProp.Value = (eltAttr.Attribute("value") ?? new XAttribute("value", string.Empty)).Value;
             // The type name is matched ignoring case.
             objProp.PropertyType = (ADPropertyType)Enum.Parse(
                 typeof(ADPropertyType),
-                (String)(eltAttr.Attribute((XName)"type") ?? new XAttribute((XName)"type", string.Empty)).Value,
+                (eltAttr.Attribute("type") ?? new XAttribute("type", string.Empty)).Value,
                 true);
-            objProp.HelpInfo = (eltAttr.Attribute((XName)"help") ?? new XAttribute((XName)"help", string.Empty)).Value;
+            objProp.HelpInfo = (eltAttr.Attribute("help") ?? new XAttribute("help", string.Empty)).Value;
             // An empty or missing options attribute yields a list holding one empty string, not an
             // empty list.
-            objProp.Options = ((string)(eltAttr.Attribute((XName)"options") ?? new XAttribute((XName)"options", string.Empty)).Value).Split(';').ToList();
-            objProp.Editable = bool.Parse((String)(eltAttr.Attribute((XName)"editable") ?? new XAttribute((XName)"editable", string.Empty)).Value);
+            objProp.Options = (eltAttr.Attribute("options") ?? new XAttribute("options", string.Empty)).Value.Split(';').ToList();
+            objProp.Editable = bool.Parse((eltAttr.Attribute("editable") ?? new XAttribute("editable", string.Empty)).Value);
 
             return objProp;
         }

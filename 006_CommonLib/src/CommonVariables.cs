@@ -130,8 +130,7 @@ namespace CommonLib
 		{
 			get
 			{
-				string path = Path.Combine(GetConfigDirectory, MailContentSettingsFileName);
-				return path;
+				return Path.Combine(GetConfigDirectory, MailContentSettingsFileName);
 			}
 		}
 		public static readonly string DefaultMailContentSettingsFileName = "DefaultMailContentSettings.xml";
@@ -139,8 +138,7 @@ namespace CommonLib
 		{
 			get
 			{
-				string path = Path.Combine(GetConfigDirectory, DefaultMailContentSettingsFileName);
-				return path;
+				return Path.Combine(GetConfigDirectory, DefaultMailContentSettingsFileName);
 			}
 		}
 
@@ -149,8 +147,7 @@ namespace CommonLib
 		{
 			get
 			{
-				string path = Path.Combine(GetConfigDirectory, MacroMgmtFileName);
-				return path;
+				return Path.Combine(GetConfigDirectory, MacroMgmtFileName);
 			}
 		}
 		public static readonly string DefaultMacroManagementFileName = "DefaultManagementMacros.xml";
@@ -158,8 +155,7 @@ namespace CommonLib
 		{
 			get
 			{
-				string path = Path.Combine(GetConfigDirectory, DefaultMacroManagementFileName);
-				return path;
+				return Path.Combine(GetConfigDirectory, DefaultMacroManagementFileName);
 			}
 		}
 
@@ -168,8 +164,7 @@ namespace CommonLib
 		{
 			get
 			{
-				string path = Path.Combine(GetConfigDirectory, MacroActionsFileName);
-				return path;
+				return Path.Combine(GetConfigDirectory, MacroActionsFileName);
 			}
 		}
 		public static readonly string DefaultMacroActionsFileName = "DefaultNotificationMacros.xml";
@@ -177,8 +172,7 @@ namespace CommonLib
 		{
 			get
 			{
-				string path = Path.Combine(GetConfigDirectory, DefaultMacroActionsFileName);
-				return path;
+				return Path.Combine(GetConfigDirectory, DefaultMacroActionsFileName);
 			}
 		}
 

@@ -395,17 +395,17 @@ namespace CommonLib
         /// <returns>Equivalent WeekDay for a code.</returns>
         public static List<string> GetDaysFromCode(int code)
         {
-            List<string> features = new List<string>();
+            List<string> days = new List<string>();
             // Each set bit of code that matches a WeekDay member adds that member's name, listed
             // in ascending value order. A code of 0 gives an empty list.
-            foreach (WeekDay af in Enum.GetValues(typeof(WeekDay)))
+            foreach (WeekDay day in Enum.GetValues(typeof(WeekDay)))
             {
-                if ((code & (int)af) != 0)
+                if ((code & (int)day) != 0)
                 {
-                    features.Add(af.ToString());
+                    days.Add(day.ToString());
                 }
             }
-            return features;
+            return days;
         }
 
         /// <summary>
@@ -438,17 +438,17 @@ namespace CommonLib
         /// <returns>Equivalent MonthlyWeeks for a code.</returns>
         public static List<string> GetWeeksFromCode(int code)
         {
-            List<string> features = new List<string>();
+            List<string> weeks = new List<string>();
             // Each set bit that matches a MonthlyWeeks member adds its name. Bits with no matching
             // member are ignored.
-            foreach (MonthlyWeeks af in Enum.GetValues(typeof(MonthlyWeeks)))
+            foreach (MonthlyWeeks week in Enum.GetValues(typeof(MonthlyWeeks)))
             {
-                if ((code & (int)af) != 0)
+                if ((code & (int)week) != 0)
                 {
-                    features.Add(af.ToString());
+                    weeks.Add(week.ToString());
                 }
             }
-            return features;
+            return weeks;
         }
 
         /// <summary>
@@ -481,17 +481,17 @@ namespace CommonLib
         /// <returns>Equivalent MonthsOfYear for a code.</returns>
         public static List<string> GetMonthsFromCode(int code)
         {
-            List<string> features = new List<string>();
+            List<string> months = new List<string>();
             // Each set bit that matches a MonthsOfYear member adds its name, in ascending value
             // order.
-            foreach (MonthsOfYear af in Enum.GetValues(typeof(MonthsOfYear)))
+            foreach (MonthsOfYear month in Enum.GetValues(typeof(MonthsOfYear)))
             {
-                if ((code & (int)af) != 0)
+                if ((code & (int)month) != 0)
                 {
-                    features.Add(af.ToString());
+                    months.Add(month.ToString());
                 }
             }
-            return features;
+            return months;
         }
 
         /// <summary>

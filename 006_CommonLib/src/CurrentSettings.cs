@@ -48,7 +48,7 @@ namespace CommonLib
         {
             // Builds a fresh setting each call; the four object types below each get their own
             // ObjTypeSearchSetting, so none is shared between types.
-            SearchSetting templist = new SearchSetting();
+            SearchSetting defaultSettings = new SearchSetting();
 
             // The reference is reused for each type, so each block must create a new instance
             // before filling it, or all four entries would point to one object.
@@ -64,8 +64,8 @@ namespace CommonLib
             tempOts.propColList["mail"] = "E-Mail address";
             // Only samaccountname gets a search mode entry for users; the other columns keep
             // whatever default ObjTypeSearchSetting gives them.
-            tempOts.propertyWidSearchMode["samaccountname"] = 1;
-            templist.searchPars[ObjectType.User] = tempOts;
+            tempOts.propertyWidSearchMode["samaccountname"] = (int)SearchMode.StartsWith;
+            defaultSettings.searchPars[ObjectType.User] = tempOts;
 
             tempOts = new ObjTypeSearchSetting();
             tempOts.isNeedAnd = false;
@@ -76,8 +76,8 @@ namespace CommonLib
             tempOts.propColList["name"] = "Name";
             tempOts.propColList["displayname"] = "Display name";
             tempOts.propColList["distinguishedname"] = "Distinguished name";
-            tempOts.propertyWidSearchMode["samaccountname"] = 1;
-            templist.searchPars[ObjectType.Group] = tempOts;
+            tempOts.propertyWidSearchMode["samaccountname"] = (int)SearchMode.StartsWith;
+            defaultSettings.searchPars[ObjectType.Group] = tempOts;
 
             tempOts = new ObjTypeSearchSetting();
             tempOts.isNeedAnd = false;
@@ -90,8 +90,8 @@ namespace CommonLib
             tempOts.propColList["distinguishedname"] = "Distinguished name";
             // For computers and contacts the mode is set on name, since neither column list has
             // samaccountname.
-            tempOts.propertyWidSearchMode["name"] = 1;
-            templist.searchPars[ObjectType.Computer] = tempOts;
+            tempOts.propertyWidSearchMode["name"] = (int)SearchMode.StartsWith;
+            defaultSettings.searchPars[ObjectType.Computer] = tempOts;
 
             tempOts = new ObjTypeSearchSetting();
             tempOts.isNeedAnd = false;
@@ -100,10 +100,10 @@ namespace CommonLib
             tempOts.propColList["distinguishedname"] = "Distinguished name";
             tempOts.propColList["displayname"] = "Display name";
             tempOts.propColList["mail"] = "E-Mail address";
-            tempOts.propertyWidSearchMode["name"] = 1;
-            templist.searchPars[ObjectType.Contact] = tempOts;
+            tempOts.propertyWidSearchMode["name"] = (int)SearchMode.StartsWith;
+            defaultSettings.searchPars[ObjectType.Contact] = tempOts;
 
-            return templist;
+            return defaultSettings;
         }
         //Gets User Filters list with hierarchial naming for improved viewing
         public static Dictionary<AvailableFilters, string> UserFiltersListHierarchial

@@ -55,13 +55,13 @@ namespace CommonLib
             Dictionary<AvailableFeatures, Dictionary<string, string>> allitems = addorremoveObj.AllFeatureColumns;
 
             XElement result_xml = new XElement("featurecolumns");
-            foreach (KeyValuePair<AvailableFeatures, Dictionary<string, string>> featurecoluemns in allitems)
+            foreach (KeyValuePair<AvailableFeatures, Dictionary<string, string>> featureColumns in allitems)
             {
                 XElement feature = new XElement("feature");
                 // The enum is stored by member name, which Enum.Parse on read expects.
-                feature.SetAttributeValue("type", featurecoluemns.Key);
+                feature.SetAttributeValue("type", featureColumns.Key);
                 XElement columns = new XElement("columns");
-                foreach (KeyValuePair<string, string> column in featurecoluemns.Value)
+                foreach (KeyValuePair<string, string> column in featureColumns.Value)
                 {
                     XElement column_xml = new XElement("column");
                     column_xml.SetAttributeValue("name", column.Key);

@@ -32,17 +32,17 @@ namespace CommonLib
 
             foreach (var item in this.featuresmanagementlist)
             {
-                XElement xiteEle = new XElement("admin");
+                XElement adminItemEle = new XElement("admin");
                 // A null UserGUID makes the XAttribute constructor throw.
-                xiteEle.Add(new XAttribute("userid", item.UserGUID));
-                foreach (var fite in item.ManagedFeatures)
+                adminItemEle.Add(new XAttribute("userid", item.UserGUID));
+                foreach (var feature in item.ManagedFeatures)
                 {
-                    XElement fITEle = new XElement("feature");
-                    fITEle.Add(new XAttribute("name", fite.Key));
-                    fITEle.Add(new XAttribute("code", fite.Value));
-                    xiteEle.Add(fITEle);
+                    XElement featureEle = new XElement("feature");
+                    featureEle.Add(new XAttribute("name", feature.Key));
+                    featureEle.Add(new XAttribute("code", feature.Value));
+                    adminItemEle.Add(featureEle);
                 }
-                adminEle.Add(xiteEle);
+                adminEle.Add(adminItemEle);
             }
             return adminEle.ToString();
         }
@@ -61,18 +61,18 @@ namespace CommonLib
 
                 foreach (XElement item in xDoc.Elements("admin"))
                 {
-                    FeatureManagementInfo temp = new FeatureManagementInfo();
+                    FeatureManagementInfo info = new FeatureManagementInfo();
                     // A missing userid attribute throws here and ends parsing of all remaining
                     // admins.
-                    temp.UserGUID = (string)((item.Attribute("userid")).Value);
+                    info.UserGUID = item.Attribute("userid").Value;
                     //向每个管理者XML向对象追加
                     foreach (XElement itembyfeature in item.Elements("feature"))
                     {
                         // A missing name defaults to ComputerMgmt and a missing code to 1. A
                         // repeated feature name keeps the last code.
-                        temp.ManagedFeatures[(ScheduleFeature)Enum.Parse(typeof(ScheduleFeature), (itembyfeature.Attribute("name") ?? new XAttribute("name", ScheduleFeature.ComputerMgmt)).Value)] = int.Parse((itembyfeature.Attribute("code") ?? new XAttribute("code", 1)).Value);
+                        info.ManagedFeatures[(ScheduleFeature)Enum.Parse(typeof(ScheduleFeature), (itembyfeature.Attribute("name") ?? new XAttribute("name", ScheduleFeature.ComputerMgmt)).Value)] = int.Parse((itembyfeature.Attribute("code") ?? new XAttribute("code", 1)).Value);
                     }
-                    objmodel.featuresmanagementlist.Add(temp);
+                    objmodel.featuresmanagementlist.Add(info);
                 }
             }
             catch (Exception)

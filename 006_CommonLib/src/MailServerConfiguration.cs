@@ -36,7 +36,6 @@ namespace CommonLib
         /// </summary>
         public string ConvertClassObjToXml()
         {
-            String xmlStr;
             XElement xElements = new XElement("mailserverconfiguration");
             xElements.Add(new XElement(attrHost, HostName));
             xElements.Add(new XElement(attrPort, Port));
@@ -47,8 +46,7 @@ namespace CommonLib
             // the round trip.
             xElements.Add(new XElement(attrPwd, PasswordUtil.GetEncryptPasswordString(LoginPassword)));
             xElements.Add(new XElement(attrSsl, EnableSSL));
-            xmlStr = xElements.ToString();
-            return xmlStr;
+            return xElements.ToString();
         }
         #endregion
 
@@ -65,11 +63,11 @@ namespace CommonLib
             // partly filled object is still returned.
             try
             {
-                XElement xmlRoot = (XElement)XElement.Parse(xmlStr);
+                XElement xmlRoot = XElement.Parse(xmlStr);
                 objMailConfiguration.HostName = (xmlRoot.Element(attrHost) ?? new XElement(attrHost, String.Empty)).Value;
                 // A present but non-numeric port throws FormatException, which the catch below
                 // absorbs.
-                objMailConfiguration.Port = int.Parse(((XElement)(xmlRoot.Element(attrPort) ?? new XElement(attrPort, "25"))).Value);
+                objMailConfiguration.Port = int.Parse((xmlRoot.Element(attrPort) ?? new XElement(attrPort, "25")).Value);
                 objMailConfiguration.TimeOut = int.Parse((xmlRoot.Element(attrTimeout) ?? new XElement(attrTimeout, "100")).Value);
                 objMailConfiguration.SenderId = (xmlRoot.Element(attrSender) ?? new XElement(attrSender, String.Empty)).Value;
                 objMailConfiguration.LoginMailId = (xmlRoot.Element(attrUser) ?? new XElement(attrUser, String.Empty)).Value;
@@ -100,9 +98,9 @@ namespace CommonLib
                 {
                     // Parsing mirrors ConvertXmlToClass, so defaults or element names changed
                     // there must change here too.
-                    XElement xmlRoot = (XElement)XElement.Load(CommonVariables.GetMailServerConfigurationFilePath);
+                    XElement xmlRoot = XElement.Load(CommonVariables.GetMailServerConfigurationFilePath);
                     objMailConfiguration.HostName = (xmlRoot.Element(attrHost) ?? new XElement(attrHost, String.Empty)).Value;
-                    objMailConfiguration.Port = int.Parse(((XElement)(xmlRoot.Element(attrPort) ?? new XElement(attrPort, "25"))).Value);
+                    objMailConfiguration.Port = int.Parse((xmlRoot.Element(attrPort) ?? new XElement(attrPort, "25")).Value);
                     objMailConfiguration.TimeOut = int.Parse((xmlRoot.Element(attrTimeout) ?? new XElement(attrTimeout, "100")).Value);
                     objMailConfiguration.SenderId = (xmlRoot.Element(attrSender) ?? new XElement(attrSender, String.Empty)).Value;
                     objMailConfiguration.LoginMailId = (xmlRoot.Element(attrUser) ?? new XElement(attrUser, String.Empty)).Value;

@@ -31,19 +31,19 @@ namespace CommonLib
                 //filter
                 foreach (XElement filterEle in xDoc.Elements())
                 {
-                    var dir = new Dictionary<string, string>();
+                    var columns = new Dictionary<string, string>();
                     //column
                     foreach (XElement colEle in filterEle.Elements())
                     {
                         // Names are lowercased, so two columns that differ only in case collide,
                         // and Add then throws.
-                        dir.Add((colEle.Attribute("name") ?? new XAttribute("name", string.Empty)).Value.ToLower(),
+                        columns.Add((colEle.Attribute("name") ?? new XAttribute("name", string.Empty)).Value.ToLower(),
                                 (colEle.Attribute("display") ?? new XAttribute("display", string.Empty)).Value);
                     }
                     // The filter type is parsed case-sensitively, and a missing attribute becomes
                     // an empty string, which fails to parse. A repeated filter type overwrites the
                     // earlier one.
-                    re.AllFeatureColumns[(AvailableFilters)Enum.Parse(typeof(AvailableFilters), (filterEle.Attribute("type") ?? new XAttribute("type", string.Empty)).Value)] = dir;
+                    re.AllFeatureColumns[(AvailableFilters)Enum.Parse(typeof(AvailableFilters), (filterEle.Attribute("type") ?? new XAttribute("type", string.Empty)).Value)] = columns;
                 }
             }
             catch (Exception se)

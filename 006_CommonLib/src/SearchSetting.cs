@@ -15,22 +15,22 @@ namespace CommonLib
             SearchSetting o = new SearchSetting();
             try
             {
-                 XElement xx = XElement.Parse(xmlStr);
-            foreach (var searchSetting in xx.Elements("searchsetting"))
+                 XElement root = XElement.Parse(xmlStr);
+            foreach (var searchSetting in root.Elements("searchsetting"))
             {
                 ObjTypeSearchSetting objTypeSearchSetting = new ObjTypeSearchSetting();
 
                 // Unlike Load, any missing attribute or unparsable value throws here. The catch
                 // then returns whatever settings were read before the failure.
                 objTypeSearchSetting.objType = (ObjectType)Enum.Parse(typeof(ObjectType), searchSetting.Attribute("objtype").Value, true);
-                objTypeSearchSetting.isNeedAnd = bool.Parse((string)(searchSetting.Attribute("isneedand")).Value);
+                objTypeSearchSetting.isNeedAnd = bool.Parse(searchSetting.Attribute("isneedand").Value);
                 objTypeSearchSetting.propColList = new Dictionary<string, string>();
-                foreach (var pc in ((string)searchSetting.Attribute("propcolumns").Value).Split(',').ToArray())
+                foreach (var pc in searchSetting.Attribute("propcolumns").Value.Split(',').ToArray())
                         objTypeSearchSetting.propColList[pc] = pc;
                  objTypeSearchSetting.propertyWidSearchMode = new Dictionary<string, int>();
                 foreach (var p in searchSetting.Elements("property"))
                 {
-                    objTypeSearchSetting.propertyWidSearchMode.Add(p.Attribute("name").Value, int.Parse((string)p.Attribute("searchoptmode").Value));
+                    objTypeSearchSetting.propertyWidSearchMode.Add(p.Attribute("name").Value, int.Parse(p.Attribute("searchoptmode").Value));
                 }
 
                 o.searchPars[objTypeSearchSetting.objType] = objTypeSearchSetting;
@@ -74,10 +74,10 @@ namespace CommonLib
                     List<int> searchmodes = searchSetting.propertyWidSearchMode.Values.ToList();
                     for (int i = 0; i < properties.Count; i++)
                     {
-                        var xx = new XElement("property");
-                        xx.SetAttributeValue("name", properties[i]);
-                        xx.SetAttributeValue("searchoptmode", searchmodes[i]);
-                        el.Add(xx);
+                        var propertyEle = new XElement("property");
+                        propertyEle.SetAttributeValue("name", properties[i]);
+                        propertyEle.SetAttributeValue("searchoptmode", searchmodes[i]);
+                        el.Add(propertyEle);
                     }
 
                     root.Add(el);
@@ -113,12 +113,12 @@ namespace CommonLib
                         // A missing or unparsable isneedand attribute leaves conditions combined
                         // without AND (false), so one bad value does not stop the rest of the file
                         // from loading.
-                        objTypeSearchSetting.isNeedAnd = bool.TryParse((string)(searchSetting.Attribute("isneedand") ?? new XAttribute("isneedand", false)).Value, out objTypeSearchSetting.isNeedAnd ) ? objTypeSearchSetting.isNeedAnd : false;
+                        objTypeSearchSetting.isNeedAnd = bool.TryParse((searchSetting.Attribute("isneedand") ?? new XAttribute("isneedand", false)).Value, out objTypeSearchSetting.isNeedAnd ) ? objTypeSearchSetting.isNeedAnd : false;
                         objTypeSearchSetting.propColList = new Dictionary<string, string>();
                         // A missing propcolumns reads as an empty string, and Split on that yields
                         // one empty key. A trailing comma does the same. Repeated names collapse
                         // into one entry.
-                        foreach (var pc in ((string)(searchSetting.Attribute("propcolumns") ?? new XAttribute("propcolumns", "")).Value).Split(','))
+                        foreach (var pc in (searchSetting.Attribute("propcolumns") ?? new XAttribute("propcolumns", "")).Value.Split(','))
                             objTypeSearchSetting.propColList[pc] = pc;
                         // The file-based load always makes distinguishedname a shown column. If it
                         // is absent, it is added under the label "Root name". The XML-string load
@@ -130,7 +130,7 @@ namespace CommonLib
                             int mode;
                             // A missing or non-numeric searchoptmode falls back to flag code 1
                             // rather than failing the whole load.
-                            if (!int.TryParse((string)(p.Attribute("searchoptmode") ?? new XAttribute("searchoptmode", 1)).Value, out mode)) mode  =1;
+                            if (!int.TryParse((p.Attribute("searchoptmode") ?? new XAttribute("searchoptmode", 1)).Value, out mode)) mode  =1;
 
                             // A property without a name is stored under an empty key. A second
                             // property with the same name makes Add throw, which ends the load at

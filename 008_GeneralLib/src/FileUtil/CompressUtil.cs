@@ -141,19 +141,19 @@ namespace GeneralLib.FileUtil {
             zip.ExtractZip(zipFileToBeExtracted, targetFolder, ".*");
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object CreateFileStream(object e)
+        internal static object CreateFileStream(object path)
         {
-            return File.Create((string)e);
+            return File.Create((string)path);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetCompressionLevel(object e, int m)
+        internal static void SetCompressionLevel(object stream, int level)
         {
-            ((ZipOutputStream)e).SetLevel(m);
+            ((ZipOutputStream)stream).SetLevel(level);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetFileNameOnly(object e)
+        internal static object GetFileNameOnly(object path)
         {
-            return Path.GetFileName((string)e);
+            return Path.GetFileName((string)path);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static DateTime GetCurrentTime()
@@ -161,44 +161,44 @@ namespace GeneralLib.FileUtil {
             return DateTime.Now;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void BeginZipEntry(object e, object m)
+        internal static void BeginZipEntry(object stream, object entry)
         {
-            ((ZipOutputStream)e).PutNextEntry((ZipEntry)m);
+            ((ZipOutputStream)stream).PutNextEntry((ZipEntry)entry);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int ReadChunk(object e, object m, int o, int r)
+        internal static int ReadChunk(object stream, object buffer, int offset, int count)
         {
-            return ((Stream)e).Read((byte[])m, o, r);
+            return ((Stream)stream).Read((byte[])buffer, offset, count);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void WriteChunk(object e, object m, int o, int r)
+        internal static void WriteChunk(object stream, object buffer, int offset, int count)
         {
-            ((Stream)e).Write((byte[])m, o, r);
+            ((Stream)stream).Write((byte[])buffer, offset, count);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void DisposeObject(object e)
+        internal static void DisposeObject(object disposable)
         {
-            ((IDisposable)e).Dispose();
+            ((IDisposable)disposable).Dispose();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void FinishCompression(object e)
+        internal static void FinishCompression(object stream)
         {
-            ((ICSharpCode.SharpZipLib.Zip.Compression.Streams.DeflaterOutputStream)e).Finish();
+            ((ICSharpCode.SharpZipLib.Zip.Compression.Streams.DeflaterOutputStream)stream).Finish();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void CloseStream(object e)
+        internal static void CloseStream(object stream)
         {
-            ((Stream)e).Close();
+            ((Stream)stream).Close();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetExceptionMessage(object e)
+        internal static object GetExceptionMessage(object ex)
         {
-            return ((Exception)e).Message;
+            return ((Exception)ex).Message;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetFilesInDirectory(object e)
+        internal static object GetFilesInDirectory(object directory)
         {
-            return Directory.GetFiles((string)e);
+            return Directory.GetFiles((string)directory);
         }
     }
 }

@@ -39,10 +39,10 @@ namespace GeneralLib.FileUtil
 			// 遍历每个文件，并复制到目标路径
 			foreach (FileInfo file in fileInfos)
 			{
-				string temp = Path.Combine(destDirName, file.Name);
+				string destFilePath = Path.Combine(destDirName, file.Name);
 				// Passing false makes an existing target file throw IOException. Files copied
 				// before that point stay in place.
-				file.CopyTo(temp, false);
+				file.CopyTo(destFilePath, false);
 			}
 
 			// 如果需要复制子文件夹，则递归调用CopyDirectory方法  
@@ -51,9 +51,9 @@ namespace GeneralLib.FileUtil
 				// 创建子文件夹在目标文件夹下面  
 				foreach (DirectoryInfo subDir in subDirs)
 				{
-					string temp = Path.Combine(destDirName, subDir.Name);
+					string destSubDirPath = Path.Combine(destDirName, subDir.Name);
 					// Passes the same flag down, so the whole subtree is copied.
-					CopyDirectory(subDir.FullName, temp, copySubDirs);
+					CopyDirectory(subDir.FullName, destSubDirPath, copySubDirs);
 				}
 			}
 		}

@@ -39,7 +39,7 @@ namespace GeneralLib.SchedulerUtil
             Retsche.ScheduleName = general.Attribute("name").Value;
             Retsche.ScheduleId = general.Attribute("id").Value;
             Retsche.ScheType = (ScheduleType)Enum.Parse(typeof(ScheduleType), general.Attribute("type").Value);
-            ScheduleType ts = Retsche.ScheType;
+            ScheduleType scheType = Retsche.ScheType;
             Retsche.Status = (ScheduleStatus)Enum.Parse(typeof(ScheduleStatus), general.Attribute("status").Value);
             Retsche.Message = general.Attribute("message").Value;
             Retsche.CreatedBy = general.Attribute("owner").Value;
@@ -51,7 +51,7 @@ namespace GeneralLib.SchedulerUtil
             Retsche.NextRun = DateTime.Parse(general.Attribute("nextrun").Value, CultureInfo.InvariantCulture);
             // A type outside the four cases leaves ScheInstance null, which makes
             // GetStringFromInstance throw later.
-            switch (ts)
+            switch (scheType)
             {
                 case ScheduleType.Once:
                     // A missing "sche" element is replaced by an empty one, so the schedule parser

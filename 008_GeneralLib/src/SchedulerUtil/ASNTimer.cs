@@ -1,7 +1,7 @@
 using System.Timers;
 namespace GeneralLib.SchedulerUtil {
     public partial class ASNTimer:Timer {
-        object obj;
+        object tag;
         /// <summary>
         /// Custimized tag property to hold external object
         /// </summary>
@@ -9,9 +9,9 @@ namespace GeneralLib.SchedulerUtil {
             
             // Holds whatever the owner sets; the scheduler stores the job here so the Elapsed
             // handler can find it.
-            get { return obj; }
+            get { return tag; }
             
-            set { obj = value; }
+            set { tag = value; }
         }
     }
 }

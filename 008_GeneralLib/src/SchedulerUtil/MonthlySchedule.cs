@@ -115,7 +115,7 @@ namespace GeneralLib.SchedulerUtil
                         }
                         // A positive interval means the moment lies in the future. A run time
                         // already passed today yields a negative value and the loop continues.
-                        interval = ((TimeSpan)(scheduledTime - DateTime.Now)).TotalMilliseconds;
+                        interval = (scheduledTime - DateTime.Now).TotalMilliseconds;
 
                         if (interval > 0)
                         {
@@ -139,7 +139,7 @@ namespace GeneralLib.SchedulerUtil
                         if (monthInterest > DateTime.Now.Month)
                         {
                             scheduledTime = scheduledTime.AddMonths(monthInterest - 1);
-                            interval = ((TimeSpan)(scheduledTime - DateTime.Now)).TotalMilliseconds;
+                            interval = (scheduledTime - DateTime.Now).TotalMilliseconds;
                             break;
                         }
                     }
@@ -148,7 +148,7 @@ namespace GeneralLib.SchedulerUtil
                         // No chosen month remains this year, so the earliest chosen month of next
                         // year is used.
                         scheduledTime = scheduledTime.AddYears(1).AddMonths(months[0] - 1);
-                        interval = ((TimeSpan)(scheduledTime - DateTime.Now)).TotalMilliseconds;
+                        interval = (scheduledTime - DateTime.Now).TotalMilliseconds;
                         break;
                     }
                 }
@@ -187,7 +187,7 @@ namespace GeneralLib.SchedulerUtil
                         {
                             scheduledTime = DateTime.Today.AddHours(RunHour).AddMinutes(RunMinute).AddDays(day - DateTime.Now.Day);
                         }
-                        interval = ((TimeSpan)(scheduledTime - DateTime.Now)).TotalMilliseconds;
+                        interval = (scheduledTime - DateTime.Now).TotalMilliseconds;
 
                         if (interval > 0)
                         {
@@ -209,7 +209,7 @@ namespace GeneralLib.SchedulerUtil
                             // Takes the first computed day of that month. This assumes at least
                             // one weekday and week flag is set, otherwise indexing throws.
                             scheduledTime = scheduledTime.AddDays(monthDays[0] - 1);
-                            interval = ((TimeSpan)(scheduledTime - DateTime.Now)).TotalMilliseconds;
+                            interval = (scheduledTime - DateTime.Now).TotalMilliseconds;
                             break;
                         }
                     }
@@ -218,7 +218,7 @@ namespace GeneralLib.SchedulerUtil
                         scheduledTime = scheduledTime.AddYears(1).AddMonths(months[0] - 1);
                         monthDays = GetDatesInMonthFromDays(scheduledTime.Year, scheduledTime.Month);
                         scheduledTime = scheduledTime.AddDays(monthDays[0] - 1);
-                        interval = ((TimeSpan)(scheduledTime - DateTime.Now)).TotalMilliseconds;
+                        interval = (scheduledTime - DateTime.Now).TotalMilliseconds;
                         break;
                     }
                 }
@@ -233,12 +233,12 @@ namespace GeneralLib.SchedulerUtil
         private List<int> GetDatesInMonthFromDays(int year, int month)
         {
             int daysInMonth = DateTime.DaysInMonth(year, month);
-            List<WeekDay> intDayList = new List<WeekDay>();
+            List<WeekDay> selectedDays = new List<WeekDay>();
             foreach (WeekDay wd in Enum.GetValues(typeof(WeekDay)))
             {
                 if ((((int)wd) & WeekDaysCode) != 0)
                 {
-                    intDayList.Add(wd);
+                    selectedDays.Add(wd);
                 }
             }
             Dictionary<WeekDay, List<int>> dayPerDayDic = new Dictionary<WeekDay, List<int>>();
@@ -250,7 +250,7 @@ namespace GeneralLib.SchedulerUtil
                 WeekDay day =
                 (WeekDay) Enum.Parse(typeof(WeekDay), new DateTime(year, month, j).DayOfWeek.ToString());
 
-                if (intDayList.Contains(day))
+                if (selectedDays.Contains(day))
                 {
                     if (!dayPerDayDic.ContainsKey(day))
                     {
@@ -272,7 +272,7 @@ namespace GeneralLib.SchedulerUtil
             }
             
             List<int> daysToReturn = new List<int>();
-            foreach (WeekDay day in intDayList)
+            foreach (WeekDay day in selectedDays)
             {
                 foreach (int weekOfTheMonth in weekOfMonths)
                 {
@@ -343,7 +343,7 @@ namespace GeneralLib.SchedulerUtil
             {
                 monthAttr = new XAttribute("months", 1);
             }
-            int m = Convert.ToInt32(monthAttr.Value);
+            int monthsCode = Convert.ToInt32(monthAttr.Value);
             DateTime st;
             DateTime et;
             int rMonWeek;
@@ -362,7 +362,7 @@ namespace GeneralLib.SchedulerUtil
                 }
                 rMonWeek = Convert.ToInt32(monthWeekAttr.Value);
                 int rWeekDay = Convert.ToInt32((monthlySche.Attribute("weekdays") ?? new XAttribute("weekdays", 1)).Value);
-                sche = new MonthlySchedule(m, rMonWeek, rWeekDay, rHour, rMin, st, et);
+                sche = new MonthlySchedule(monthsCode, rMonWeek, rWeekDay, rHour, rMin, st, et);
             }
             else
             {
@@ -371,7 +371,7 @@ namespace GeneralLib.SchedulerUtil
                 {
                     rMonthDates.Add(Convert.ToInt32(s));
                 }
-                sche = new MonthlySchedule(m, rMonthDates, rHour, rMin, st, et);
+                sche = new MonthlySchedule(monthsCode, rMonthDates, rHour, rMin, st, et);
             }
 
             return sche;

@@ -186,9 +186,7 @@ namespace GeneralLib.WebServerUtil
                 }
             }
 
-            var available = !inUse;
-
-            return available;
+            return !inUse;
         }
 
         /// <summary>
