@@ -1157,13 +1157,13 @@ namespace DesktopClient
         private void cmsMacros_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
             TextBox tb = cmsMacros.SourceControl as TextBox;
-            int _startIndex;
-            _startIndex = tb.SelectionStart;
+            int startIndex;
+            startIndex = tb.SelectionStart;
             if (tb.SelectionLength > 0)
             {
-                tb.Text = tb.Text.Remove(_startIndex, tb.SelectionLength);
+                tb.Text = tb.Text.Remove(startIndex, tb.SelectionLength);
             }
-            tb.Text = tb.Text.Insert(_startIndex, e.ClickedItem.Tag.ToString());
+            tb.Text = tb.Text.Insert(startIndex, e.ClickedItem.Tag.ToString());
         }
 
         /// <summary>
@@ -1172,9 +1172,9 @@ namespace DesktopClient
         /// </summary>
         private void tsmiAdvCols_Click(object sender, EventArgs e)
         {
-            ADPropertiesTemplate temp = ADPropertiesTemplate.Load(objectType, false, false);
-            FormADProperties form = new FormADProperties(temp, PropertyWindowMode.Modify, _currentScope, _isCurrentDomain);
-            form.Text = string.Format("Modify {0}s - Set Attributes", temp.AccType);
+            ADPropertiesTemplate template = ADPropertiesTemplate.Load(objectType, false, false);
+            FormADProperties form = new FormADProperties(template, PropertyWindowMode.Modify, _currentScope, _isCurrentDomain);
+            form.Text = string.Format("Modify {0}s - Set Attributes", template.AccType);
             if (DialogResult.OK != ShowChildDialog(this, form))
             {
                 return;
@@ -1251,8 +1251,7 @@ namespace DesktopClient
                 int seqIndex = newColPars.StartingIndex;
                 foreach (DataGridViewRow row in dgvData.Rows)
                 {
-                    string valueToSet = newColPars.Value;
-                    string strValue = string.Format("{0}{1}{2}", (object)(newColPars.PrefixIndexing ? seqIndex.ToString() : string.Empty), (object)valueToSet, (object)(newColPars.SuffixIndexing ? seqIndex.ToString() : string.Empty));
+                    string strValue = string.Format("{0}{1}{2}", newColPars.PrefixIndexing ? seqIndex.ToString() : string.Empty, newColPars.Value, newColPars.SuffixIndexing ? seqIndex.ToString() : string.Empty);
                     row.Cells[newColPars.LdapName].Value = strValue;
                     seqIndex += newColPars.Step;
                 }

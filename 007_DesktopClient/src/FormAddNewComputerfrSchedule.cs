@@ -59,16 +59,16 @@ namespace DesktopClient
         public DataTable GetUIData()
         {
             DataTable dTable;
-            NewScheduleInfo NewScheduleInfo;
+            NewScheduleInfo scheduleInfo;
             dTable = new DataTable();
             dTable.Columns.Add("Computers");
             dTable.Columns.Add("Features");
             dTable.Columns.Add("Runas");
             dTable.Columns.Add("Password");
-            NewScheduleInfo = GetFromUI();
+            scheduleInfo = GetFromUI();
             // Features are joined with ", " into one cell; SetValueToListview trims each value, so
             // a list split on commas can be handed back to SetToUI.
-            dTable.Rows.Add(NewScheduleInfo.Computers, string.Join(", ", NewScheduleInfo.Features.ToArray()), NewScheduleInfo.UserName, NewScheduleInfo.Password);
+            dTable.Rows.Add(scheduleInfo.Computers, string.Join(", ", scheduleInfo.Features.ToArray()), scheduleInfo.UserName, scheduleInfo.Password);
             return dTable;
         }
 
@@ -83,19 +83,19 @@ namespace DesktopClient
 
         public NewScheduleInfo GetFromUI()
         {
-            NewScheduleInfo NewScheduleInfo;
-            NewScheduleInfo = new NewScheduleInfo();
-            NewScheduleInfo.Computers = tbComputers.Text;
-            NewScheduleInfo.Features = GetValueFromListView();
-            NewScheduleInfo.IsUseCredential = chkbxCredentials.Checked;
+            NewScheduleInfo scheduleInfo;
+            scheduleInfo = new NewScheduleInfo();
+            scheduleInfo.Computers = tbComputers.Text;
+            scheduleInfo.Features = GetValueFromListView();
+            scheduleInfo.IsUseCredential = chkbxCredentials.Checked;
             // With the box unchecked, UserName and Password stay at the record's defaults, and
             // GetUIData writes those defaults into the Runas and Password columns.
             if (chkbxCredentials.Checked)
             {
-                NewScheduleInfo.UserName = tbUserName.Text;
-                NewScheduleInfo.Password = tbPassword.Text;
+                scheduleInfo.UserName = tbUserName.Text;
+                scheduleInfo.Password = tbPassword.Text;
             }
-            return NewScheduleInfo;
+            return scheduleInfo;
         }
 
         private void SetValueToListview(List<string> values)
@@ -161,7 +161,7 @@ namespace DesktopClient
             {
                 // Any failure to reach the current domain yields an empty string, and btnOk_Click
                 // treats that as a different scope.
-                return ((ActiveDirectoryPartition)Domain.GetCurrentDomain()).GetDirectoryEntry().Properties["distinguishedname"][0].ToString();
+                return Domain.GetCurrentDomain().GetDirectoryEntry().Properties["distinguishedname"][0].ToString();
             }
             catch
             {

@@ -426,7 +426,7 @@ namespace DesktopClient
             if (DialogResult.OK != FormBase.ShowChildDialog(this, frm))
                 return;
 
-            param = (ADPropertyParameters)frm.GetAttribute;
+            param = frm.GetAttribute;
 
             //Save attribute to template
             ADPropertiesTabConfig t = template.AdPropertyTabs.Find(x => x.Name.Equals(cmbTabs.SelectedItem.ToString(), StringComparison.InvariantCultureIgnoreCase));
@@ -445,18 +445,18 @@ namespace DesktopClient
 
         private void btnAddTab_Click(object sender, EventArgs e)
         {
-            Dictionary<string, string> _tabs;
+            Dictionary<string, string> tabs;
 
-            _tabs = new Dictionary<string, string>();
+            tabs = new Dictionary<string, string>();
             // Each current tab name is passed to the dialog as both key and value. The "All" entry
             // is a view filter, not a tab, so it is removed.
             foreach (object item in cmbTabs.Items)
             {
-                _tabs[item.ToString()] = item.ToString();
+                tabs[item.ToString()] = item.ToString();
             }
-            _tabs.Remove("All");
+            tabs.Remove("All");
 
-            FormAttrTab frm = new FormAttrTab(_tabs);
+            FormAttrTab frm = new FormAttrTab(tabs);
 
             if (DialogResult.OK != FormBase.ShowChildDialog(this, frm))
             {
@@ -470,10 +470,10 @@ namespace DesktopClient
             // Matching on the value keeps a renamed tab's attributes. Names with no match become
             // new, empty tabs, and tabs the dialog no longer returns are dropped from the
             // template.
-            _tabs = frm.Tabs;
+            tabs = frm.Tabs;
 
-            List<ADPropertiesTabConfig> _props = new List<ADPropertiesTabConfig>();
-            foreach (KeyValuePair<string, string> item in _tabs)
+            List<ADPropertiesTabConfig> tabConfigs = new List<ADPropertiesTabConfig>();
+            foreach (KeyValuePair<string, string> item in tabs)
             {
                 ADPropertiesTabConfig config = template.AdPropertyTabs.Find(x => x.Name.Equals(item.Value, StringComparison.InvariantCultureIgnoreCase));
                 if (config == null)
@@ -487,11 +487,11 @@ namespace DesktopClient
                     config.Name = item.Key;
                 }
 
-                _props.Add(config);
+                tabConfigs.Add(config);
             }
 
             // The tab order in the template becomes the dictionary's enumeration order.
-            template.AdPropertyTabs = _props;
+            template.AdPropertyTabs = tabConfigs;
 
             // Repopulating resets the view to "All" with the new tab names.
             PopulateTemplate();
@@ -534,7 +534,7 @@ namespace DesktopClient
                     if (config == null)
                         return;
 
-                    param = (ADPropertyParameters)frm.GetAttribute;
+                    param = frm.GetAttribute;
                     // When the position changes, the old entry is removed before the new one is
                     // inserted. The target position is therefore counted in the list after
                     // removal, and the grid does the same so that the two stay aligned.
@@ -603,13 +603,13 @@ namespace DesktopClient
 
         private void btnSaveTop_Click(object sender, EventArgs e)
         {
-            string _msg;
+            string message;
             // The message from Save is shown whether saving succeeded or not.
             System.IO.Directory.CreateDirectory(isCreation ? CommonVariables.GetADObjectsCreateTemplateDirectory : CommonVariables.GetPropertyFilesDirectory);
             // A layout with no file yet has no name, and a null name cannot be written.
             template.Name = template.Name ?? template.AccType.ToString();
-            template.Save(isCreation, out _msg);
-            MessageBox.Show(_msg, CommonVariables.ApplicationName);
+            template.Save(isCreation, out message);
+            MessageBox.Show(message, CommonVariables.ApplicationName);
         }
 
         /// <summary>

@@ -77,21 +77,21 @@ namespace DesktopClient
                     tab.DisplayStyle = GeneralLib.FormUtil.TabStyle.VS2005;
                     (tab.DisplayStyleProvider as GeneralLib.FormUtil.TabStyleProvider).TabDarkBackColor = themeManager.DataGridViewHeaderMainBackColor;
                     (tab.DisplayStyleProvider as GeneralLib.FormUtil.TabStyleProvider).TabLightBackColor = themeManager.DataGridViewHeaderEdgeBackColor;
-                    ((tab.DisplayStyleProvider as GeneralLib.FormUtil.TabStyleProvider) as GeneralLib.FormUtil.TabStyleProvider).TextColorSelected = themeManager.DataGridViewSelectionForeColor;
-                    ((tab.DisplayStyleProvider as GeneralLib.FormUtil.TabStyleProvider) as GeneralLib.FormUtil.TabStyleProvider).TextColor = Color.White;
+                    (tab.DisplayStyleProvider as GeneralLib.FormUtil.TabStyleProvider).TextColorSelected = themeManager.DataGridViewSelectionForeColor;
+                    (tab.DisplayStyleProvider as GeneralLib.FormUtil.TabStyleProvider).TextColor = Color.White;
                 }
                 else if (c is BindingNavigator)
                 {
-                    BindingNavigator btnNavigator = c as BindingNavigator;
-                    btnNavigator.Renderer = new ASNRenderer();
+                    BindingNavigator navigator = c as BindingNavigator;
+                    navigator.Renderer = new ASNRenderer();
                     // A Tag of "1" marks a navigator that takes the selection colour. Any other
                     // Tag, or none, gives it a transparent background.
                     if (c.Tag != null && "1".Equals(c.Tag.ToString()))
                     {
-                        btnNavigator.BackColor = themeManager.DataGridViewSelectedCellBackColor; ;
+                        navigator.BackColor = themeManager.DataGridViewSelectedCellBackColor; ;
                     }
                     else
-                        btnNavigator.BackColor = Color.Transparent;                    
+                        navigator.BackColor = Color.Transparent;                    
                 }
                 else if (c is TreeView)
                 {
@@ -470,28 +470,28 @@ namespace DesktopClient
                 childForm.FormBorderStyle = FormBorderStyle.None;
             currentForm.AllowTransparency = true;
 
-            ASNPanel pnlClaim = null;
-            pnlClaim = new ASNPanel();
-            pnlClaim.Margin = new System.Windows.Forms.Padding(0);
-            pnlClaim.Dock = DockStyle.Fill;
+            ASNPanel overlay = null;
+            overlay = new ASNPanel();
+            overlay.Margin = new System.Windows.Forms.Padding(0);
+            overlay.Dock = DockStyle.Fill;
 
             // The overlay goes onto the MDI parent when there is one, so it covers the whole shell
             // rather than just the child window.
-            object obj = currentForm.ParentForm ?? currentForm;
-            ((Control)obj).Controls.Add(pnlClaim);
+            Form host = currentForm.ParentForm ?? currentForm;
+            host.Controls.Add(overlay);
 
             // The overlay must be on top before ShowDialog blocks, or it would not cover the
             // sibling controls while the child is open.
-            pnlClaim.BringToFront();
+            overlay.BringToFront();
             result = childForm.ShowDialog();
-            pnlClaim.SendToBack();
+            overlay.SendToBack();
 
             // The parent is looked up again after the dialog closes, and the owner is repainted so
             // no trace of the overlay remains.
-            obj = currentForm.ParentForm ?? currentForm;
-            ((Control)obj).Controls.Remove(pnlClaim);
-            obj = currentForm.ParentForm ?? currentForm;
-            ((Control)obj).Invalidate(true);
+            host = currentForm.ParentForm ?? currentForm;
+            host.Controls.Remove(overlay);
+            host = currentForm.ParentForm ?? currentForm;
+            host.Invalidate(true);
             return result;
         }
 

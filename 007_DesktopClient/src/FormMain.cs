@@ -261,7 +261,7 @@ namespace DesktopClient
             // The content row is collapsed to height 0 while the panel is rebuilt.
             // RunWorkerCompleted sets it back to 100 percent.
             formProgress.Show();
-            (tableLayoutPanel1.RowStyles[1] as RowStyle).Height = 0;
+            tableLayoutPanel1.RowStyles[1].Height = 0;
         }
 
         /// <summary>
@@ -270,7 +270,7 @@ namespace DesktopClient
         /// </summary>
         private void bgwMain_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            (tableLayoutPanel1.RowStyles[1] as RowStyle).Height = 100;
+            tableLayoutPanel1.RowStyles[1].Height = 100;
             this.Opacity = 1;
             this.Enabled = true;
             pnlContent.ResumeLayout();

@@ -49,8 +49,8 @@ namespace DesktopClient
                         {
                             if (obj.ToString().ToLower() == day.ToLower())
                             {
-                                int indes = chklstbxWeekly.Items.IndexOf(obj);
-                                chklstbxWeekly.SetItemChecked(indes, true);
+                                int index = chklstbxWeekly.Items.IndexOf(obj);
+                                chklstbxWeekly.SetItemChecked(index, true);
                             }
                         }
                     }

@@ -129,21 +129,21 @@ namespace DesktopClient
         {
             NWMSchedule tasksInfo = NWMSchedule.GetInstanceFromXmlStr(sche.TargetStr);
 
-            DataTable tb = new DataTable();
-            tb.Columns.Add("Computers");
-            tb.Columns.Add("Features");
-            tb.Columns.Add("RunAs");
+            DataTable table = new DataTable();
+            table.Columns.Add("Computers");
+            table.Columns.Add("Features");
+            table.Columns.Add("RunAs");
 
 
             foreach (NWMScheduleInfo info in tasksInfo.Info)
             {
-                tb.Rows.Add(new object[] {
+                table.Rows.Add(new object[] {
                 string.Join(", " ,AdnwNativeManager.GetdnsFromGuids(info.CompGuids, _currentScope, _isCurrentDomain)),
                     string.Join(", ",ConstString.GetFeaturesFromCode(info.FeaturesCode).ToArray()),
                     info.RunAs
             });
             }
-            return tb;
+            return table;
         }
 
         /// <summary>
@@ -222,23 +222,23 @@ namespace DesktopClient
 
         private System.Data.DataTable GetGridViewData()
         {
-            DataTable tb = new DataTable();
-            tb.Columns.Add("Computers");
-            tb.Columns.Add("Features");
-            tb.Columns.Add("Runas");
-            tb.Columns.Add("Password");
+            DataTable table = new DataTable();
+            table.Columns.Add("Computers");
+            table.Columns.Add("Features");
+            table.Columns.Add("Runas");
+            table.Columns.Add("Password");
 
             // Cell values are copied as they are; a null cell becomes DBNull in the table.
             for (int i = 0; i < dgvComputers.Rows.Count; i++)
             {
-                tb.Rows.Add(new object[] {
+                table.Rows.Add(new object[] {
                     dgvComputers.Rows[i].Cells["Computers"].Value,
                     dgvComputers.Rows[i].Cells["Features"].Value,
                     dgvComputers.Rows[i].Cells["Runas"].Value,
                     dgvComputers.Rows[i].Cells["Password"].Value
         });
             }
-            return tb;
+            return table;
         }
 
         #region Form

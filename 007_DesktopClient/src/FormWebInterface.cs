@@ -365,7 +365,7 @@ namespace DesktopClient
 				pars.SitePort = int.Parse(this.tbSitePort.Text);
 			}
 
-			pars.AppPoolName = (string)cmbAppPools.Text;
+			pars.AppPoolName = cmbAppPools.Text;
 
 			pars.IISVersion = iisversion;
 
@@ -478,14 +478,14 @@ namespace DesktopClient
 			// Without a settings file the service listens on its default port.
 			ServiceSettings settings = ServiceSettings.Load(Path.Combine(CommonVariables.GetConfigDirectory, "ServiceSettings.xml")) ?? new ServiceSettings();
 
-			ClientSettings settings1 = new ClientSettings();
+			ClientSettings packageSettings = new ClientSettings();
 
-			settings1.ServerName = System.Environment.MachineName;
-			settings1.TcpPort = settings.TcpPort;
+			packageSettings.ServerName = System.Environment.MachineName;
+			packageSettings.TcpPort = settings.TcpPort;
 
 			// Saved before the file list is zipped, so the archive carries this machine's name and
 			// the service TCP port.
-			settings1.Save(Path.Combine(CommonVariables.GetConfigDirectory, "ClientSettings.xml"));
+			packageSettings.Save(Path.Combine(CommonVariables.GetConfigDirectory, "ClientSettings.xml"));
 
 			files.Add(Path.Combine(CommonVariables.GetExeDirectory, "ClientFiles.zip"));
 			files.Add(Path.Combine(CommonVariables.GetExeDirectory, "ADNMWebClientInstaller.exe"));

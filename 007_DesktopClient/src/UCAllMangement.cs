@@ -871,7 +871,7 @@ namespace DesktopClient
 
             UCCommonConfigReports ContainerTAB;
 
-            bool flag = false;
+            bool stopped = false;
 
             Connection = new ConnectionInfo();
             Connection.MachineName = _computerSelection.ComputerName;
@@ -881,11 +881,9 @@ namespace DesktopClient
             Connection.IsCurrentDomain = _isCurrentDomain;
             Connection.Feature = feature;
 
-            AvailableFeatures res = feature;
-
             // At first load no tab change has fired yet, so feature holds its default value and
             // decides which branch runs.
-            switch (res)
+            switch (feature)
             {
                 case CommonLib.AvailableFeatures.Services:
                 case CommonLib.AvailableFeatures.Programs:
@@ -914,10 +912,10 @@ namespace DesktopClient
                     // clears sysInfoLoaded so the next visit fetches again.
                     if (sysInfoLoaded)
                         break;
-                    // flag is reset before each call because it is passed by ref and its value may
-                    // be changed by the call.
-                    flag = false;
-                    dataTable = SELNELIAUtil.AdnwNativeManager.GetNetworkMgtData(AvailableFeatures.SystemInfo, _computerSelection.ComputerName, _computerSelection.UserName, _currentScope, _computerSelection.Password, _isCurrentDomain, null, null, ref flag, out ErrorMessage);
+                    // stopped is reset before each call because it is passed by ref and its value
+                    // may be changed by the call.
+                    stopped = false;
+                    dataTable = SELNELIAUtil.AdnwNativeManager.GetNetworkMgtData(AvailableFeatures.SystemInfo, _computerSelection.ComputerName, _computerSelection.UserName, _currentScope, _computerSelection.Password, _isCurrentDomain, null, null, ref stopped, out ErrorMessage);
 
                     // SetToSystemInfoUI relies on the table holding at least one row, so an empty
                     // result shows ErrorMessage and leaves sysInfoLoaded clear for the next visit.

@@ -125,9 +125,9 @@ namespace DesktopClient
                 sfdSaveAs.Filter = ft == FileType.Excel ? "EXCEL File|*.xls" : ft == FileType.PDF ? "PDF File|*.pdf" : "MS Word|*.doc";
                 if (DialogResult.OK == sfdSaveAs.ShowDialog())
                 {
-                    ASNExporter ex = new ASNExporter(src);
+                    ASNExporter exporter = new ASNExporter(src);
                     string msgOut;
-                    ex.ExportDataSource(sfdSaveAs.FileName, out msgOut);
+                    exporter.ExportDataSource(sfdSaveAs.FileName, out msgOut);
                 }
             }
         }

@@ -55,10 +55,10 @@ namespace DesktopClient
                 // The page is built here on the UI thread. A worker marshalling back with Invoke
                 // fails when the button is checked from the constructor (configIndex 0), before
                 // the control has a window handle, and the page then never shows.
-                UCScopeManagement m = new UCScopeManagement(_currentScope, _isCurrentDomain);
-                m.TopLevel = false; // to add to another control
-                m.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
-                ShowControls(m);
+                UCScopeManagement page = new UCScopeManagement(_currentScope, _isCurrentDomain);
+                page.TopLevel = false; // to add to another control
+                page.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
+                ShowControls(page);
             }
         }
 
@@ -66,10 +66,10 @@ namespace DesktopClient
         {
             if (rbSearchSettings.Checked)
             {
-                UCMainSearchSettings m = new UCMainSearchSettings();
-                m.TopLevel = false; // to add to another control
-                m.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
-                ShowControls(m);
+                UCMainSearchSettings page = new UCMainSearchSettings();
+                page.TopLevel = false; // to add to another control
+                page.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
+                ShowControls(page);
             }
         }
 
@@ -77,12 +77,12 @@ namespace DesktopClient
         {
             if (rbMailServerSetting.Checked)
             {
-                UCMailConfiguration m = new UCMailConfiguration();
-                m.TopLevel = false; // to add to another control
-                m.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
+                UCMailConfiguration page = new UCMailConfiguration();
+                page.TopLevel = false; // to add to another control
+                page.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
                 pnlMain.Controls.Clear();
-                pnlMain.Controls.Add(m);
-                m.Show();
+                pnlMain.Controls.Add(page);
+                page.Show();
                 
             }
         }
@@ -103,8 +103,8 @@ namespace DesktopClient
         {
             if (!rbConfiguration.Checked)
                 return;
-            UCMainConfigProperties m = new UCMainConfigProperties(_currentScope, _isCurrentDomain);
-            ShowControls(m);
+            UCMainConfigProperties page = new UCMainConfigProperties(_currentScope, _isCurrentDomain);
+            ShowControls(page);
         }
 
         protected override void Dispose(bool disposing)

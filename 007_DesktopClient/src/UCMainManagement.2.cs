@@ -257,13 +257,13 @@ namespace DesktopClient
             // The object comes from the first selected row, not from e.RowIndex.
             _computerSelection.DistinguishedName = dgvReport.SelectedRows[0].Cells["distinguishedname"].Value.ToString();
 
-            // Computers open a remote shell. Every other type opens the property editor.
+            // Computers open computer management. Every other type opens the property editor.
             if (objType == ObjectType.Computer)
             {
-                _computerSelection.ComputerName = ((DataGridViewCellCollection)dgvReport.SelectedRows[0].Cells)["name"].Value.ToString();
-                UCAllMangement remoteShellControl = new UCAllMangement(AvailableFeatures.Properties, (ObjectType)ddwnCategory.Tag, _computerSelection, (string)tvScope.Tag, _isCurrentDomain);
-                LoadForm(remoteShellControl, FormBorderStyle.None);
-                LoadForm(ParentForm, remoteShellControl);
+                _computerSelection.ComputerName = dgvReport.SelectedRows[0].Cells["name"].Value.ToString();
+                UCAllMangement computerManagement = new UCAllMangement(AvailableFeatures.Properties, (ObjectType)ddwnCategory.Tag, _computerSelection, (string)tvScope.Tag, _isCurrentDomain);
+                LoadForm(computerManagement, FormBorderStyle.None);
+                LoadForm(ParentForm, computerManagement);
             }
             else
             {

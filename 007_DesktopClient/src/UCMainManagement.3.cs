@@ -29,14 +29,14 @@ namespace DesktopClient
 
             #region Main body
             // Filter all rows matching the search criteria to be shown
-            var row = ((IEnumerable)dgvReport.Rows).GetEnumerator();
-            while (row.MoveNext())
+            var rowEnumerator = ((IEnumerable)dgvReport.Rows).GetEnumerator();
+            while (rowEnumerator.MoveNext())
             {
-                DataGridViewRow drcMatched = (DataGridViewRow)row.Current;
+                DataGridViewRow row = (DataGridViewRow)rowEnumerator.Current;
 
                 bool matchFound = false;
 
-                foreach (DataGridViewCell cl in drcMatched.Cells)
+                foreach (DataGridViewCell cl in row.Cells)
                 {
                     #region Custom PSM
                     #region Condition
@@ -108,7 +108,7 @@ namespace DesktopClient
                     #endregion
                     #endregion
                 }
-                drcMatched.Visible = matchFound;
+                row.Visible = matchFound;
             }
             #endregion
 

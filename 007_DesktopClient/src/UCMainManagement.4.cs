@@ -29,7 +29,7 @@ namespace DesktopClient
             {
                 foreach (var filterDescription in CurrentSettings.GetFilterByCategory(thisCategory))
                 {
-                    item = ((ToolStripDropDownButton)ddwnFiter).DropDownItems.Add(filterDescription.Value);
+                    item = ddwnFiter.DropDownItems.Add(filterDescription.Value);
                     item.Tag = filterDescription.Key;
                     item.Name = string.Format("{0}{1}", thisCategory, filterDescription.Key);
                     item.Image = Properties.Resources.ResourceManager.GetObject(string.Format("{0}{1}", thisCategory, filterDescription.Key)) as Image;
@@ -40,7 +40,7 @@ namespace DesktopClient
                 ddwnFiter.Text = ddwnFiter.DropDownItems[0].Text;
                 // The first entry becomes the default filter, and its tag is the value DoWork
                 // reads.
-                ddwnFiter.Tag = ((ToolStripItem)ddwnFiter.DropDownItems[0]).Tag;
+                ddwnFiter.Tag = ddwnFiter.DropDownItems[0].Tag;
             }
         }
 
@@ -83,7 +83,7 @@ namespace DesktopClient
             // Doubles single quotes so the search text stays inside the quoted literal of the
             // filter expression; null is treated as an empty search.
             searchText = (searchText ?? string.Empty).Replace("'", "''");
-            if (((ToolStripDropDownButton)ddwnSearchFilter).Text == "All")
+            if (ddwnSearchFilter.Text == "All")
             {
                 filter = string.Empty;
                 foreach (ToolStripItem item in ddwnSearchFilter.DropDownItems)
@@ -99,7 +99,7 @@ namespace DesktopClient
                 filter = filter.Remove(filter.LastIndexOf('o'));
             }
             else
-                filter = string.Format("{0} = '{1}'", ((ToolStripDropDownButton)ddwnSearchFilter).Text, searchText);
+                filter = string.Format("{0} = '{1}'", ddwnSearchFilter.Text, searchText);
             return filter;
         }
 

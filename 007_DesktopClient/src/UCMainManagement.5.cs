@@ -16,79 +16,79 @@ namespace DesktopClient
         /// a real call that the JIT never folds into its caller.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetRowCount(object c, int e) {
-            ((System.Windows.Forms.TableLayoutPanel)c).RowCount = e;
+        internal static void SetRowCount(object target, int value) {
+            ((System.Windows.Forms.TableLayoutPanel)target).RowCount = value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static int AddRowStyle(object c, object e) {
+        internal static int AddRowStyle(object styles, object style) {
             // Returns the index the new style got in the collection, which is its position among
             // the row styles.
-            return ((System.Windows.Forms.TableLayoutRowStyleCollection)c).Add((System.Windows.Forms.RowStyle)e);
+            return ((System.Windows.Forms.TableLayoutRowStyleCollection)styles).Add((System.Windows.Forms.RowStyle)style);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetRowStyles(object c) {
+        internal static object GetRowStyles(object target) {
             // This is the panel's own collection, so styles added through AddRowStyle change the
             // panel's layout directly.
-            return ((System.Windows.Forms.TableLayoutPanel)c).RowStyles;
+            return ((System.Windows.Forms.TableLayoutPanel)target).RowStyles;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetAddNewItem(object c, object e) {
-            ((System.Windows.Forms.BindingNavigator)c).AddNewItem = (System.Windows.Forms.ToolStripItem)e;
+        internal static void SetAddNewItem(object target, object value) {
+            ((System.Windows.Forms.BindingNavigator)target).AddNewItem = (System.Windows.Forms.ToolStripItem)value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetCountItem(object c, object e) {
-            ((System.Windows.Forms.BindingNavigator)c).CountItem = (System.Windows.Forms.ToolStripItem)e;
+        internal static void SetCountItem(object target, object value) {
+            ((System.Windows.Forms.BindingNavigator)target).CountItem = (System.Windows.Forms.ToolStripItem)value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetToolStripItems(object c) {
+        internal static object GetToolStripItems(object target) {
             // Returns the strip's live item collection. Items added to it appear on the strip.
-            return ((System.Windows.Forms.ToolStrip)c).Items;
+            return ((System.Windows.Forms.ToolStrip)target).Items;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetMoveFirstItem(object c, object e) {
-            ((System.Windows.Forms.BindingNavigator)c).MoveFirstItem = (System.Windows.Forms.ToolStripItem)e;
+        internal static void SetMoveFirstItem(object target, object value) {
+            ((System.Windows.Forms.BindingNavigator)target).MoveFirstItem = (System.Windows.Forms.ToolStripItem)value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetMoveLastItem(object c, object e) {
-            ((System.Windows.Forms.BindingNavigator)c).MoveLastItem = (System.Windows.Forms.ToolStripItem)e;
+        internal static void SetMoveLastItem(object target, object value) {
+            ((System.Windows.Forms.BindingNavigator)target).MoveLastItem = (System.Windows.Forms.ToolStripItem)value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetMoveNextItem(object c, object e) {
-            ((System.Windows.Forms.BindingNavigator)c).MoveNextItem = (System.Windows.Forms.ToolStripItem)e;
+        internal static void SetMoveNextItem(object target, object value) {
+            ((System.Windows.Forms.BindingNavigator)target).MoveNextItem = (System.Windows.Forms.ToolStripItem)value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetMovePreviousItem(object c, object e) {
-            ((System.Windows.Forms.BindingNavigator)c).MovePreviousItem = (System.Windows.Forms.ToolStripItem)e;
+        internal static void SetMovePreviousItem(object target, object value) {
+            ((System.Windows.Forms.BindingNavigator)target).MovePreviousItem = (System.Windows.Forms.ToolStripItem)value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetPositionItem(object c, object e) {
-            ((System.Windows.Forms.BindingNavigator)c).PositionItem = (System.Windows.Forms.ToolStripItem)e;
+        internal static void SetPositionItem(object target, object value) {
+            ((System.Windows.Forms.BindingNavigator)target).PositionItem = (System.Windows.Forms.ToolStripItem)value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetControlText(object c, object e) {
-            ((System.Windows.Forms.Control)c).Text = (string)e;
+        internal static void SetControlText(object target, object value) {
+            ((System.Windows.Forms.Control)target).Text = (string)value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetItemSize(object c, System.Drawing.Size e) {
-            ((System.Windows.Forms.ToolStripItem)c).Size = e;
+        internal static void SetItemSize(object target, System.Drawing.Size value) {
+            ((System.Windows.Forms.ToolStripItem)target).Size = value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetItemText(object c, object e) {
-            ((System.Windows.Forms.ToolStripItem)c).Text = (string)e;
+        internal static void SetItemText(object target, object value) {
+            ((System.Windows.Forms.ToolStripItem)target).Text = (string)value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetItemDisplayStyle(object c, System.Windows.Forms.ToolStripItemDisplayStyle e) {
-            ((System.Windows.Forms.ToolStripItem)c).DisplayStyle = e;
+        internal static void SetItemDisplayStyle(object target, System.Windows.Forms.ToolStripItemDisplayStyle value) {
+            ((System.Windows.Forms.ToolStripItem)target).DisplayStyle = value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetResourceObject(object c, object e) {
+        internal static object GetResourceObject(object resources, object name) {
             // GetObject returns null when no resource has that name, so callers of this and
             // SetItemImage can end up with a null image and no error.
-            return ((System.Resources.ResourceManager)c).GetObject((string)e);
+            return ((System.Resources.ResourceManager)resources).GetObject((string)name);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetItemImage(object c, object e) {
-            ((System.Windows.Forms.ToolStripItem)c).Image = (System.Drawing.Image)e;
+        internal static void SetItemImage(object target, object value) {
+            ((System.Windows.Forms.ToolStripItem)target).Image = (System.Drawing.Image)value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static System.Drawing.Color GetMagentaColor() {
@@ -97,60 +97,60 @@ namespace DesktopClient
             return System.Drawing.Color.Magenta;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetItemImageTransparentColor(object c, System.Drawing.Color e) {
-            ((System.Windows.Forms.ToolStripItem)c).ImageTransparentColor = e;
+        internal static void SetItemImageTransparentColor(object target, System.Drawing.Color value) {
+            ((System.Windows.Forms.ToolStripItem)target).ImageTransparentColor = value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void AddDropDownItemClickedHandler(object c, object e) {
-            ((System.Windows.Forms.ToolStripDropDownItem)c).DropDownItemClicked += (System.Windows.Forms.ToolStripItemClickedEventHandler)e;
+        internal static void AddDropDownItemClickedHandler(object target, object handler) {
+            ((System.Windows.Forms.ToolStripDropDownItem)target).DropDownItemClicked += (System.Windows.Forms.ToolStripItemClickedEventHandler)handler;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetItemName(object c, object e) {
-            ((System.Windows.Forms.ToolStripItem)c).Name = (string)e;
+        internal static void SetItemName(object target, object value) {
+            ((System.Windows.Forms.ToolStripItem)target).Name = (string)value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetRunImage() {
             return DesktopClient.Properties.Resources.run;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetDropDownItems(object c) {
-            return ((System.Windows.Forms.ToolStripDropDownItem)c).DropDownItems;
+        internal static object GetDropDownItems(object target) {
+            return ((System.Windows.Forms.ToolStripDropDownItem)target).DropDownItems;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void AddItemRange(object c, object e) {
-            ((System.Windows.Forms.ToolStripItemCollection)c).AddRange((System.Windows.Forms.ToolStripItem[])e);
+        internal static void AddItemRange(object collection, object items) {
+            ((System.Windows.Forms.ToolStripItemCollection)collection).AddRange((System.Windows.Forms.ToolStripItem[])items);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetSearchImage() {
             return DesktopClient.Properties.Resources.search;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void AddItemClickHandler(object c, object e) {
-            ((System.Windows.Forms.ToolStripItem)c).Click += (System.EventHandler)e;
+        internal static void AddItemClickHandler(object target, object handler) {
+            ((System.Windows.Forms.ToolStripItem)target).Click += (System.EventHandler)handler;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetItemTag(object c, object e) {
-            ((System.Windows.Forms.ToolStripItem)c).Tag = e;
+        internal static void SetItemTag(object target, object value) {
+            ((System.Windows.Forms.ToolStripItem)target).Tag = value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetAllowUserToAddRows(object c, bool e) {
-            ((System.Windows.Forms.DataGridView)c).AllowUserToAddRows = e;
+        internal static void SetAllowUserToAddRows(object target, bool value) {
+            ((System.Windows.Forms.DataGridView)target).AllowUserToAddRows = value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetAutoSizeColumnsMode(object c, System.Windows.Forms.DataGridViewAutoSizeColumnsMode e) {
-            ((System.Windows.Forms.DataGridView)c).AutoSizeColumnsMode = e;
+        internal static void SetAutoSizeColumnsMode(object target, System.Windows.Forms.DataGridViewAutoSizeColumnsMode value) {
+            ((System.Windows.Forms.DataGridView)target).AutoSizeColumnsMode = value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetEditMode(object c, System.Windows.Forms.DataGridViewEditMode e) {
-            ((System.Windows.Forms.DataGridView)c).EditMode = e;
+        internal static void SetEditMode(object target, System.Windows.Forms.DataGridViewEditMode value) {
+            ((System.Windows.Forms.DataGridView)target).EditMode = value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void AddCellMouseClickHandler(object c, object e) {
-            ((System.Windows.Forms.DataGridView)c).CellMouseClick += (System.Windows.Forms.DataGridViewCellMouseEventHandler)e;
+        internal static void AddCellMouseClickHandler(object target, object handler) {
+            ((System.Windows.Forms.DataGridView)target).CellMouseClick += (System.Windows.Forms.DataGridViewCellMouseEventHandler)handler;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void AddCellMouseDoubleClickHandler(object c, object e) {
-            ((System.Windows.Forms.DataGridView)c).CellMouseDoubleClick += (System.Windows.Forms.DataGridViewCellMouseEventHandler)e;
+        internal static void AddCellMouseDoubleClickHandler(object target, object handler) {
+            ((System.Windows.Forms.DataGridView)target).CellMouseDoubleClick += (System.Windows.Forms.DataGridViewCellMouseEventHandler)handler;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static System.Drawing.Color GetButtonHighlightColor() {
@@ -158,332 +158,332 @@ namespace DesktopClient
             return System.Drawing.SystemColors.ButtonHighlight;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetControlBackColor(object c, System.Drawing.Color e) {
-            ((System.Windows.Forms.Control)c).BackColor = e;
+        internal static void SetControlBackColor(object target, System.Drawing.Color value) {
+            ((System.Windows.Forms.Control)target).BackColor = value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetLabelTextAlign(object c, System.Drawing.ContentAlignment e) {
-            ((System.Windows.Forms.Label)c).TextAlign = e;
+        internal static void SetLabelTextAlign(object target, System.Drawing.ContentAlignment value) {
+            ((System.Windows.Forms.Label)target).TextAlign = value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetDeleteItem(object c, object e) {
-            ((System.Windows.Forms.BindingNavigator)c).DeleteItem = (System.Windows.Forms.ToolStripItem)e;
+        internal static void SetDeleteItem(object target, object value) {
+            ((System.Windows.Forms.BindingNavigator)target).DeleteItem = (System.Windows.Forms.ToolStripItem)value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetLayoutStyle(object c, System.Windows.Forms.ToolStripLayoutStyle e) {
-            ((System.Windows.Forms.ToolStrip)c).LayoutStyle = e;
+        internal static void SetLayoutStyle(object target, System.Windows.Forms.ToolStripLayoutStyle value) {
+            ((System.Windows.Forms.ToolStrip)target).LayoutStyle = value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetControlTag(object c, object e) {
-            ((System.Windows.Forms.Control)c).Tag = e;
+        internal static void SetControlTag(object target, object value) {
+            ((System.Windows.Forms.Control)target).Tag = value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetItemFont(object c, object e) {
-            ((System.Windows.Forms.ToolStripItem)c).Font = (System.Drawing.Font)e;
+        internal static void SetItemFont(object target, object value) {
+            ((System.Windows.Forms.ToolStripItem)target).Font = (System.Drawing.Font)value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetItemImageAlign(object c, System.Drawing.ContentAlignment e) {
-            ((System.Windows.Forms.ToolStripItem)c).ImageAlign = e;
+        internal static void SetItemImageAlign(object target, System.Drawing.ContentAlignment value) {
+            ((System.Windows.Forms.ToolStripItem)target).ImageAlign = value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetItemPadding(object c, System.Windows.Forms.Padding e) {
-            ((System.Windows.Forms.ToolStripItem)c).Padding = e;
+        internal static void SetItemPadding(object target, System.Windows.Forms.Padding value) {
+            ((System.Windows.Forms.ToolStripItem)target).Padding = value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetItemTextAlign(object c, System.Drawing.ContentAlignment e) {
-            ((System.Windows.Forms.ToolStripItem)c).TextAlign = e;
+        internal static void SetItemTextAlign(object target, System.Drawing.ContentAlignment value) {
+            ((System.Windows.Forms.ToolStripItem)target).TextAlign = value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetItemToolTipText(object c, object e) {
-            ((System.Windows.Forms.ToolStripItem)c).ToolTipText = (string)e;
+        internal static void SetItemToolTipText(object target, object value) {
+            ((System.Windows.Forms.ToolStripItem)target).ToolTipText = (string)value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static System.Drawing.Color GetTransparentColor() {
             return System.Drawing.Color.Transparent;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetToolStripBackColor(object c, System.Drawing.Color e) {
-            ((System.Windows.Forms.ToolStrip)c).BackColor = e;
+        internal static void SetToolStripBackColor(object target, System.Drawing.Color value) {
+            ((System.Windows.Forms.ToolStrip)target).BackColor = value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetWorkerReportsProgress(object c, bool e) {
-            ((System.ComponentModel.BackgroundWorker)c).WorkerReportsProgress = e;
+        internal static void SetWorkerReportsProgress(object target, bool value) {
+            ((System.ComponentModel.BackgroundWorker)target).WorkerReportsProgress = value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetWorkerSupportsCancellation(object c, bool e) {
-            ((System.ComponentModel.BackgroundWorker)c).WorkerSupportsCancellation = e;
+        internal static void SetWorkerSupportsCancellation(object target, bool value) {
+            ((System.ComponentModel.BackgroundWorker)target).WorkerSupportsCancellation = value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void AddDoWorkHandler(object c, object e) {
-            ((System.ComponentModel.BackgroundWorker)c).DoWork += (System.ComponentModel.DoWorkEventHandler)e;
+        internal static void AddDoWorkHandler(object target, object handler) {
+            ((System.ComponentModel.BackgroundWorker)target).DoWork += (System.ComponentModel.DoWorkEventHandler)handler;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void AddRunWorkerCompletedHandler(object c, object e) {
-            ((System.ComponentModel.BackgroundWorker)c).RunWorkerCompleted += (System.ComponentModel.RunWorkerCompletedEventHandler)e;
+        internal static void AddRunWorkerCompletedHandler(object target, object handler) {
+            ((System.ComponentModel.BackgroundWorker)target).RunWorkerCompleted += (System.ComponentModel.RunWorkerCompletedEventHandler)handler;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetAutoScaleDimensions(object c, System.Drawing.SizeF e) {
-            ((System.Windows.Forms.ContainerControl)c).AutoScaleDimensions = e;
+        internal static void SetAutoScaleDimensions(object target, System.Drawing.SizeF value) {
+            ((System.Windows.Forms.ContainerControl)target).AutoScaleDimensions = value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetControls(object c) {
-            return ((System.Windows.Forms.Control)c).Controls;
+        internal static object GetControls(object target) {
+            return ((System.Windows.Forms.Control)target).Controls;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetControlSize(object c, System.Drawing.Size e) {
-            ((System.Windows.Forms.Control)c).Size = e;
+        internal static void SetControlSize(object target, System.Drawing.Size value) {
+            ((System.Windows.Forms.Control)target).Size = value;
         }
         /// <summary>
         /// With true, layout suspended earlier runs at once. With false, it waits for the next
         /// layout pass. Every call must pair with an earlier SuspendLayout on the same control.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void ResumeControlLayout(object c, bool e) {
-            ((System.Windows.Forms.Control)c).ResumeLayout(e);
+        internal static void ResumeControlLayout(object target, bool performLayout) {
+            ((System.Windows.Forms.Control)target).ResumeLayout(performLayout);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void EndInit(object c) {
-            ((System.ComponentModel.ISupportInitialize)c).EndInit();
+        internal static void EndInit(object target) {
+            ((System.ComponentModel.ISupportInitialize)target).EndInit();
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void PerformControlLayout(object c) {
-            ((System.Windows.Forms.Control)c).PerformLayout();
+        internal static void PerformControlLayout(object target) {
+            ((System.Windows.Forms.Control)target).PerformLayout();
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void ResumeChildLayout(object c, bool e) {
-            ((System.Windows.Forms.Control)c).ResumeLayout(e);
+        internal static void ResumeChildLayout(object target, bool performLayout) {
+            ((System.Windows.Forms.Control)target).ResumeLayout(performLayout);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void InitializeRuntime() {
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object FindItems(object c, object e, bool g) {
+        internal static object FindItems(object collection, object key, bool searchAllChildren) {
             // Matches items by Name and returns an array, empty when none match. With true, items
             // inside drop-downs are searched as well. A null or empty key throws.
-            return ((System.Windows.Forms.ToolStripItemCollection)c).Find((string)e, g);
+            return ((System.Windows.Forms.ToolStripItemCollection)collection).Find((string)key, searchAllChildren);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void PerformItemClick(object c) {
-            ((System.Windows.Forms.ToolStripItem)c).PerformClick();
+        internal static void PerformItemClick(object target) {
+            ((System.Windows.Forms.ToolStripItem)target).PerformClick();
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object FormatString(object c, object e, object g) {
+        internal static object FormatString(object format, object arg0, object arg1) {
             // Fills {0} and {1} only. Example: "{0} ({1})" with "Users" and 3 gives "Users (3)". A
             // null format throws ArgumentNullException, and a placeholder such as {2} throws
             // FormatException.
-            return string.Format((string)c, e, g);
+            return string.Format((string)format, arg0, arg1);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetRenderer(object c, object e) {
-            ((System.Windows.Forms.ToolStrip)c).Renderer = (System.Windows.Forms.ToolStripRenderer)e;
+        internal static void SetRenderer(object target, object value) {
+            ((System.Windows.Forms.ToolStrip)target).Renderer = (System.Windows.Forms.ToolStripRenderer)value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void ClearTreeNodes(object c) {
-            ((System.Windows.Forms.TreeNodeCollection)c).Clear();
+        internal static void ClearTreeNodes(object nodes) {
+            ((System.Windows.Forms.TreeNodeCollection)nodes).Clear();
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetNodeText(object c) {
-            return ((System.Windows.Forms.TreeNode)c).Text;
+        internal static object GetNodeText(object target) {
+            return ((System.Windows.Forms.TreeNode)target).Text;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static bool StringsDiffer(object c, object e) {
+        internal static bool StringsDiffer(object first, object second) {
             // String != compares contents, not references. Two nulls count as equal, while null
             // and "" differ.
-            return (string)c != (string)e;
+            return (string)first != (string)second;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetCancelEventNode(object c) {
-            return ((System.Windows.Forms.TreeViewCancelEventArgs)c).Node;
+        internal static object GetCancelEventNode(object args) {
+            return ((System.Windows.Forms.TreeViewCancelEventArgs)args).Node;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetChildNodes(object c) {
-            return ((System.Windows.Forms.TreeNode)c).Nodes;
+        internal static object GetChildNodes(object target) {
+            return ((System.Windows.Forms.TreeNode)target).Nodes;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static int GetNodeCount(object c) {
-            return ((System.Windows.Forms.TreeNodeCollection)c).Count;
+        internal static int GetNodeCount(object nodes) {
+            return ((System.Windows.Forms.TreeNodeCollection)nodes).Count;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetNodeAt(object c, int e) {
+        internal static object GetNodeAt(object nodes, int index) {
             // An index outside 0 to Count - 1 throws ArgumentOutOfRangeException.
-            return ((System.Windows.Forms.TreeNodeCollection)c)[e];
+            return ((System.Windows.Forms.TreeNodeCollection)nodes)[index];
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static bool IsNullOrEmpty(object c) {
+        internal static bool IsNullOrEmpty(object text) {
             // True for null and "". Whitespace such as "  " gives false here, unlike
             // IsNullOrWhiteSpace.
-            return string.IsNullOrEmpty((string)c);
+            return string.IsNullOrEmpty((string)text);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object AddTreeNode(object c, object e) {
+        internal static object AddTreeNode(object nodes, object text) {
             // Creates a node with this text, appends it after existing siblings and returns the
             // new node.
-            return ((System.Windows.Forms.TreeNodeCollection)c).Add((string)e);
+            return ((System.Windows.Forms.TreeNodeCollection)nodes).Add((string)text);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetTreeViewNodes(object c) {
-            return ((System.Windows.Forms.TreeView)c).Nodes;
+        internal static object GetTreeViewNodes(object target) {
+            return ((System.Windows.Forms.TreeView)target).Nodes;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetSelectedNode(object c, object e) {
-            ((System.Windows.Forms.TreeView)c).SelectedNode = (System.Windows.Forms.TreeNode)e;
+        internal static void SetSelectedNode(object target, object node) {
+            ((System.Windows.Forms.TreeView)target).SelectedNode = (System.Windows.Forms.TreeNode)node;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static System.Drawing.Color GetMainHeaderStartBackColor(object c) {
-            return ((ASNThemeManager)c).MainHeaderStartBackColor;
+        internal static System.Drawing.Color GetMainHeaderStartBackColor(object target) {
+            return ((ASNThemeManager)target).MainHeaderStartBackColor;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static System.Drawing.Rectangle GetSplitterRectangle(object c) {
+        internal static System.Drawing.Rectangle GetSplitterRectangle(object target) {
             // The rectangle is in the split container's client coordinates.
-            return ((System.Windows.Forms.SplitContainer)c).SplitterRectangle;
+            return ((System.Windows.Forms.SplitContainer)target).SplitterRectangle;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetSelectedNode(object c) {
+        internal static object GetSelectedNode(object target) {
             // Null when no node is selected, so callers must check before use.
-            return ((System.Windows.Forms.TreeView)c).SelectedNode;
+            return ((System.Windows.Forms.TreeView)target).SelectedNode;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetGridRows(object c) {
-            return ((System.Windows.Forms.DataGridView)c).Rows;
+        internal static object GetGridRows(object target) {
+            return ((System.Windows.Forms.DataGridView)target).Rows;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetItemTag(object c) {
-            return ((System.Windows.Forms.ToolStripItem)c).Tag;
+        internal static object GetItemTag(object target) {
+            return ((System.Windows.Forms.ToolStripItem)target).Tag;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetSelectedRowAt(object c, int e) {
-            return ((System.Windows.Forms.DataGridViewSelectedRowCollection)c)[e];
+        internal static object GetSelectedRowAt(object rows, int index) {
+            return ((System.Windows.Forms.DataGridViewSelectedRowCollection)rows)[index];
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetCellByName(object c, object e) {
+        internal static object GetCellByName(object cells, object columnName) {
             // Looks the cell up by column name. An unknown name throws ArgumentException.
-            return ((System.Windows.Forms.DataGridViewCellCollection)c)[(string)e];
+            return ((System.Windows.Forms.DataGridViewCellCollection)cells)[(string)columnName];
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetCellValue(object c) {
+        internal static object GetCellValue(object target) {
             // The value can be null, or DBNull for data-bound cells, so callers must not assume a
             // string.
-            return ((System.Windows.Forms.DataGridViewCell)c).Value;
+            return ((System.Windows.Forms.DataGridViewCell)target).Value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetComputerName(object c, object e) {
-            ((CommonLib.ComputerSelection)c).ComputerName = (string)e;
+        internal static void SetComputerName(object target, object value) {
+            ((CommonLib.ComputerSelection)target).ComputerName = (string)value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetSelectedRows(object c) {
-            return ((System.Windows.Forms.DataGridView)c).SelectedRows;
+        internal static object GetSelectedRows(object target) {
+            return ((System.Windows.Forms.DataGridView)target).SelectedRows;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetClickedItem(object c) {
-            return ((System.Windows.Forms.ToolStripItemClickedEventArgs)c).ClickedItem;
+        internal static object GetClickedItem(object args) {
+            return ((System.Windows.Forms.ToolStripItemClickedEventArgs)args).ClickedItem;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object LoadPropertiesTemplate(CommonLib.ObjectType c, bool e, bool g) {
-            return CommonLib.ADPropertiesTemplate.Load(c, e, g);
+        internal static object LoadPropertiesTemplate(CommonLib.ObjectType type, bool isCreation, bool isDefault) {
+            return CommonLib.ADPropertiesTemplate.Load(type, isCreation, isDefault);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void LoadTemplateWithValues(object c, object e, object g) {
-            SELNELIAUtil.ADActionUtilNative.LoadTemplateWithValues((string)c, (string)e, (CommonLib.ADPropertiesTemplate)g);
+        internal static void LoadTemplateWithValues(object objDn, object scope, object template) {
+            SELNELIAUtil.ADActionUtilNative.LoadTemplateWithValues((string)objDn, (string)scope, (CommonLib.ADPropertiesTemplate)template);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetFormBorderStyle(object c, System.Windows.Forms.FormBorderStyle e) {
-            ((System.Windows.Forms.Form)c).FormBorderStyle = e;
+        internal static void SetFormBorderStyle(object target, System.Windows.Forms.FormBorderStyle value) {
+            ((System.Windows.Forms.Form)target).FormBorderStyle = value;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetParentForm(object c) {
+        internal static object GetParentForm(object target) {
             // Null when the control is not currently hosted on a form.
-            return ((System.Windows.Forms.ContainerControl)c).ParentForm;
+            return ((System.Windows.Forms.ContainerControl)target).ParentForm;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static System.Windows.Forms.DialogResult ShowChildDialog(object c, object e) {
-            return FormBase.ShowChildDialog((System.Windows.Forms.Form)c, (System.Windows.Forms.Form)e);
+        internal static System.Windows.Forms.DialogResult ShowChildDialog(object currentForm, object childForm) {
+            return FormBase.ShowChildDialog((System.Windows.Forms.Form)currentForm, (System.Windows.Forms.Form)childForm);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object LoadADMgmtSettings() {
             return CommonLib.ADMgmtSettings.Load();
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetItemText(object c) {
-            return ((System.Windows.Forms.ToolStripItem)c).Text;
+        internal static object GetItemText(object target) {
+            return ((System.Windows.Forms.ToolStripItem)target).Text;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object ParseEnum(System.Type c, object e) {
+        internal static object ParseEnum(System.Type enumType, object text) {
             // Matching is case-sensitive, and a string that matches no member throws
             // ArgumentException. A numeric string such as "5" parses even when no member has that
             // value.
-            return System.Enum.Parse(c, (string)e);
+            return System.Enum.Parse(enumType, (string)text);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetControlText(object c) {
-            return ((System.Windows.Forms.Control)c).Text;
+        internal static object GetControlText(object target) {
+            return ((System.Windows.Forms.Control)target).Text;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static int GetCollectionCount(object c) {
-            return ((System.Windows.Forms.BaseCollection)c).Count;
+        internal static int GetCollectionCount(object collection) {
+            return ((System.Windows.Forms.BaseCollection)collection).Count;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static System.Windows.Forms.MouseButtons GetMouseButton(object c) {
-            return ((System.Windows.Forms.MouseEventArgs)c).Button;
+        internal static System.Windows.Forms.MouseButtons GetMouseButton(object args) {
+            return ((System.Windows.Forms.MouseEventArgs)args).Button;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void ClearGridRows(object c) {
-            ((System.Windows.Forms.DataGridViewRowCollection)c).Clear();
+        internal static void ClearGridRows(object rows) {
+            ((System.Windows.Forms.DataGridViewRowCollection)rows).Clear();
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetGridColumns(object c) {
-            return ((System.Windows.Forms.DataGridView)c).Columns;
+        internal static object GetGridColumns(object target) {
+            return ((System.Windows.Forms.DataGridView)target).Columns;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static int GetRowIndex(object c) {
+        internal static int GetRowIndex(object args) {
             // -1 when a column header is clicked, so this index must be checked before use in
             // Rows.
-            return ((System.Windows.Forms.DataGridViewCellMouseEventArgs)c).RowIndex;
+            return ((System.Windows.Forms.DataGridViewCellMouseEventArgs)args).RowIndex;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetRowCells(object c) {
-            return ((System.Windows.Forms.DataGridViewRow)c).Cells;
+        internal static object GetRowCells(object target) {
+            return ((System.Windows.Forms.DataGridViewRow)target).Cells;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object LoadMailContentSettings(bool c) {
-            return CommonLib.MailContentSettings.Load(c);
+        internal static object LoadMailContentSettings(bool isDefault) {
+            return CommonLib.MailContentSettings.Load(isDefault);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static bool IsNullOrWhiteSpace(object c) {
-            return string.IsNullOrWhiteSpace((string)c);
+        internal static bool IsNullOrWhiteSpace(object text) {
+            return string.IsNullOrWhiteSpace((string)text);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetEnumeratorCurrent(object c) {
+        internal static object GetEnumeratorCurrent(object enumerator) {
             // Only valid after MoveNext has returned true. Before the first move or past the end,
             // reading Current is outside the enumerator contract.
-            return ((System.Collections.IEnumerator)c).Current;
+            return ((System.Collections.IEnumerator)enumerator).Current;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetCollectionEnumerator(object c) {
-            return ((System.Windows.Forms.BaseCollection)c).GetEnumerator();
+        internal static object GetCollectionEnumerator(object collection) {
+            return ((System.Windows.Forms.BaseCollection)collection).GetEnumerator();
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static bool EqualsWithComparison(object c, object e, System.StringComparison g) {
+        internal static bool EqualsWithComparison(object first, object second, System.StringComparison comparison) {
             // The comparison rule comes from the caller. For example, "Users" equals "users" with
             // OrdinalIgnoreCase but not with Ordinal. A null first string throws
             // NullReferenceException, while a null second string gives false.
-            return ((string)c).Equals((string)e, g);
+            return ((string)first).Equals((string)second, comparison);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetOwningColumn(object c) {
-            return ((System.Windows.Forms.DataGridViewCell)c).OwningColumn;
+        internal static object GetOwningColumn(object target) {
+            return ((System.Windows.Forms.DataGridViewCell)target).OwningColumn;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static bool StringEquals(object c, object e) {
+        internal static bool StringEquals(object first, object second) {
             // Ordinal and case-sensitive, so "Users" and "users" differ. A null first string
             // throws.
-            return ((string)c).Equals((string)e);
+            return ((string)first).Equals((string)second);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object ToLowerString(object c) {
+        internal static object ToLowerString(object text) {
             // Lowering uses the current culture. Under a Turkish culture, "I" becomes a dotless i,
             // so results compared with ordinal rules can differ between machines. A null input
             // throws.
-            return ((string)c).ToLower();
+            return ((string)text).ToLower();
         }
     }
 }

@@ -280,9 +280,8 @@ namespace DesktopClient
 			// A negative RowIndex is a header click, which has no row to edit or delete.
 			if ( e.RowIndex < 0 )
 				return;
-			int clickcol = e.ColumnIndex;
 			// Column indexes follow the order in Columns.AddRange: 0 is Edit and 1 is Delete.
-			switch ( clickcol )
+			switch ( e.ColumnIndex )
 			{
                 //编辑某个属性时需要显示已有信息
 			    case 0:
@@ -378,15 +377,15 @@ namespace DesktopClient
 		private int GetModeValue(string modes)
 		{
 			int modeValue = 0;
-            var ars = modes.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            var modeNames = modes.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             var i = 0;
             while(true)
             {
-                if (i >= ars.Length)
+                if (i >= modeNames.Length)
                     break;
-                var item = ars[i++];
-                var md = (CommonLib.SearchMode)Enum.Parse(typeof(CommonLib.SearchMode), item, true);
-                modeValue += (int)md;
+                var item = modeNames[i++];
+                var mode = (CommonLib.SearchMode)Enum.Parse(typeof(CommonLib.SearchMode), item, true);
+                modeValue += (int)mode;
             }
             return modeValue;
 		}

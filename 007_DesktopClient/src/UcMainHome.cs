@@ -43,7 +43,7 @@ namespace DesktopClient
             // bnMgmt icons are resources named after the Tag, and hover icons add "hover".
             foreach (ToolStripButton item in bnMgmt.Items)
             {
-                item.Image = ((System.Resources.ResourceManager)DesktopClient.Properties.Resources.ResourceManager).GetObject(item.Tag.ToString()) as Image;
+                item.Image = DesktopClient.Properties.Resources.ResourceManager.GetObject(item.Tag.ToString()) as Image;
                 item.MouseEnter += new EventHandler(itemMgmt_MouseEnter);
                 item.MouseLeave += new EventHandler(itemMgmt_MouseLeave);
             }
@@ -61,12 +61,12 @@ namespace DesktopClient
 
         void itemMgmt_MouseLeave(object sender, EventArgs e)
         {
-            (sender as ToolStripItem).Image = ((System.Resources.ResourceManager)DesktopClient.Properties.Resources.ResourceManager).GetObject(string.Format("{0}", (sender as ToolStripItem).Tag)) as Image;
+            (sender as ToolStripItem).Image = DesktopClient.Properties.Resources.ResourceManager.GetObject(string.Format("{0}", (sender as ToolStripItem).Tag)) as Image;
         }
 
         void itemMgmt_MouseEnter(object sender, EventArgs e)
         {
-            (sender as ToolStripItem).Image = ((System.Resources.ResourceManager)DesktopClient.Properties.Resources.ResourceManager).GetObject(string.Format("{0}hover", (sender as ToolStripItem).Tag)) as Image;
+            (sender as ToolStripItem).Image = DesktopClient.Properties.Resources.ResourceManager.GetObject(string.Format("{0}hover", (sender as ToolStripItem).Tag)) as Image;
         }
 
         void bgwCount_DoWork(object sender, DoWorkEventArgs e)
@@ -89,15 +89,15 @@ namespace DesktopClient
             {
                 // A new holder is made for each type so that each Invoke carries its own count and
                 // labels.
-                struct_add q = new struct_add();
-                q.count = SELNELIAUtil.ADActionUtilNative.GetObjectsCount(item, _currentScope, _isCurrentDomain);
+                struct_add holder = new struct_add();
+                holder.count = SELNELIAUtil.ADActionUtilNative.GetObjectsCount(item, _currentScope, _isCurrentDomain);
                 // The label is found by name, so an ObjectType member counts only if a label named
                 // lbl<member>Count exists; members without one give an empty array, which
                 // UpdateLabel skips.
-                q.ctrls = this.Controls.Find(string.Format("lbl{0}Count", item), true);                
+                holder.ctrls = this.Controls.Find(string.Format("lbl{0}Count", item), true);                
                 // Invoke runs the update on the UI thread and waits for it, so the labels are
                 // filled one type at a time, in enum order.
-                this.Invoke(new EventHandler(q.UpdateLabel));
+                this.Invoke(new EventHandler(holder.UpdateLabel));
             }
         }
 
@@ -106,7 +106,7 @@ namespace DesktopClient
             public int count;
             public Control[] ctrls;
 
-            public void UpdateLabel(object c,EventArgs e)
+            public void UpdateLabel(object sender,EventArgs e)
             {
                 if (ctrls != null)
                 {
@@ -123,12 +123,12 @@ namespace DesktopClient
 
         void itemMainReport_MouseLeave(object sender, EventArgs e)
         {
-            (sender as ToolStripItem).Image = ((System.Resources.ResourceManager)DesktopClient.Properties.Resources.ResourceManager).GetObject(string.Format("Home{0}", (sender as ToolStripItem).Tag)) as Image;
+            (sender as ToolStripItem).Image = DesktopClient.Properties.Resources.ResourceManager.GetObject(string.Format("Home{0}", (sender as ToolStripItem).Tag)) as Image;
         }
 
         void itemMainReport_MouseHover(object sender, EventArgs e)
         {
-            (sender as ToolStripItem).Image = ((System.Resources.ResourceManager)DesktopClient.Properties.Resources.ResourceManager).GetObject(string.Format("Home{0}Hover", (sender as ToolStripItem).Tag)) as Image;
+            (sender as ToolStripItem).Image = DesktopClient.Properties.Resources.ResourceManager.GetObject(string.Format("Home{0}Hover", (sender as ToolStripItem).Tag)) as Image;
         }
         private void lblHeaderConfig_Paint(object sender, PaintEventArgs e)
         {
