@@ -48,11 +48,11 @@ namespace ADNMWebClientInstaller
                     // still goes ahead with whatever settings exist.
                     try
                     {
-                        ServiceSettings ss = new ServiceSettings();
-                        ss.ShortCutForAll = false; //no need user may overwite it during install
-                        ss.TcpPort = port;
-                        ss.InstalledDate = DateTime.Now;
-                        ss.Save(Path.Combine(CommonVariables.GetConfigDirectory, "ServiceSettings.xml"));
+                        ServiceSettings settings = new ServiceSettings();
+                        settings.ShortCutForAll = false; //no need user may overwite it during install
+                        settings.TcpPort = port;
+                        settings.InstalledDate = DateTime.Now;
+                        settings.Save(Path.Combine(CommonVariables.GetConfigDirectory, "ServiceSettings.xml"));
                     }
                     catch
                     {
@@ -193,11 +193,11 @@ namespace ADNMWebClientInstaller
 
             // Each copy overwrites any existing file. A missing or locked file is skipped without
             // error, so the remaining files are still copied.
-            foreach (var x in allNeedCopyFiles)
+            foreach (var filePath in allNeedCopyFiles)
             {
                 try
                 {
-                    File.Copy(x, Path.Combine(targetDirPath, Path.GetFileName(x)), true);
+                    File.Copy(filePath, Path.Combine(targetDirPath, Path.GetFileName(filePath)), true);
                 }
                 catch
                 {
@@ -209,7 +209,7 @@ namespace ADNMWebClientInstaller
 
         #region ShortCut methods
 
-        private static void CreateShortCut(InstallMode installMode, string rootDir, bool forAllUser, string arg, string iconPath)
+        private static void CreateShortCut(InstallMode installMode, string rootDir, bool forAllUser, string url, string iconPath)
         {
             string startProgramDir;
             string shortcutDir;
@@ -247,7 +247,7 @@ namespace ADNMWebClientInstaller
                 case InstallMode.Client:
                     {
                         // The URL is used both as the target and as the arguments.
-                        WriteShortcut(shortcutDir, arg, arg, "ADNM Web Interface", iconPath);
+                        WriteShortcut(shortcutDir, url, url, "ADNM Web Interface", iconPath);
                         
                         // This icon is expected in the same folder as the web icon.
                         WriteShortcut(shortcutDir, Path.Combine(rootDir, "DrabeRel.exe"), nameof(InstallMode.Client),

@@ -27,35 +27,35 @@ namespace DrabeRel
             GetAllControl(this, list);
             // Styling happens once at load, after base.OnLoad; controls added to the form later
             // keep their default look.
-            foreach (Control o in list)
+            foreach (Control control in list)
             {
-                if (o is Button)
+                if (control is Button)
                 {
-                    (o as Button).FlatStyle = FlatStyle.Flat;
-                    (o as Button).BackColor = Color.SteelBlue;
-                    o.ForeColor = Color.White;
+                    (control as Button).FlatStyle = FlatStyle.Flat;
+                    (control as Button).BackColor = Color.SteelBlue;
+                    control.ForeColor = Color.White;
                     continue;
                 }
 
-                if (o is ComboBox)
+                if (control is ComboBox)
                 {
-                    (o as ComboBox).FlatStyle = FlatStyle.Flat;
+                    (control as ComboBox).FlatStyle = FlatStyle.Flat;
                     continue;
                 }
                 // CheckBox is tested here because it is not a Button subclass; both derive from
                 // ButtonBase, so the Button check above never catches it.
-                if (o is CheckBox || o is Label)
-                    o.ForeColor = Color.SteelBlue;
+                if (control is CheckBox || control is Label)
+                    control.ForeColor = Color.SteelBlue;
             }
         }
         //获取窗体下所有控件
-        private void GetAllControl(Control c, List<Control> list)
+        private void GetAllControl(Control parent, List<Control> list)
         {
-            foreach (Control o in c.Controls)
+            foreach (Control child in parent.Controls)
             {
                 // The parent is added before its children, so the list is in depth-first order.
-                list.Add(o);
-                GetAllControl(o, list);
+                list.Add(child);
+                GetAllControl(child, list);
             }
         }
         /// <summary>

@@ -182,7 +182,7 @@ namespace DrabeRel
             // remaining deletes without stopping the uninstall.
             try
             {
-                string prog = Directory.GetParent(pars.InstallPath).FullName;
+                string parentFolder = Directory.GetParent(pars.InstallPath).FullName;
                 int count = Directory.GetParent(pars.InstallPath).GetDirectories().Length;
 
                 if (Directory.Exists(pars.InstallPath))
@@ -190,18 +190,18 @@ namespace DrabeRel
 
                 if (count == 0)
                 {
-                    if (prog.EndsWith("ASN Active Directory Network Monitor"))
+                    if (parentFolder.EndsWith("ASN Active Directory Network Monitor"))
                     {
                         // Unlike the client path, the product folder is deleted before moving up
                         // to its parent.
-                        Directory.Delete(prog);
-                        prog = Directory.GetParent(prog).FullName;
-                        count = Directory.GetParent(prog).GetDirectories().Length;
+                        Directory.Delete(parentFolder);
+                        parentFolder = Directory.GetParent(parentFolder).FullName;
+                        count = Directory.GetParent(parentFolder).GetDirectories().Length;
                     }
 
-                    if (count == 0 && prog.EndsWith("GardaLin Solutions"))
+                    if (count == 0 && parentFolder.EndsWith("GardaLin Solutions"))
                     {
-                        Directory.Delete(prog);
+                        Directory.Delete(parentFolder);
                     }
                 }
             }

@@ -69,16 +69,16 @@ namespace ASNExportLib
         }
         public bool ExportDataSource(String fileName, out String message)
         {
-            bool flag;
+            bool result;
             message = String.Empty;
-            flag = false;
+            result = false;
             // File name and requested action are stored before the render check so a render still
             // in progress can act on them later.
             FormControl.ExportFileName = fileName;
             FormControl.ReqAction = RequestedAction.Export;
             if (FormControl.renderState == RenderState.Completed)
             {
-                flag = FormControl.Export(fileName, out message);
+                result = FormControl.Export(fileName, out message);
             }
             else
             {
@@ -87,7 +87,7 @@ namespace ASNExportLib
                 // that case this method returns false with an empty message.
                 startform();
             }
-            return flag;
+            return result;
         }
 
         /// <summary>

@@ -100,16 +100,16 @@ namespace ASNExportLib
         internal void LoadRenderingExtensions()
         {
             RenderingExtension[] exts = reportViewer1.LocalReport.ListRenderingExtensions();
-            foreach (RenderingExtension e in exts)
+            foreach (RenderingExtension ext in exts)
             {
-                String name = e.Name;
+                String name = ext.Name;
                 name = name.ToLower();
                 if ("pdf".Equals(name))
-                    renderingExts[name] = e;
+                    renderingExts[name] = ext;
                 else if ("excel".Equals(name))
-                    renderingExts["xls"] = e;
+                    renderingExts["xls"] = ext;
                 else if ("word".Equals(name))
-                    renderingExts["doc"] = e;
+                    renderingExts["doc"] = ext;
             }
         }
 
@@ -129,8 +129,8 @@ namespace ASNExportLib
                 if (renderingExts.ContainsKey(fileType))
                 {
                     // The success box below appears only when the user confirmed the dialog.
-                    DialogResult r = reportViewer1.ExportDialog(renderingExts[fileType], string.Empty, fileName);
-                    if (r == DialogResult.OK)
+                    DialogResult dialogResult = reportViewer1.ExportDialog(renderingExts[fileType], string.Empty, fileName);
+                    if (dialogResult == DialogResult.OK)
                     {
                         MessageBox.Show("Report saved successfully", "SollevexNet Exporter", MessageBoxButtons.OK, MessageBoxIcon.Information);
                         message = "success";

@@ -97,7 +97,7 @@ namespace ASNExportLib
         }
 
         // One table row: the header shows each field's name, the detail row its value.
-        private void WriteRow(XmlWriter w, string section, string namePrefix, bool value)
+        private void WriteRow(XmlWriter w, string section, string namePrefix, bool showValues)
         {
             w.WriteStartElement(section);
             w.WriteStartElement("TableRows");
@@ -109,7 +109,7 @@ namespace ASNExportLib
                 w.WriteStartElement("ReportItems");
                 w.WriteStartElement("Textbox");
                 w.WriteAttributeString("Name", namePrefix + field);
-                w.WriteElementString("Value", value ? "=Fields!" + field + ".Value" : field);
+                w.WriteElementString("Value", showValues ? "=Fields!" + field + ".Value" : field);
                 w.WriteEndElement();
                 w.WriteEndElement();
                 w.WriteEndElement();

@@ -18,8 +18,7 @@ namespace SystemManagement
         {
             // The service name goes into the query text unchanged.
             string query = string.Format(ConstString.svcPropQuery, "*", serviceName);
-            Dictionary<string, string> pList = Win32_General.GetAllProperties(query, connection.connectionScope, propList);
-            return pList;
+            return Win32_General.GetAllProperties(query, connection.connectionScope, propList);
         }
 
         public DataTable GetAllEnvironmentVariableDetails(Dictionary<string, string> defPropList,

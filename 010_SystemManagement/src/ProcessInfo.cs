@@ -114,34 +114,34 @@ namespace SystemManagement
         [MethodImpl(MethodImplOptions.NoInlining)]
         static string TranslateProcessStartExitCode(string exitCode)
         {
-            string start;
+            string description;
 
             // Throws on text that is not a whole number.
             switch (Convert.ToInt32(exitCode))
             {
                 case 0:
-                    start = "Successful(Completion)";
+                    description = "Successful(Completion)";
                     break;
                 case 2:
-                    start = "Access(Denied)";
+                    description = "Access(Denied)";
                     break;
                 case 3:
-                    start = "Insufficient(priviledge)";
+                    description = "Insufficient(priviledge)";
                     break;
                 case 8:
-                    start = "Uknown(Failure)";
+                    description = "Uknown(Failure)";
                     break;
                 case 9:
-                    start = "Path(Not Found)";
+                    description = "Path(Not Found)";
                     break;
                 case 21:
-                    start = "Invalid(Parameter)";
+                    description = "Invalid(Parameter)";
                     break;
                 default:
-                    start = string.Empty;
+                    description = string.Empty;
                     break;
             }
-            return start;
+            return description;
         }
 
         /// <summary>

@@ -34,11 +34,11 @@ namespace SystemManagement
 
             try
             {
-                RegistryKey rk;
+                RegistryKey baseKey;
                 try
                 {
                     // The first attempt opens the key with the caller's own identity.
-                    rk = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, machineName);
+                    baseKey = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, machineName);
                 }
                 catch (UnauthorizedAccessException)
                 {
@@ -46,17 +46,17 @@ namespace SystemManagement
                     // there stays usable after impersonation ends.
                     using (ImpersonateUserRights impersonate = new ImpersonateUserRights(username, domain, password))
                     {
-                        rk = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, machineName);
+                        baseKey = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, machineName);
                     }
                 }
                 // A missing uninstall key gives null, and the next call throws into the outer
                 // catch, returning an empty table with that message.
-                RegistryKey rk1 = rk.OpenSubKey(strRegPath);
+                RegistryKey uninstallKey = baseKey.OpenSubKey(strRegPath);
                 if (progress != null)
-                    progress("" + rk1.GetSubKeyNames().Length + " records available");
+                    progress("" + uninstallKey.GetSubKeyNames().Length + " records available");
 
                 int count = 0;
-                string[] subKeys = rk1.GetSubKeyNames();
+                string[] subKeys = uninstallKey.GetSubKeyNames();
 
                 foreach (string subKey in subKeys)
                 {
@@ -70,15 +70,15 @@ namespace SystemManagement
                         break;
                     }
 
-                    RegistryKey rk2 = rk1.OpenSubKey(subKey);
+                    RegistryKey programKey = uninstallKey.OpenSubKey(subKey);
                     try
                     {
                         // Entries without a DisplayName are skipped and neither added nor counted,
                         // so the final row count can be below the subkey count.
-                        if (string.IsNullOrEmpty(Convert.ToString(rk2.GetValue("DisplayName"))))
+                        if (string.IsNullOrEmpty(Convert.ToString(programKey.GetValue("DisplayName"))))
                         {
                             //Means its a Null entry
-                            rk2.Dispose();
+                            programKey.Dispose();
                             // The finally still runs on continue, so this key is disposed a second
                             // time.
                             continue;
@@ -92,7 +92,7 @@ namespace SystemManagement
                             {
                                 // A non-string value such as a number is converted to its text form
                                 // rather than cast.
-                                string instDate = Convert.ToString(rk2.GetValue(prop)) ?? string.Empty;
+                                string instDate = Convert.ToString(programKey.GetValue(prop)) ?? string.Empty;
                                 DateTime parsedDate;
                                 if (string.IsNullOrEmpty(instDate))
                                     rowItems.Add(string.Empty);
@@ -102,7 +102,7 @@ namespace SystemManagement
                                     rowItems.Add(instDate);
                             }
                             else
-                                rowItems.Add((rk2.GetValue(prop) ?? string.Empty).ToString());
+                                rowItems.Add((programKey.GetValue(prop) ?? string.Empty).ToString());
                         }
 
                         table.Rows.Add(rowItems.ToArray());
@@ -112,8 +112,8 @@ namespace SystemManagement
                     }
                     finally
                     {
-                        if (rk2 != null)
-                            rk2.Dispose();
+                        if (programKey != null)
+                            programKey.Dispose();
                     }
                     count++;
                 }
@@ -121,8 +121,8 @@ namespace SystemManagement
                 message = "" + table.Rows.Count + " Records avaialble.";
 
                 // These are reached only on success; an exception leaves the keys undisposed.
-                rk.Dispose();
-                rk1.Dispose();
+                baseKey.Dispose();
+                uninstallKey.Dispose();
             }
             catch (Exception ex)
             {

@@ -61,7 +61,7 @@ namespace SystemManagement
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string StartService(String svcName, ManagementScope connectionScope, string query)
         {
-            String strParameter = string.Empty;
+            String status = string.Empty;
             // The name is inserted into the query text as given, so one query can match several
             // services; each match is acted on and the last one's return code is what comes back.
             string queryString = string.Format(query, svcName);
@@ -79,7 +79,7 @@ namespace SystemManagement
                         // ReturnValue is the numeric code from the service method, returned as
                         // text; zero means the call was accepted, and an empty string means no
                         // service matched the query.
-                        strParameter = resultValue["ReturnValue"].ToString();
+                        status = resultValue["ReturnValue"].ToString();
                     }
                     catch (Exception e)
                     {
@@ -87,20 +87,20 @@ namespace SystemManagement
                         // reported as "Service Not Found" instead of thrown; the hash-code test is
                         // a second match for the same case. Any other failure is rethrown.
                         if (e.Message.ToLower().Trim() == "not found" || e.GetHashCode() == 41149443)
-                            strParameter = "Service Not Found";
+                            status = "Service Not Found";
                         else
                             throw e;
                     }
                 }
             }
             finally { objSearcher.Dispose(); }
-            return strParameter;
+            return status;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string StopService(String svcName, ManagementScope connectionScope, string query)
         {
-            String strParameter = string.Empty;
+            String status = string.Empty;
             string queryString = string.Format(query, svcName);
             SelectQuery objQuery = new SelectQuery(queryString);
             ManagementObjectSearcher objSearcher = new ManagementObjectSearcher(connectionScope, objQuery);
@@ -112,25 +112,25 @@ namespace SystemManagement
                     try
                     {
                         ManagementBaseObject resultValue = service.InvokeMethod("StopService", null, null);
-                        strParameter = resultValue["ReturnValue"].ToString();
+                        status = resultValue["ReturnValue"].ToString();
                     }
                     catch (Exception e)
                     {
                         if (e.Message.ToLower().Trim() == "not found" || e.GetHashCode() == 41149443)
-                            strParameter = "Service Not Found";
+                            status = "Service Not Found";
                         else
                             throw e;
                     }
                 }
             }
             finally { objSearcher.Dispose(); }
-            return strParameter;
+            return status;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string ResumeService(String svcName, ManagementScope connectionScope, string query)
         {
-            String strParameter = string.Empty;
+            String status = string.Empty;
             string queryString = string.Format(query, svcName);
             SelectQuery objQuery = new SelectQuery(queryString);
             ManagementObjectSearcher objSearcher = new ManagementObjectSearcher(connectionScope, objQuery);
@@ -142,25 +142,25 @@ namespace SystemManagement
                     try
                     {
                         ManagementBaseObject resultValue = service.InvokeMethod("ResumeService", null, null);
-                        strParameter = resultValue["ReturnValue"].ToString();
+                        status = resultValue["ReturnValue"].ToString();
                     }
                     catch (Exception e)
                     {
                         if (e.Message.ToLower().Trim() == "not found" || e.GetHashCode() == 41149443)
-                            strParameter = "Service Not Found";
+                            status = "Service Not Found";
                         else
                             throw e;
                     }
                 }
             }
             finally { objSearcher.Dispose(); }
-            return strParameter;
+            return status;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string PauseService(String svcName, ManagementScope connectionScope, string query)
         {
-            String strParameter = string.Empty;
+            String status = string.Empty;
             string queryString = string.Format(query, svcName);
             SelectQuery objQuery = new SelectQuery(queryString);
             ManagementObjectSearcher objSearcher = new ManagementObjectSearcher(connectionScope, objQuery);
@@ -172,25 +172,25 @@ namespace SystemManagement
                     try
                     {
                         ManagementBaseObject resultValue = service.InvokeMethod("PauseService", null, null);
-                        strParameter = resultValue["ReturnValue"].ToString();
+                        status = resultValue["ReturnValue"].ToString();
                     }
                     catch (Exception e)
                     {
                         if (e.Message.ToLower().Trim() == "not found" || e.GetHashCode() == 41149443)
-                            strParameter = "Service Not Found";
+                            status = "Service Not Found";
                         else
                             throw e;
                     }
                 }
             }
             finally { objSearcher.Dispose(); }
-            return strParameter;
+            return status;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string ChangeStartMode(String svcName, ManagementScope connectionScope, StartMode startMode, string query)
         {
-            string strParameter = string.Empty;
+            string status = string.Empty;
             string queryString = string.Format(query, svcName);
             SelectQuery objQuery = new SelectQuery(queryString);
             ManagementObjectSearcher objSearcher = new ManagementObjectSearcher(connectionScope, objQuery);
@@ -199,14 +199,14 @@ namespace SystemManagement
                 foreach (ManagementObject service in objSearcher.Get())
                 {
                     //Invoke the service
-                    ManagementBaseObject objClassInPara = service.GetMethodParameters("ChangeStartMode");
+                    ManagementBaseObject inParams = service.GetMethodParameters("ChangeStartMode");
                     // The enum member name is sent as the StartMode text, so the member names must
                     // equal the start-mode strings the service method accepts.
-                    objClassInPara["StartMode"] = startMode.ToString();
+                    inParams["StartMode"] = startMode.ToString();
                     try
                     {
-                        ManagementBaseObject resultValue = service.InvokeMethod("ChangeStartMode", objClassInPara, null);
-                        strParameter = resultValue["ReturnValue"].ToString();
+                        ManagementBaseObject resultValue = service.InvokeMethod("ChangeStartMode", inParams, null);
+                        status = resultValue["ReturnValue"].ToString();
                     }
                     catch (Exception e)
                     {
@@ -217,13 +217,13 @@ namespace SystemManagement
                 }
             }
             finally { objSearcher.Dispose(); }
-            return strParameter;
+            return status;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string ChangeServiceCredentials(String svcName, string userName, string password, ManagementScope connectionScope, string query)
         {
-            String strParameter = string.Empty;
+            String status = string.Empty;
             string queryString = string.Format(query, svcName);
             SelectQuery objQuery = new SelectQuery(queryString);
             ManagementObjectSearcher objSearcher = new ManagementObjectSearcher(connectionScope, objQuery);
@@ -238,12 +238,12 @@ namespace SystemManagement
                         // and seventh slots after the name-related leading nulls carry the account
                         // name and password, and null leaves every other setting unchanged.
                         // Reordering this array changes which service setting is written.
-                        strParameter = Convert.ToString(service.InvokeMethod("Change", new object[] { null, null, null, null, null, null, userName, password, null, null, null }));
+                        status = Convert.ToString(service.InvokeMethod("Change", new object[] { null, null, null, null, null, null, userName, password, null, null, null }));
                     }
                     catch (Exception e)
                     {
                         if (e.Message.ToLower().Trim() == "not found" || e.GetHashCode() == 41149443)
-                            strParameter = "Service Not Found";
+                            status = "Service Not Found";
                         else
                             throw e;
                     }
@@ -253,7 +253,7 @@ namespace SystemManagement
             // Change's own return code is returned as text, as in the other actions; an empty
             // string means no service matched. "Service Not Found" is returned only when the
             // not-found failure is caught.
-            return strParameter;
+            return status;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -296,7 +296,7 @@ namespace SystemManagement
             // Stopped is the default, so a query that matches nothing, or a State text not listed
             // below, is reported as Stopped rather than as an error.
             ServiceState state = ServiceState.Stopped;
-            string state1 = string.Empty;
+            string stateText = string.Empty;
             string queryString = string.Format(query, svcName);
             SelectQuery objQuery = new SelectQuery(queryString);
             ManagementObjectSearcher objSearcher = new ManagementObjectSearcher(connectionScope, objQuery);
@@ -309,8 +309,8 @@ namespace SystemManagement
                         // The State text must match these labels exactly after trimming; a
                         // differently cased or unlisted value falls through the switch and keeps
                         // the previous state.
-                        state1 = service.Properties["State"].Value.ToString().Trim();
-                        switch (state1)
+                        stateText = service.Properties["State"].Value.ToString().Trim();
+                        switch (stateText)
                         {
                             case "Running": state = ServiceState.Running; break;
                             case "Stopped": state = ServiceState.Stopped; break;

@@ -107,26 +107,26 @@ namespace SystemManagement
             {
                 // Count enumerates the whole result before the loop, so a large result is fetched
                 // once up front.
-                ManagementObjectCollection c = mos.Get();
+                ManagementObjectCollection results = mos.Get();
 
                 if (progress != null)
-                    progress("" + c.Count + " records available");
+                    progress("" + results.Count + " records available");
 
                 int count = 1;
 
-                foreach (ManagementObject mo in c)
+                foreach (ManagementObject mo in results)
                 {
                     List<object> data = new List<object>();
                     if (progress != null)
-                        progress("Loading " + count + " of " + c.Count + " records.");
+                        progress("Loading " + count + " of " + results.Count + " records.");
                     // Stop is checked before the current object is read, so the interrupted
                     // message counts one past the rows already added: stopping after 3 rows
                     // reports "Loaded 4".
                     if (stopped)
                     {
                         if (progress != null)
-                            progress("Loaded " + count + " of " + c.Count + " records. Interrupted");
-                        message = "Loaded " + count + " of " + c.Count + " records. Interrupted";
+                            progress("Loaded " + count + " of " + results.Count + " records. Interrupted");
+                        message = "Loaded " + count + " of " + results.Count + " records. Interrupted";
                         break;
                     }
 
@@ -161,7 +161,7 @@ namespace SystemManagement
 
                     // The update callback sees the row before it is added to the table.
                     if (update != null)
-                        update(data, c.Count);
+                        update(data, results.Count);
                     count++;
 
                     //Add record to table
@@ -189,7 +189,7 @@ namespace SystemManagement
         {
             string Message = "";
 
-            float myDouble = 0f;
+            float size = 0f;
 
             switch (iType)
             {
@@ -198,26 +198,26 @@ namespace SystemManagement
                         // Integer division drops the remainder before the float is assigned:
                         // 1,610,612,736 bytes gives 1536 MB, then "1.50 GB "; 1,048,575 bytes
                         // gives "0 MB ".
-                        myDouble = Convert.ToInt64(value) / 1024L / 1024L;
+                        size = Convert.ToInt64(value) / 1024L / 1024L;
                         break;
                     }
                 case 2:
                     {
-                        myDouble = Convert.ToInt64(value) / 1024L;
+                        size = Convert.ToInt64(value) / 1024L;
                         break;
                     }
             }
 
             // Exactly 1024 MB stays in MB; only values above it switch to GB with two decimals.
-            if (myDouble > 1024)
+            if (size > 1024)
             {
-                myDouble = myDouble / 1024;
-                Message = myDouble.ToString("N2") + " GB ";
+                size = size / 1024;
+                Message = size.ToString("N2") + " GB ";
             }
             else
             {
                 // Without a format argument the MB text follows the current culture.
-                Message = myDouble.ToString() + " MB ";
+                Message = size.ToString() + " MB ";
             }
 
             return Message;

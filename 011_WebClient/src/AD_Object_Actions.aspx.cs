@@ -225,7 +225,7 @@ namespace WebClient
                     // The service gets the table and sends back a table of the same shape, with
                     // "result" filled in per account; the grid is then bound to that returned
                     // table, not to the one sent.
-                    objTable = (DataTable)wcfClient.AdMgrInterface.DoActions(selectedAction, objTable, actionValue, ObjectType.User, Session["root"].ToString());
+                    objTable = wcfClient.AdMgrInterface.DoActions(selectedAction, objTable, actionValue, ObjectType.User, Session["root"].ToString());
 
                     //Toggle the grid columns' visibility
                     gvComputers.Columns[2].Visible = true;

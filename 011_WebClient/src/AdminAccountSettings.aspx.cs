@@ -20,11 +20,11 @@ namespace WebClient
             if (!Page.IsPostBack)
             {
                 ServiceClient wcf_client = (ServiceClient)Session["wcfclient"];
-                CommonSettings cs = (CommonSettings)CommonSettings.ConvertXmlToClass(wcf_client.AdMgrInterface.LoadSettings("CommonSettings.xml"));
+                CommonSettings cs = CommonSettings.ConvertXmlToClass(wcf_client.AdMgrInterface.LoadSettings("CommonSettings.xml"));
 
                 if (Request.QueryString != null)
                 {
-                    string scope = (string)Request.QueryString["scope"];
+                    string scope = Request.QueryString["scope"];
 
                     if (cs.Scopes.ContainsKey(scope))
                     {
@@ -63,10 +63,10 @@ namespace WebClient
                 string adminfeatures = string.Empty;
 				foreach (KeyValuePair<ScheduleFeature, int> pair in fmi.ManagedFeatures)
 				{
-				    ScheduleFeature keys = pair.Key; // get the key element 
-                    if (keys == ScheduleFeature.ComputerMgmt)
+				    ScheduleFeature key = pair.Key; // get the key element 
+                    if (key == ScheduleFeature.ComputerMgmt)
                         features = string.Join(", ", ConstString.GetFeaturesFromCode(pair.Value).ToArray());
-                    if (keys == ScheduleFeature.AdminMgmt)
+                    if (key == ScheduleFeature.AdminMgmt)
                         adminfeatures = string.Join(", ", ConstString.GetAdminFeaturesFromCode(pair.Value).ToArray());
 				}
 
@@ -112,10 +112,10 @@ namespace WebClient
                 if (cb != null && cb.Checked)
                 {
                     tbAdmin.Text = row.Cells[1].Text;
-                    tbAdmin.Attributes.Add("val", (string)row.Cells[2].Text); //hack hack hack to pass the hidden values...
+                    tbAdmin.Attributes.Add("val", row.Cells[2].Text); //hack hack hack to pass the hidden values...
 
                     cblFeatures.ClearSelection();
-                    foreach (string feature in ((string)row.Cells[3].Text).Split(',').ToList())
+                    foreach (string feature in row.Cells[3].Text.Split(',').ToList())
                     {
                         ListItem li = cblFeatures.Items.FindByValue(feature.Trim());
                         if (li != null)
@@ -124,7 +124,7 @@ namespace WebClient
                         }
                     }
                     cblAdminFeatures.ClearSelection();
-                    foreach (string feature in ((string)row.Cells[4].Text).Split(',').ToList())
+                    foreach (string feature in row.Cells[4].Text.Split(',').ToList())
                     {
                         ListItem li = cblAdminFeatures.Items.FindByValue(feature.Trim());
                         if (li != null)
@@ -183,7 +183,7 @@ namespace WebClient
 		{
 		    ServiceClient wcf_client = (ServiceClient)Session["wcfclient"];
 
-            CommonSettings cs = (CommonSettings)CommonSettings.ConvertXmlToClass(((IADManager.ServiceClient)Session["wcfclient"]).AdMgrInterface.LoadSettings("CommonSettings.xml"));
+            CommonSettings cs = CommonSettings.ConvertXmlToClass(((IADManager.ServiceClient)Session["wcfclient"]).AdMgrInterface.LoadSettings("CommonSettings.xml"));
 			FeatureManagement featureMgmt = new FeatureManagement();
 
 			foreach (DataRow dr in data.Rows)
@@ -195,7 +195,7 @@ namespace WebClient
 				featureMgmt.featuresmanagementlist.Add(fmi);
 			}
 
-			cs.Scopes[(string)Request.QueryString["scope"]].ManagedAdmins = featureMgmt;
+			cs.Scopes[Request.QueryString["scope"]].ManagedAdmins = featureMgmt;
             wcf_client.AdMgrInterface.SaveSettings(cs.ConvertClassObjToXml(), "CommonSettings.xml");
 		}
 

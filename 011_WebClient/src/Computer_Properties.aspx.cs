@@ -30,7 +30,7 @@ namespace WebClient
             // A first, non-postback request clears the list from an earlier visit, so only
             // postbacks carry it over.
             Session["loadedfeatures"] = (this.Page.IsPostBack ? Session["loadedfeatures"] : null);
-            if ((List<string>)Session["loadedfeatures"] == null)
+            if (Session["loadedfeatures"] == null)
                 loadedFeatures = new List<string>();
             else
                 loadedFeatures = ((List<string>)Session["loadedfeatures"]);

@@ -31,7 +31,7 @@ namespace WebClient
         {
             ServiceClient client;
             string theme;
-            string ieTheme;
+            string currentTheme;
 
             // The radio buttons are set only on the first load so that a postback keeps the user's
             // own choice.
@@ -46,17 +46,17 @@ namespace WebClient
 
             if (HttpContext.Current.Session["root"] != null)
             {
-                ieTheme = client.AdMgrInterface.GetTheme(((HttpSessionState)HttpContext.Current.Session)["user"].ToString(), HttpContext.Current.Session["root"].ToString()).ToLower();
+                currentTheme = client.AdMgrInterface.GetTheme(HttpContext.Current.Session["user"].ToString(), HttpContext.Current.Session["root"].ToString()).ToLower();
             }
             else
             {
                 // Without a root there is nowhere to store the choice, so saving is turned off and
                 // the session theme is only displayed.
                 btnSave.Enabled = false;
-                ieTheme = theme.ToLower();
+                currentTheme = theme.ToLower();
             }
 
-            switch (ieTheme)
+            switch (currentTheme)
             {
                 case "gray":
                     rbGray.Checked = true;

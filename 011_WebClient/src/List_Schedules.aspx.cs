@@ -72,7 +72,7 @@ namespace WebClient
             {
                 var curSche = SchedulerUtil.ASNScheduler.GetSchedulerFromString(item);
                 var category = ScheduleTarget.GetScheCategory(curSche.TargetStr);
-                NWMSchedule ss = null;
+                NWMSchedule nwmSchedule = null;
                 // Only computer management (report) schedules set mails and scope; the other
                 // categories keep the empty scope and are filtered out unless "root" is empty.
                 string mails = string.Empty, scope = string.Empty;
@@ -80,10 +80,10 @@ namespace WebClient
                 switch (category)
                 {
                     case ScheduleFeature.ComputerMgmt:
-                        ss = NWMSchedule.GetInstanceFromXmlStr(curSche.TargetStr);
+                        nwmSchedule = NWMSchedule.GetInstanceFromXmlStr(curSche.TargetStr);
                         // Recipients are joined with ", ", so three addresses give "a, b, c".
-                        mails = string.Join(", ", ss.TargetMailIds.ToArray());
-                        scope = ss.Scope;
+                        mails = string.Join(", ", nwmSchedule.TargetMailIds.ToArray());
+                        scope = nwmSchedule.Scope;
                         break;
                 }
 
@@ -186,18 +186,18 @@ namespace WebClient
             // Every schedule's target string is parsed as an NWMSchedule, not only Report ones.
             var target = NWMSchedule.GetInstanceFromXmlStr(sche.TargetStr);
             var client = (ServiceClient)(Session["wcfclient"]);
-            var resdt = "<table cellspacing='0' class='sche-in-tab'><tr><th>Computers</th><th>Features</th><th>Run as</th></tr>";
+            var html = "<table cellspacing='0' class='sche-in-tab'><tr><th>Computers</th><th>Features</th><th>Run as</th></tr>";
 
             foreach (var item in target.Info)
             {
                 // Each cell is HTML encoded because the table is emitted as raw markup; one
                 // service call per Info entry resolves the computer GUIDs to names.
-                resdt += string.Format("<tr><td>{0}</td><td>{1}</td><td>{2}</td></tr>", HttpUtility.HtmlEncode(string.Join(", ", client.AdMgrInterface.GetNamesFromGuids(item.CompGuids, Session["root"].ToString(), "name").ToArray())), HttpUtility.HtmlEncode(string.Join(", ", ConstString.GetFeaturesFromCode(item.FeaturesCode).ToArray())), HttpUtility.HtmlEncode(item.RunAs));
+                html += string.Format("<tr><td>{0}</td><td>{1}</td><td>{2}</td></tr>", HttpUtility.HtmlEncode(string.Join(", ", client.AdMgrInterface.GetNamesFromGuids(item.CompGuids, Session["root"].ToString(), "name").ToArray())), HttpUtility.HtmlEncode(string.Join(", ", ConstString.GetFeaturesFromCode(item.FeaturesCode).ToArray())), HttpUtility.HtmlEncode(item.RunAs));
             }
 
-            resdt += "</table>";
+            html += "</table>";
 
-            return resdt;
+            return html;
         }
     }
 }

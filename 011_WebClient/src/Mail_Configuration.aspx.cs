@@ -108,7 +108,7 @@ namespace WebClient
 
             // The test uses the values currently on the page without saving them. The stored file
             // is left unchanged.
-            MailServerConfiguration mailsetting = MailServerConfiguration.ConvertXmlToClass((string)wcfClient.AdMgrInterface.LoadSettings("MailConfiguration.xml"));
+            MailServerConfiguration mailsetting = MailServerConfiguration.ConvertXmlToClass(wcfClient.AdMgrInterface.LoadSettings("MailConfiguration.xml"));
 
             mailsetting.SenderId = tbSender.Text;
             mailsetting.Port = int.TryParse(tbPort.Text, out mailsetting.Port) ? mailsetting.Port : 25;

@@ -38,7 +38,7 @@ namespace WebClient
         void LoadScopes()
         {
             ServiceClient client = (ServiceClient)Session["wcfclient"];
-            CommonSettings settings = (CommonSettings)CommonSettings.ConvertXmlToClass(client.AdMgrInterface.LoadSettings("CommonSettings.xml"));
+            CommonSettings settings = CommonSettings.ConvertXmlToClass(client.AdMgrInterface.LoadSettings("CommonSettings.xml"));
 
             DataTable data = new DataTable();
             data.Columns.Add("Domain");
@@ -60,14 +60,14 @@ namespace WebClient
                 foreach (FeatureManagementInfo fmi in scope.Value.ManagedAdmins.featuresmanagementlist)
                 {
                     string normalFeatures = string.Empty;
-                    string adFeatures = string.Empty;
+                    string adminFeatures = string.Empty;
                     foreach (KeyValuePair<ScheduleFeature, int> kv in fmi.ManagedFeatures)
                     {
                         // Administration entries fill the Admin Features column and All entries
                         // fill the Features column. Entries with any other key are not shown.
                         if (kv.Key == ScheduleFeature.AdminMgmt)
                         {
-                            adFeatures += string.Join(", ", ConstString.GetAdminFeaturesFromCode(kv.Value).ToArray());
+                            adminFeatures += string.Join(", ", ConstString.GetAdminFeaturesFromCode(kv.Value).ToArray());
                             continue;
                         }
 
@@ -83,7 +83,7 @@ namespace WebClient
                     "<td>{2}</td>" +
                     "</tr>",
                         HttpUtility.HtmlEncode(client.AdMgrInterface.GetNameFromGuid(fmi.UserGUID, scope.Value.Scope)),
-                        HttpUtility.HtmlEncode(normalFeatures), HttpUtility.HtmlEncode(adFeatures));
+                        HttpUtility.HtmlEncode(normalFeatures), HttpUtility.HtmlEncode(adminFeatures));
                 }
                 html += "</table>";
 
@@ -102,7 +102,7 @@ namespace WebClient
         protected void lnkAdmins_Click(object sender, EventArgs e)
         {
             ServiceClient client = (ServiceClient)Session["wcfclient"];
-            CommonSettings settings = (CommonSettings)CommonSettings.ConvertXmlToClass(client.AdMgrInterface.LoadSettings("CommonSettings.xml"));
+            CommonSettings settings = CommonSettings.ConvertXmlToClass(client.AdMgrInterface.LoadSettings("CommonSettings.xml"));
 
             string scope = (sender as LinkButton).CommandArgument;
             settings.Scopes.ContainsKey(scope);
@@ -129,7 +129,7 @@ namespace WebClient
             lblResult.Visible = true;
 
             ServiceClient client = (ServiceClient)Session["wcfclient"];
-            CommonSettings settings = (CommonSettings)CommonSettings.ConvertXmlToClass(client.AdMgrInterface.LoadSettings("CommonSettings.xml"));
+            CommonSettings settings = CommonSettings.ConvertXmlToClass(client.AdMgrInterface.LoadSettings("CommonSettings.xml"));
 
             // hfAction holds "add" for a new scope, or otherwise the key of the scope being
             // edited. imgEdit_Click sets it to that key.
@@ -207,7 +207,7 @@ namespace WebClient
             string scope = (sender as ImageButton).CommandArgument;
 
             ServiceClient client = (ServiceClient)Session["wcfclient"];
-            CommonSettings settings = (CommonSettings)CommonSettings.ConvertXmlToClass(client.AdMgrInterface.LoadSettings("CommonSettings.xml"));
+            CommonSettings settings = CommonSettings.ConvertXmlToClass(client.AdMgrInterface.LoadSettings("CommonSettings.xml"));
             // The scope may have been removed since the grid was drawn. In that case the grid is
             // refreshed and the dialog stays closed.
             if (settings.Scopes.ContainsKey(scope))
@@ -248,7 +248,7 @@ namespace WebClient
             string scope = (sender as ImageButton).CommandArgument;
 
             ServiceClient client = (ServiceClient)Session["wcfclient"];
-            CommonSettings settings = (CommonSettings)CommonSettings.ConvertXmlToClass(client.AdMgrInterface.LoadSettings("CommonSettings.xml"));
+            CommonSettings settings = CommonSettings.ConvertXmlToClass(client.AdMgrInterface.LoadSettings("CommonSettings.xml"));
             // An unknown key saves nothing and shows no message.
             if (settings.Scopes.ContainsKey(scope))
             {
@@ -300,7 +300,7 @@ namespace WebClient
             // for example from 2 to 1.
             if (lbDCs.SelectedItem != null && lbDCs.SelectedIndex > 0)
             {
-                ListItem item = (ListItem)lbDCs.SelectedItem;
+                ListItem item = lbDCs.SelectedItem;
                 lbDCs.Items.Remove(item);
                 lbDCs.Items.Insert(index - 1, item);
             }
@@ -325,7 +325,7 @@ namespace WebClient
             // Does nothing when no controller is selected.
             if (lbDCs.SelectedItem != null)
             {
-                lbDCs.Items.Remove((ListItem)lbDCs.SelectedItem);
+                lbDCs.Items.Remove(lbDCs.SelectedItem);
             }
         }
 	}

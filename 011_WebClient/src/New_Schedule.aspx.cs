@@ -162,14 +162,14 @@ namespace WebClient
         private int GetMonthWeeksCode(string monthlyWeeks)
         {
             int code = 0;
-            string monWe;
+            string weekName;
             MonthlyWeeks week;
             string[] weeks = monthlyWeeks.Split(',');
 
             for (int i = 0; i < weeks.Length; i++)
             {
-                monWe = weeks[i];
-                week = (MonthlyWeeks)Enum.Parse(typeof(MonthlyWeeks), monWe.Trim());
+                weekName = weeks[i];
+                week = (MonthlyWeeks)Enum.Parse(typeof(MonthlyWeeks), weekName.Trim());
                 code += (int)week;
             }
 
@@ -237,7 +237,7 @@ namespace WebClient
                 // When editing, the stored schedule is loaded first so that CreatedOn keeps its
                 // original value. A null result from GetSchedulerFromString would fail on the
                 // assignments below.
-                schedule = (ASNScheduler)ASNScheduler.GetSchedulerFromString(client.AdMgrInterface.GetSchedule(Request.QueryString["id"]));
+                schedule = ASNScheduler.GetSchedulerFromString(client.AdMgrInterface.GetSchedule(Request.QueryString["id"]));
             }
 
             // A new schedule gets a fresh GUID. An edited one keeps the id from the query string,
@@ -291,7 +291,7 @@ namespace WebClient
         protected void btnRemoveMail_Click(object sender, EventArgs e)
         {
             if (lbMailIds.SelectedItem != null)
-                lbMailIds.Items.Remove((ListItem)this.lbMailIds.SelectedItem);
+                lbMailIds.Items.Remove(this.lbMailIds.SelectedItem);
         }
 
         protected void btnMailOK_Click(object sender, EventArgs e)
@@ -325,7 +325,7 @@ namespace WebClient
                 return;
             }
 
-            schedule = (ASNScheduler)ASNScheduler.GetSchedulerFromString(xmlStringFromSchedule);
+            schedule = ASNScheduler.GetSchedulerFromString(xmlStringFromSchedule);
 
             this.tbName.Text = schedule.ScheduleName;
 
@@ -349,7 +349,7 @@ namespace WebClient
             // FindByValue returns null for an unknown type name, which would throw here. The same
             // holds for each later FindByValue or FindByText lookup of a stored day, week or
             // month.
-            this.rblTime.Items.FindByValue(((ScheduleType)schedule.ScheType).ToString()).Selected = true;
+            this.rblTime.Items.FindByValue(schedule.ScheType.ToString()).Selected = true;
 
             // All trigger panels are hidden first, and then the switch shows only the panel for
             // the stored type.
@@ -415,12 +415,12 @@ namespace WebClient
                             this.cblMonthWeeks.Items.FindByValue(week).Selected = true;
                         }
 
-                        List<string> weeks = ConstString.GetDaysFromCode(monthly.WeekDaysCode);
-                        this.tbMonthWeekDays.Text = string.Join(", ", weeks.ToArray());
+                        List<string> weekDays = ConstString.GetDaysFromCode(monthly.WeekDaysCode);
+                        this.tbMonthWeekDays.Text = string.Join(", ", weekDays.ToArray());
 
-                        foreach (string ss in weeks)
+                        foreach (string weekDay in weekDays)
                         {
-                            this.cblMonthWeekDays.Items.FindByValue(ss).Selected = true;
+                            this.cblMonthWeekDays.Items.FindByValue(weekDay).Selected = true;
                         }
                     }
                     else

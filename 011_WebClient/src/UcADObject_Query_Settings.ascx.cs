@@ -95,12 +95,12 @@ namespace WebClient
             // being added or edited. A hidden one means a result column is being added.
             if (rowCondition.Visible)
             {
-                List<string> list = new List<string>();
-                foreach (ListItem item2 in cblConds.Items)
+                List<string> conditions = new List<string>();
+                foreach (ListItem condition in cblConds.Items)
                 {
-                    if (item2.Selected)
+                    if (condition.Selected)
                     {
-                        list.Add(item2.Value as string);
+                        conditions.Add(condition.Value);
                     }
                 }
                 DataTable sourceFromGrid = GetSourceFromGrid();
@@ -108,13 +108,13 @@ namespace WebClient
                 // row to overwrite, set by btnEditQuery_Click.
                 if (string.IsNullOrEmpty(hfEdit.Value))
                 {
-                    sourceFromGrid.Rows.Add(new object[] { ddlAttrs.SelectedValue, string.Join(",", list.ToArray()) });
+                    sourceFromGrid.Rows.Add(new object[] { ddlAttrs.SelectedValue, string.Join(",", conditions.ToArray()) });
                 }
                 else
                 {
                     int index = int.Parse(hfEdit.Value);
                     sourceFromGrid.Rows[index][0] = ddlAttrs.SelectedValue;
-                    sourceFromGrid.Rows[index][1] = string.Join(",", list.ToArray());
+                    sourceFromGrid.Rows[index][1] = string.Join(",", conditions.ToArray());
                     // Cleared so the next OK adds a row instead of editing this one again.
                     hfEdit.Value = string.Empty;
                 }
@@ -123,7 +123,7 @@ namespace WebClient
             }
             else
             {
-                ListItem item = new ListItem(ddlAttrs.SelectedValue, ddlAttrs.SelectedValue as string);
+                ListItem item = new ListItem(ddlAttrs.SelectedValue, ddlAttrs.SelectedValue);
                 // ListItem equality compares both text and value, so the same attribute is added
                 // only once.
                 if (!lbSearchAttrs.Items.Contains(item))
@@ -207,11 +207,11 @@ namespace WebClient
             DataTable dataSource = new DataTable();
             dataSource.Columns.Add("colAttribute");
             dataSource.Columns.Add("colCondition");
-            foreach (KeyValuePair<string, int> pair2 in setting.propertyWidSearchMode)
+            foreach (KeyValuePair<string, int> attrMode in setting.propertyWidSearchMode)
             {
                 // The summed mode int is turned back into names and joined with commas, the same
                 // form that GetModeValue later parses.
-                dataSource.Rows.Add(new object[] { pair2.Key, string.Join(",", CommonLib.ObjTypeSearchSetting.GetStringModesFromInt(pair2.Value)) });
+                dataSource.Rows.Add(new object[] { attrMode.Key, string.Join(",", CommonLib.ObjTypeSearchSetting.GetStringModesFromInt(attrMode.Value)) });
             }
             this.gvSearchQueries.DataSource = dataSource;
             this.gvSearchQueries.DataBind();

@@ -35,33 +35,33 @@ namespace WebClient
         public override void LoadProperties(string computerName)
         {
             ServiceClient clnt;
-            Dictionary<string, string> d;
+            Dictionary<string, string> properties;
 
             if (tbSamaccName != null)
             {
                 clnt = (ServiceClient)Session["wcfclient"];
-                d = clnt.AdMgrInterface.LoadComputerADProperties(computerName, null, Session["root"].ToString(), null);
+                properties = clnt.AdMgrInterface.LoadComputerADProperties(computerName, null, Session["root"].ToString(), null);
 
-                tbSamaccName.Text = d["samaccountname"];
-                tbDescription.Text = d["description"];
-                tbDNS.Text = d["dnshostname"];
-                tbDCType.Text = d["useraccountcontrol"];
-                tbOS.Text = d["operatingsystem"];
-                tbServicePack.Text = d["operatingsystemservicepack"];
-                tbVersion.Text = d["operatingsystemversion"];
-                tbManager.Text = d["managedby"];
+                tbSamaccName.Text = properties["samaccountname"];
+                tbDescription.Text = properties["description"];
+                tbDNS.Text = properties["dnshostname"];
+                tbDCType.Text = properties["useraccountcontrol"];
+                tbOS.Text = properties["operatingsystem"];
+                tbServicePack.Text = properties["operatingsystemservicepack"];
+                tbVersion.Text = properties["operatingsystemversion"];
+                tbManager.Text = properties["managedby"];
 
-                tbCreated.Text = d["whencreated"];
-                tbModified.Text = d["whenchanged"];
-                tbPwdLastSet.Text = d["pwdlastset"];
-                tbLastLogon.Text = d["lastlogon"];
-                tbCanonical.Text = d["distinguishedname"];
-                tbcurrentUSN.Text = d["usnchanged"];
-                tbOriginalUSN.Text = d["usncreated"];
-                tbGuid.Text = d["objectguid"];
-                tbSid.Text = d["objectsid"];
+                tbCreated.Text = properties["whencreated"];
+                tbModified.Text = properties["whenchanged"];
+                tbPwdLastSet.Text = properties["pwdlastset"];
+                tbLastLogon.Text = properties["lastlogon"];
+                tbCanonical.Text = properties["distinguishedname"];
+                tbcurrentUSN.Text = properties["usnchanged"];
+                tbOriginalUSN.Text = properties["usncreated"];
+                tbGuid.Text = properties["objectguid"];
+                tbSid.Text = properties["objectsid"];
 
-                string[] groups = d["memberof"].Split(';');
+                string[] groups = properties["memberof"].Split(';');
                 foreach (string group in groups)
                     lbGroups.Items.Add(new ListItem(group, group));
 
@@ -71,21 +71,21 @@ namespace WebClient
 
         public override void ObjectSelected(List<String> selectedGuids)
         {
-            Dictionary<string, string> d = this.GetDicFromStr(this.hfChangedFields.Value);
+            Dictionary<string, string> changedFields = this.GetDicFromStr(this.hfChangedFields.Value);
 
             if (hfAction.Value == "managedby")
             {
                 ServiceClient clnt = (ServiceClient)Session["wcfclient"];
                 tbManager.Text = String.Join(", ", clnt.AdMgrInterface.GetDistNamesFromGuids(selectedGuids, Session["root"].ToString()));
-                d["managedby"] = tbManager.Text;
+                changedFields["managedby"] = tbManager.Text;
             }
             else if (hfAction.Value == "memberof")
             {
                 ServiceClient clnt = (ServiceClient)Session["wcfclient"];
                 List<string> grpDistNames = new List<string>();
 
-                if (d.ContainsKey("memberof"))
-                    grpDistNames = d["memberof"].Split(';').ToList();
+                if (changedFields.ContainsKey("memberof"))
+                    grpDistNames = changedFields["memberof"].Split(';').ToList();
 
                 foreach (string distName in clnt.AdMgrInterface.GetDistNamesFromGuids(selectedGuids, Session["root"].ToString()))
                 {
@@ -93,10 +93,10 @@ namespace WebClient
                     grpDistNames.Add(distName);
                 }
                 
-                d["memberof"] = String.Join(";", grpDistNames.ToArray());
+                changedFields["memberof"] = String.Join(";", grpDistNames.ToArray());
             }
 
-            hfChangedFields.Value = this.GetStrFromDic(d);
+            hfChangedFields.Value = this.GetStrFromDic(changedFields);
         }
 
         private string GetStrFromDic(Dictionary<string, string> dic)
@@ -110,26 +110,26 @@ namespace WebClient
 
         private Dictionary<string, string> GetDicFromStr(string str)
         {
-            Dictionary<string, string> d = new Dictionary<string, string>();
+            Dictionary<string, string> result = new Dictionary<string, string>();
             string[] paramStrs = str.Split(new string[] { "$ASN$" }, StringSplitOptions.RemoveEmptyEntries);
 
-            foreach (string x in paramStrs)
+            foreach (string paramStr in paramStrs)
             {
-                string[] strs = x.Split(new string[] { "$=$" }, StringSplitOptions.RemoveEmptyEntries);
-                if (strs.Length > 1)
-                    d[strs[0]] = strs[1];
+                string[] keyValue = paramStr.Split(new string[] { "$=$" }, StringSplitOptions.RemoveEmptyEntries);
+                if (keyValue.Length > 1)
+                    result[keyValue[0]] = keyValue[1];
             }
 
-            return d;
+            return result;
         }
 
         protected void btnApply_Click(object sender, EventArgs e)
         {
-            Dictionary<string, string> d = this.GetDicFromStr(hfChangedFields.Value);
-            d["description"] = tbDescription.Text;
+            Dictionary<string, string> changedFields = this.GetDicFromStr(hfChangedFields.Value);
+            changedFields["description"] = tbDescription.Text;
 
             ServiceClient clnt = (ServiceClient)Session["wcfclient"];
-            clnt.AdMgrInterface.ApplyComputerChanges(d,
+            clnt.AdMgrInterface.ApplyComputerChanges(changedFields,
                 Request.QueryString["name"], Session["root"].ToString());
         }
     }

@@ -26,12 +26,12 @@ namespace WebClient
             FeatureColumnSettings settings =
                 FeatureColumnSettings.GetInstanceFromXmlString(client.AdMgrInterface.LoadSettings("ReportColumnSettings.xml"));
 
-            Dictionary<string, string> dict = new Dictionary<string, string>();
+            Dictionary<string, string> columns = new Dictionary<string, string>();
             foreach (ListItem item in this.lbSelected.Items)
             {
                 // The list order is the saved column order; a duplicate value keeps only one
                 // entry, under the last text given for it.
-                dict[item.Value] = item.Text;
+                columns[item.Value] = item.Text;
             }
 
             // The report type comes from the hidden field set by Show, so OK only works after Show
@@ -40,7 +40,7 @@ namespace WebClient
                 (AvailableFeatures)Enum.Parse(typeof(AvailableFeatures), this.hfFeature.Value);
 
             // Replaces the whole column set of this report type; other types keep what was loaded.
-            settings.AllFeatureColumns[feature] = dict;
+            settings.AllFeatureColumns[feature] = columns;
             client.AdMgrInterface.SaveSettings(FeatureColumnSettings.GetXmlStringFromInstance(settings), "ReportColumnSettings.xml");
 
             // Raised only after the save returns, so listeners can reload with the new columns.
@@ -57,10 +57,10 @@ namespace WebClient
 
             ServiceClient client = (ServiceClient)this.Session["wcfclient"];
             FeatureColumnSettings settings =
-                FeatureColumnSettings.GetInstanceFromXmlString((string)client.AdMgrInterface.LoadSettings("ReportColumnSettings.xml"));
+                FeatureColumnSettings.GetInstanceFromXmlString(client.AdMgrInterface.LoadSettings("ReportColumnSettings.xml"));
 
             FeatureColumnSettings defaultSettings =
-                FeatureColumnSettings.GetInstanceFromXmlString((string)client.AdMgrInterface.LoadSettings("Default_ReportColumnSettings.xml"));
+                FeatureColumnSettings.GetInstanceFromXmlString(client.AdMgrInterface.LoadSettings("Default_ReportColumnSettings.xml"));
 
             // Columns come from the default file; a report type missing there gives an empty
             // available list.
@@ -70,13 +70,13 @@ namespace WebClient
                 allColumns = defaultSettings.AllFeatureColumns[feature];
             }
 
-            Dictionary<string, string> dict = new Dictionary<string, string>();
+            Dictionary<string, string> selectedColumns = new Dictionary<string, string>();
             if (settings.AllFeatureColumns.ContainsKey(feature) == true)
             {
-                dict = settings.AllFeatureColumns[feature];
+                selectedColumns = settings.AllFeatureColumns[feature];
             }
 
-            foreach (KeyValuePair<string, string> kvp in dict)
+            foreach (KeyValuePair<string, string> kvp in selectedColumns)
             {
                 lbSelected.Items.Add(new ListItem(kvp.Value, kvp.Key));
             }
@@ -84,7 +84,7 @@ namespace WebClient
             // Columns already shown are skipped so no column appears in both lists.
             foreach (KeyValuePair<string, string> kvp in allColumns)
             {
-                if (dict.ContainsKey(kvp.Key) == true)
+                if (selectedColumns.ContainsKey(kvp.Key) == true)
                 {
                     continue;
                 }

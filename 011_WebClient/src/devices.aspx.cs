@@ -34,7 +34,7 @@ namespace WebClient
 
             // Only "connectuser" and "connectpwd" fall back to an empty string; a missing "root"
             // session entry throws a NullReferenceException here.
-            gvDevices.DataSource = client.AdMgrInterface.GetNetworkMgtData(CommonLib.AvailableFeatures.Devices, computerName, (Session["connectuser"] ?? string.Empty).ToString(), ((HttpSessionState)Session)["root"].ToString(), (((HttpSessionState)Session)["connectpwd"] ?? string.Empty).ToString(), out msg);
+            gvDevices.DataSource = client.AdMgrInterface.GetNetworkMgtData(CommonLib.AvailableFeatures.Devices, computerName, (Session["connectuser"] ?? string.Empty).ToString(), Session["root"].ToString(), (Session["connectpwd"] ?? string.Empty).ToString(), out msg);
 
             gvDevices.DataBind();
             // A non-empty message from the service replaces the record count, so a failed fetch

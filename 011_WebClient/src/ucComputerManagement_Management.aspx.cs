@@ -76,11 +76,11 @@ public class Computer_Management : BaseForm
         // or exporting works on the rows already bound.
         if (IsPostBack == false)
         {
-            ServiceClient obj = (ServiceClient)Session["wcfclient"];
+            ServiceClient client = (ServiceClient)Session["wcfclient"];
             tbScope.Text = Session["root"].ToString();
             // The session root is passed both as the scope to list and as the root, so the first
             // load lists the whole root.
-            DataTable dt = obj.AdMgrInterface.GetAllComputerFromScope(Session["root"].ToString(), Session["root"].ToString());
+            DataTable dt = client.AdMgrInterface.GetAllComputerFromScope(Session["root"].ToString(), Session["root"].ToString());
             gvRecords.DataSource = dt;
             gvRecords.DataBind();
         }
@@ -123,10 +123,10 @@ public class Computer_Management : BaseForm
     }
     protected void lnkProp_Click(object sender, EventArgs e)
     {
-        AvailableFeatures f;
+        AvailableFeatures feature;
         // The link's CommandArgument must name an AvailableFeatures value, ignoring case; the
         // parsed value is passed on in the query string.
-        f = (AvailableFeatures)Enum.Parse(typeof(AvailableFeatures),
+        feature = (AvailableFeatures)Enum.Parse(typeof(AvailableFeatures),
             (sender as LinkButton).CommandArgument, true);
         string computerName = string.Empty;
         // Only the first checked row is used, even if several are checked; rows without a cbSelect
@@ -140,7 +140,7 @@ public class Computer_Management : BaseForm
                 {
                     // The computer name is read from the second cell, so the grid's column order
                     // must keep the name there.
-                    computerName = (string)gvr.Cells[1].Text;
+                    computerName = gvr.Cells[1].Text;
                     break;
                 }
             }
@@ -148,16 +148,16 @@ public class Computer_Management : BaseForm
         // With no checked row the click does nothing and no redirect happens.
         if (string.IsNullOrEmpty(computerName))
             return;
-        Response.Redirect(string.Format("Computer-Properties.aspx?name={0}&feature={1}", computerName, f));
+        Response.Redirect(string.Format("Computer-Properties.aspx?name={0}&feature={1}", computerName, feature));
     }
     #region event handlers
 
     protected void ucScopeSelector_Uc_Click(object sender, EventArgs e)
     {
-        ServiceClient obj = (ServiceClient)Session["wcfclient"];
+        ServiceClient client = (ServiceClient)Session["wcfclient"];
         // The assignment inside the call copies the selected scope into tbScope before the query
         // runs, so the box shows the scope whose computers are listed.
-        DataTable dt = obj.AdMgrInterface.
+        DataTable dt = client.AdMgrInterface.
             GetAllComputerFromScope(tbScope.Text = ucScopeSelector.SelectedScope, 
                 Session["root"].ToString());
         gvRecords.DataSource = dt;
