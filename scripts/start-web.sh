@@ -1,7 +1,7 @@
 #!/bin/bash
 # Starts the web client on http://127.0.0.1:PORT/ (default 8088) as IIS serves it on Windows: Mono's ASP.NET in
 # fastcgi-mono-server4 behind nginx with its own small config, both from Debian
-# (apt-get install -y mono-fastcgi-server4 nginx-light). The site folder (default 011_WebClient/site) gets its bin/
+# (apt-get install -y mono-fastcgi-server4 nginx-light). The site folder (default WebClient/site) gets its bin/
 # from the build output (default out/). The service (scripts/start-service.sh) must be running: the site reaches it
 # at the server and port of the site's ClientSettings.xml (localhost:8880 as given).
 #
@@ -10,7 +10,7 @@
 #   scripts/start-web.sh --stop [--port N]   stop the site started here on that port
 set -e
 HERE="$(cd "$(dirname "$0")" && pwd)"
-SITE="$HERE/../011_WebClient/site"
+SITE="$HERE/../WebClient/site"
 OUT="$HERE/../out"
 PORT=8088
 FCGI_PORT=9091

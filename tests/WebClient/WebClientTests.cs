@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Tests.WebClient
 {
-    // The web client as its users reach it: the site (011_WebClient/site, bin/ from the test output) started by
+    // The web client as its users reach it: the site (WebClient/site, bin/ from the test output) started by
     // scripts/start-web.sh (fastcgi-mono-server4 behind nginx) and the service SELNELIAService.exe under mono-service,
     // both from a copy of the test output in a temporary folder, on free ports. Needs the test domain
     // (scripts/test-domain.sh tests/bin). The domain's Administrator is made the administrator of its scope, with every
@@ -35,7 +35,7 @@ namespace Tests.WebClient
             // The test domain's computer answers WMI through the stand-in's data file of this machine.
             File.Copy(Path.Combine(Bin, "machines", "localhost.xml"), Path.Combine(Bin, "machines", "TESTPC01.xml"), true);
             Copy(Bin, svc);
-            Copy(Path.Combine(Root, "011_WebClient", "site"), site);
+            Copy(Path.Combine(Root, "WebClient", "site"), site);
             int port = FreePort();
             new ServiceSettings { TcpPort = port, InstalledDate = DateTime.Now }.Save(Path.Combine(svc, CommonVariables.ConfigDirName, "ServiceSettings.xml"));
             service = Process.Start(new ProcessStartInfo("mono-service", string.Format("--debug -l:{0}/service.lock -d:{0} SELNELIAService.exe", svc))
