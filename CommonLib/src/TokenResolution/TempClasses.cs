@@ -20,10 +20,10 @@ namespace TokenResolution
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public MetadataTokenResolver()
         {
-            hF2X3FTNMsCjAWovlLX(this);
+            OnInstanceCreated(this);
         }
 
-        static void hF2X3FTNMsCjAWovlLX(object instance) { }
+        static void OnInstanceCreated(object instance) { }
 
         /// <summary>
         /// Resolves the first module of the assembly that declares this type, once, during static
@@ -53,10 +53,10 @@ namespace RuntimeInit
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public RuntimeInitializer()
         {
-            QyPC5iTtKraEhoKfYmr(this);
+            OnInstanceCreated(this);
         }
 
-        static void QyPC5iTtKraEhoKfYmr(object instance) { }
+        static void OnInstanceCreated(object instance) { }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         static RuntimeInitializer()
         {
