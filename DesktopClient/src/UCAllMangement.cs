@@ -991,7 +991,7 @@ namespace DesktopClient
             // This worker waits until LoadProperties finishes on the UI thread, because every
             // control touched there belongs to that thread. BeginInvoke always posts to that
             // thread; Mono's Invoke runs inline while the form's handle is still being created.
-            this.EndInvoke(this.BeginInvoke(new EventHandler(bb)));
+            this.EndInvoke(this.BeginInvoke(new EventHandler(LoadPropertiesOnUIThread)));
         }
 
   
@@ -1012,7 +1012,7 @@ namespace DesktopClient
 
         }
 
-        private void bb(object sender, EventArgs e)
+        private void LoadPropertiesOnUIThread(object sender, EventArgs e)
         {
             LoadProperties();
         }
