@@ -50,8 +50,10 @@ namespace IADManager
                 oBind.ReliableSession.Enabled = true;
                 oBind.ReliableSession.InactivityTimeout = TimeSpan.MaxValue;
             }
-            oBind.ReceiveTimeout = TimeSpan.MaxValue;
-            oBind.SendTimeout = TimeSpan.MaxValue;
+            // Mono turns a timeout into whole milliseconds in an int, so TimeSpan.MaxValue turns negative
+            // on x86-64 and every call fails: the longest timeout that fits is used.
+            oBind.ReceiveTimeout = TimeSpan.FromMilliseconds(Int32.MaxValue);
+            oBind.SendTimeout = TimeSpan.FromMilliseconds(Int32.MaxValue);
             oBind.ReaderQuotas.MaxDepth = 100;
             oBind.ReaderQuotas.MaxStringContentLength = Int32.MaxValue;
             oBind.ReaderQuotas.MaxArrayLength = Int32.MaxValue;
@@ -65,7 +67,7 @@ namespace IADManager
 
 			oFactory.Credentials.SupportInteractive = false;
 			T oProxy = oFactory.CreateChannel();
-			((IContextChannel)oProxy).OperationTimeout = TimeSpan.MaxValue;
+			((IContextChannel)oProxy).OperationTimeout = TimeSpan.FromMilliseconds(Int32.MaxValue);
 			return (oProxy);
 		}
 	}

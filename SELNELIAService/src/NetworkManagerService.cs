@@ -66,8 +66,10 @@ public class NetworkManagerService : ServiceBase
 			netTcpBinding.ReliableSession.Enabled = true;
 			netTcpBinding.ReliableSession.InactivityTimeout = TimeSpan.MaxValue;
 		}
-		netTcpBinding.ReceiveTimeout = TimeSpan.MaxValue;
-		netTcpBinding.SendTimeout = TimeSpan.MaxValue;
+		// Mono turns a timeout into whole milliseconds in an int, so TimeSpan.MaxValue turns negative
+		// on x86-64 and every call fails: the longest timeout that fits is used.
+		netTcpBinding.ReceiveTimeout = TimeSpan.FromMilliseconds(int.MaxValue);
+		netTcpBinding.SendTimeout = TimeSpan.FromMilliseconds(int.MaxValue);
 		netTcpBinding.ReaderQuotas.MaxDepth = 100;
 		netTcpBinding.ReaderQuotas.MaxStringContentLength = int.MaxValue;
 		netTcpBinding.ReaderQuotas.MaxArrayLength = int.MaxValue;
