@@ -146,11 +146,11 @@ namespace WebClient
         private Dictionary<string, int> GetAttrWithMode()
         {
             Dictionary<string, int> dictionary = new Dictionary<string, int>();
-            foreach (GridViewRow row in gvSearchQueries.Rows)
+            foreach (DataRow row in GetSourceFromGrid().Rows)
             {
                 // The indexer overwrites, so if an attribute appears in two rows, the mode of the
                 // later row wins.
-                dictionary[row.Cells[2].Text] = GetModeValue(row.Cells[3].Text);
+                dictionary[row[0].ToString()] = GetModeValue(row[1].ToString());
             }
             return dictionary;
         }
@@ -174,7 +174,7 @@ namespace WebClient
         private int GetModeValue(string modes)
         {
             int num = 0;
-            foreach (string str in HttpUtility.HtmlDecode(modes).Trim().Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+            foreach (string str in modes.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 SearchMode mode = (SearchMode)Enum.Parse(typeof(SearchMode), str, true);
                 num += (int)mode;
