@@ -7,6 +7,10 @@ namespace IADManager
 	{
 		public IAdnwManager AdMgrInterface;
 
+		// Mono turns a timeout into whole milliseconds in an int, so TimeSpan.MaxValue turns negative
+		// on x86-64 and every call fails: the longest timeout that fits is used, here and by the service.
+		public static readonly TimeSpan LongestTimeout = TimeSpan.FromMilliseconds(Int32.MaxValue);
+
 		public ServiceClient(string hostName, string port)
 		{
 			AdMgrInterface = GetInterface<IAdnwManager>(
@@ -50,10 +54,8 @@ namespace IADManager
                 oBind.ReliableSession.Enabled = true;
                 oBind.ReliableSession.InactivityTimeout = TimeSpan.MaxValue;
             }
-            // Mono turns a timeout into whole milliseconds in an int, so TimeSpan.MaxValue turns negative
-            // on x86-64 and every call fails: the longest timeout that fits is used.
-            oBind.ReceiveTimeout = TimeSpan.FromMilliseconds(Int32.MaxValue);
-            oBind.SendTimeout = TimeSpan.FromMilliseconds(Int32.MaxValue);
+            oBind.ReceiveTimeout = LongestTimeout;
+            oBind.SendTimeout = LongestTimeout;
             oBind.ReaderQuotas.MaxDepth = 100;
             oBind.ReaderQuotas.MaxStringContentLength = Int32.MaxValue;
             oBind.ReaderQuotas.MaxArrayLength = Int32.MaxValue;
@@ -67,7 +69,7 @@ namespace IADManager
 
 			oFactory.Credentials.SupportInteractive = false;
 			T oProxy = oFactory.CreateChannel();
-			((IContextChannel)oProxy).OperationTimeout = TimeSpan.FromMilliseconds(Int32.MaxValue);
+			((IContextChannel)oProxy).OperationTimeout = LongestTimeout;
 			return (oProxy);
 		}
 	}

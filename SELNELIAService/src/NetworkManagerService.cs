@@ -66,10 +66,8 @@ public class NetworkManagerService : ServiceBase
 			netTcpBinding.ReliableSession.Enabled = true;
 			netTcpBinding.ReliableSession.InactivityTimeout = TimeSpan.MaxValue;
 		}
-		// Mono turns a timeout into whole milliseconds in an int, so TimeSpan.MaxValue turns negative
-		// on x86-64 and every call fails: the longest timeout that fits is used.
-		netTcpBinding.ReceiveTimeout = TimeSpan.FromMilliseconds(int.MaxValue);
-		netTcpBinding.SendTimeout = TimeSpan.FromMilliseconds(int.MaxValue);
+		netTcpBinding.ReceiveTimeout = IADManager.ServiceClient.LongestTimeout;
+		netTcpBinding.SendTimeout = IADManager.ServiceClient.LongestTimeout;
 		netTcpBinding.ReaderQuotas.MaxDepth = 100;
 		netTcpBinding.ReaderQuotas.MaxStringContentLength = int.MaxValue;
 		netTcpBinding.ReaderQuotas.MaxArrayLength = int.MaxValue;
