@@ -61,8 +61,8 @@ namespace IADManager
             oBind.ReaderQuotas.MaxArrayLength = Int32.MaxValue;
             oBind.ReaderQuotas.MaxBytesPerRead = Int32.MaxValue;
 
-            oBind.Security.Mode = SecurityMode.None;
-			oBind.Security.Transport.ClientCredentialType = TcpClientCredentialType.None;
+            oBind.Security.Mode = SecurityMode.Transport;
+			oBind.Security.Transport.ClientCredentialType = TcpClientCredentialType.Windows;
 
 			EndpointAddress oAdd = new EndpointAddress(uri);
 			ChannelFactory<T> oFactory = new ChannelFactory<T>(oBind, oAdd);

@@ -72,8 +72,8 @@ public class NetworkManagerService : ServiceBase
 		netTcpBinding.ReaderQuotas.MaxStringContentLength = int.MaxValue;
 		netTcpBinding.ReaderQuotas.MaxArrayLength = int.MaxValue;
 		netTcpBinding.ReaderQuotas.MaxBytesPerRead = int.MaxValue;
-		netTcpBinding.Security.Transport.ClientCredentialType = TcpClientCredentialType.None;
-		netTcpBinding.Security.Mode = SecurityMode.None;
+		netTcpBinding.Security.Transport.ClientCredentialType = TcpClientCredentialType.Windows;
+		netTcpBinding.Security.Mode = SecurityMode.Transport;
 		productHost.AddServiceEndpoint(typeof(IADManager.IAdnwManager), netTcpBinding, "");
 		productHost.OpenTimeout = TimeSpan.FromMinutes(3.0);
 		productHost.CloseTimeout = TimeSpan.FromSeconds(3.0);
