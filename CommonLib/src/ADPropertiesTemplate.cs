@@ -61,7 +61,7 @@ namespace CommonLib
 
             message = string.Empty;
 
-            // Any failure is reported only through the message text, so the caller must read it.
+            // A failure returns false with the exception text as the message.
             try
             {
                 XElement node = GetXmlFromInstance();
@@ -80,6 +80,7 @@ namespace CommonLib
 
                 node.Save(path);
                 message = "Updated successfully.";
+                result = true;
             }
             catch(Exception exc)
             {

@@ -124,7 +124,7 @@ namespace Tests.DesktopManagement
             template.AdPropertyTabs[0].AdPropertyParams.Add(new ADPropertyParameters { LdapName = "description", DisplayName = "Description", Editable = true });
             Directory.CreateDirectory(CommonVariables.GetPropertyFilesDirectory);
             string message;
-            template.Save(false, out message);
+            Assert.True(template.Save(false, out message), message);
             string text = "Edited " + Guid.NewGuid();
             try
             {
