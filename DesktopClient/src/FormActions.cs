@@ -155,6 +155,7 @@ namespace DesktopClient
             this.bgwAction.WorkerReportsProgress = true;
             this.bgwAction.WorkerSupportsCancellation = true;
             this.bgwAction.DoWork += new System.ComponentModel.DoWorkEventHandler(this.bgwAction_DoWork);
+            this.bgwAction.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.bgwAction_RunWorkerCompleted);
             // 
             // ttHelp
             // 
@@ -753,7 +754,7 @@ namespace DesktopClient
                     {
                         return;
                     }
-                    tbTarget.Text = string.Join(";", tbTarget.Text.Split(';').Union(sForm.SelectedObjects.ToArray()));
+                    tbTarget.Text = string.Join(";", tbTarget.Text.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries).Union(sForm.SelectedObjects.ToArray()));
                     break;
             }
         }
@@ -1009,6 +1010,19 @@ namespace DesktopClient
                     // Stop ends the modal loop; Mono keeps a hidden modal form's loop running.
                     formProgress.Stop();
                 }));
+            }
+        }
+
+        /// <summary>
+        /// A failure in the worker ends it with its exception, before it stops the progress form
+        /// itself: the form is stopped here and the error shown.
+        /// </summary>
+        private void bgwAction_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            if (e.Error != null)
+            {
+                formProgress.Stop();
+                MessageBox.Show(e.Error.Message, CommonVariables.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

@@ -199,6 +199,39 @@ namespace Tests.DesktopManagement
         }
 
         [Fact]
+        public void AnActionOnAScopeNoLongerConfiguredEndsWithItsError()
+        {
+            using (FormActions form = new FormActions(ObjectType.User, ADAction.Disable, new List<string> { User(1) }, "DC=nosuch,DC=test", false))
+            {
+                form.Show();
+                bool told = false;
+                OnDialog(f => f.GetType().Name == "MessageBoxForm", f => { told = true; OK(f); });
+                DateTime end = DateTime.Now.AddSeconds(30);
+                OnDialog(f => f == Get<FormProgress>(form, "formProgress") && DateTime.Now > end, f => f.Close());
+                Get<Button>(form, "btnAction").PerformClick();
+                Assert.True(told);
+            }
+        }
+
+        [Fact]
+        public void GroupsPickedIntoTheEmptyBoxAreTheTargets()
+        {
+            using (FormActions form = new FormActions(ObjectType.User, ADAction.Join, new List<string>(), Scope, false))
+            {
+                form.Show();
+                OnDialog(f => f is FormObjectPicker, f =>
+                {
+                    Get<TextBox>(f, "tbKeyword").Text = "Test Group";
+                    Get<Button>(f, "btnSearch").PerformClick();
+                    Get<DataGridView>(f, "dgvObjects").SelectAll();
+                    Get<Button>(f, "btnOk").PerformClick();
+                });
+                Get<Button>(form, "btnScope").PerformClick();
+                Assert.Equal(Group, Get<TextBox>(form, "tbTarget").Text);
+            }
+        }
+
+        [Fact]
         public void TheActionDialogPicksObjectsAndScopeAndSavesAddsColumnsAndResets()
         {
             ObjTypeSearchSetting setting = new ObjTypeSearchSetting { objType = ObjectType.User };
