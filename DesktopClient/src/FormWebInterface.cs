@@ -350,7 +350,7 @@ namespace DesktopClient
 			pars = new InstallerPars();
 			pars.ClientInstallPath = CommonVariables.GetExeDirectory;
 
-			ServiceSettings settings = ServiceSettings.Load(Path.Combine(CommonVariables.GetConfigDirectory, "ServiceSettings.xml"));
+			ServiceSettings settings = ServiceSettings.Load(Path.Combine(CommonVariables.GetConfigDirectory, "ServiceSettings.xml")) ?? new ServiceSettings();
 			 
 			pars.ServiceTcpPort = settings.TcpPort;
 			pars.ServerName = "localhost";
@@ -361,8 +361,12 @@ namespace DesktopClient
 			if (pars.IsSite)
 			{
 				// tbSitePort_TextChanged clears any non-numeric text, so the text here is either
-				// digits or empty.
-				pars.SitePort = int.Parse(this.tbSitePort.Text);
+				// digits or empty, and an empty box is asked for again.
+				if (!int.TryParse(this.tbSitePort.Text, out pars.SitePort))
+				{
+					MessageBox.Show("Please enter the site port.", CommonVariables.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+					return;
+				}
 			}
 
 			pars.AppPoolName = cmbAppPools.Text;

@@ -217,6 +217,19 @@ namespace Tests.DesktopConfig
             Assert.True(File.Exists(Path.Combine(dir, "site", "bin", "WebClient.dll")));
             Directory.Delete(dir, true);
         }
+
+        [Fact]
+        public void TheWebClientIsNotInstalledWithoutASitePort()
+        {
+            using (FormWebInterface form = new FormWebInterface())
+            {
+                form.Show();
+                Set(form, "tbSitePort", string.Empty);
+                Form told = null;
+                Answer(() => Get<Button>(form, "btnContinue").PerformClick(), f => told = f);
+                Assert.Equal("MessageBoxForm", told?.GetType().Name);
+            }
+        }
     }
 
     /// <summary>Schedules through the service (mono-service, as ServiceFixture starts it), as the schedule page makes them.</summary>
