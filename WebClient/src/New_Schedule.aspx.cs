@@ -134,10 +134,10 @@ namespace WebClient
                     // lists. An empty box yields one empty entry, which int.Parse rejects.
                     if (this.rbDays.Checked)
                         instance = new MonthlySchedule(ConstString.GetMonthsCodeFromMonths(this.tbMonths.Text.Split(',').ToList<string>()), this.GetSelectedDates(this.tbMonthDays.Text),
-                            this.ucPicker.Hours, this.ucPicker.Minutes, this.calStartDate.SelectedDate.Value, this.calEndDate.SelectedDate.Value);
+                            this.ucPicker.Hours, this.ucPicker.Minutes, this.calStartDate.SelectedDate.GetValueOrDefault(), this.calEndDate.SelectedDate.GetValueOrDefault());
                     else
                         instance = new MonthlySchedule(ConstString.GetMonthsCodeFromMonths(this.tbMonths.Text.Split(',').ToList<string>()), GetMonthWeeksCode(this.tbMonthWeeks.Text),
-                            ConstString.GetDaysCodeFromDays(this.tbMonthWeekDays.Text.Split(',').ToList<string>()), this.ucPicker.Hours, this.ucPicker.Minutes, this.calStartDate.SelectedDate.Value, this.calEndDate.SelectedDate.Value);
+                            ConstString.GetDaysCodeFromDays(this.tbMonthWeekDays.Text.Split(',').ToList<string>()), this.ucPicker.Hours, this.ucPicker.Minutes, this.calStartDate.SelectedDate.GetValueOrDefault(), this.calEndDate.SelectedDate.GetValueOrDefault());
                     break;
 
                 default:
@@ -146,9 +146,9 @@ namespace WebClient
             }
 
             // The date boxes override any start or end time set by the constructors above. A blank
-            // or unparsable box falls back to the current time, so an empty end date ends the
-            // schedule at the moment of saving.
-            instance.EndTime = DateTime.TryParse(this.tbEndDate.Text, out instance.EndTime) ? instance.EndTime : DateTime.Now;
+            // or unparsable start box falls back to the current time, and an empty end date leaves
+            // the schedule without an end.
+            instance.EndTime = DateTime.TryParse(this.tbEndDate.Text, out instance.EndTime) ? instance.EndTime : DateTime.MaxValue;
             instance.StartTime = DateTime.TryParse(this.tbStartDate.Text, out instance.StartTime) ? instance.StartTime : DateTime.Now;
 
             return instance;

@@ -416,7 +416,7 @@ namespace Tests.WebPages
             string name = "web " + Guid.NewGuid().ToString("N");
             DateTime due = DateTime.Now.AddHours(1);
             v.Post("tbName", name, "StartNextButton", "Next");
-            v.Post("rblTime", "Daily", "tbStartDate", DateTime.Today.ToString("MM/dd/yyyy"), "wizSchedule$tbEndDate", due.AddDays(9).ToString("MM/dd/yyyy"),
+            v.Post("rblTime", "Daily", "tbStartDate", DateTime.Today.ToString("MM/dd/yyyy"),
                 "tbHour", (due.Hour % 12).ToString(), "ddlAMPM", due.Hour > 12 ? "PM" : "AM", "tbMinute", "0", "StepNextButton", "Next");
             v.Post("StepNextButton", "Next");
             v.Post("FinishButton", "Finish");
@@ -437,7 +437,7 @@ namespace Tests.WebPages
             v.Post("StepNextButton", "Next");
             v.Post("FinishButton", "Finish");
             Assert.Contains("features=\"2\"", site.Service.LoadAllConfiguredSchedules().Single(s => s.Contains(name)));
-            Assert.Contains(name + " edited", v.Page);
+            Assert.Contains("Active", v.Row(name + " edited"));
 
             v.Click(v.InRow(name + " edited", "imgDelete"));
             Assert.DoesNotContain(site.Service.LoadAllConfiguredSchedules(), s => s.Contains(name));
