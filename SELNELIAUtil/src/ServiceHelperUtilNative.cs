@@ -205,6 +205,7 @@ namespace SELNELIAUtil
                     catch (Exception ex)
                     {
                         string strMessage = ex.Message;
+                        throw;
                     }
                 }
             }
