@@ -63,6 +63,7 @@ namespace Tests.Base
             string page = File.ReadAllText(html);
             Assert.Contains("Services &lt;all&gt;", page);
             Assert.Contains("Stopped", page);
+            Assert.Throws<FileNotFoundException>(() => CSVUtil.GetDatatableFromCSV(csv + ".missing"));
         }
     }
 }

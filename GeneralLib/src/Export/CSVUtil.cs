@@ -94,7 +94,7 @@ namespace GeneralLib.Export
                             values.Add(field.Trim());
                         }
                         // Assigning more values than there are header columns throws, which the
-                        // catch below swallows, returning only the rows read so far.
+                        // catch below passes on.
                         row.ItemArray = values.ToArray();
                     }
                     else if (!string.IsNullOrEmpty(lines[x]))
@@ -108,9 +108,9 @@ namespace GeneralLib.Export
             }
             catch (Exception ex)
             {
-                // Any read or parse failure is only printed; callers get a partial or empty table
-                // with no exception.
+                // Any read or parse failure is printed and passed on to the caller.
                 Console.WriteLine(ex.Message);
+                throw;
             }
             return dataTable;
         }
