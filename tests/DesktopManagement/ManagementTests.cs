@@ -35,6 +35,18 @@ namespace Tests.DesktopManagement
             });
         }
 
+        /// <summary>Answers the next object picker: searches for keyword and picks every object found.</summary>
+        static void PickObjects(string keyword)
+        {
+            OnDialog(f => f is FormObjectPicker, f =>
+            {
+                Get<TextBox>(f, "tbKeyword").Text = keyword;
+                Get<Button>(f, "btnSearch").PerformClick();
+                Get<DataGridView>(f, "dgvObjects").SelectAll();
+                Get<Button>(f, "btnOk").PerformClick();
+            });
+        }
+
         /// <summary>One attribute of an object, read afresh through the program's template loading.</summary>
         static string Read(string dn, string attribute)
         {
@@ -219,13 +231,7 @@ namespace Tests.DesktopManagement
             using (FormActions form = new FormActions(ObjectType.User, ADAction.Join, new List<string>(), Scope, false))
             {
                 form.Show();
-                OnDialog(f => f is FormObjectPicker, f =>
-                {
-                    Get<TextBox>(f, "tbKeyword").Text = "Test Group";
-                    Get<Button>(f, "btnSearch").PerformClick();
-                    Get<DataGridView>(f, "dgvObjects").SelectAll();
-                    Get<Button>(f, "btnOk").PerformClick();
-                });
+                PickObjects("Test Group");
                 Get<Button>(form, "btnScope").PerformClick();
                 Assert.Equal(Group, Get<TextBox>(form, "tbTarget").Text);
             }
@@ -250,13 +256,7 @@ namespace Tests.DesktopManagement
                 Assert.Equal(MacroSettings.Load(false).Macros.Count, Get<ContextMenuStrip>(form, "cmsMacros").Items.Count);
                 DataGridView grid = Get<DataGridView>(form, "dgvData");
 
-                OnDialog(f => f is FormObjectPicker, f =>
-                {
-                    Get<TextBox>(f, "tbKeyword").Text = "testuser";
-                    Get<Button>(f, "btnSearch").PerformClick();
-                    Get<DataGridView>(f, "dgvObjects").SelectAll();
-                    Get<Button>(f, "btnOk").PerformClick();
-                });
+                PickObjects("testuser");
                 Get<Button>(form, "btnAddObjs").PerformClick();
                 Assert.Subset(new HashSet<string>(grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value)), new HashSet<string> { User(1), User(2), User(3) });
 
