@@ -180,9 +180,9 @@ namespace SELNELIAUtil
 
                                 string result = string.Empty;
                                 // A stored 0 converts to the FILETIME epoch and is shown as
-                                // "Never". The date part is compared because the local-time shift
-                                // can move the time of day.
-                                if (date.Date == (new DateTime(1601, 1, 1)))
+                                // "Never". The date is compared in UTC, because the local-time shift
+                                // can move the epoch into 1600.
+                                if (date.ToUniversalTime().Date == (new DateTime(1601, 1, 1)))
                                     result = "Never";
                                 else
                                     result = date.ToString();

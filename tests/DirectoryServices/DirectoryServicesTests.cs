@@ -78,6 +78,25 @@ namespace Tests.DirectoryServices
 
             Assert.Equal("testuser1", AdnwNativeManager.GetNameFromGuid(guid, Scope, false));
             Assert.Equal(User, AdnwNativeManager.GetdnsFromGuids(new List<string> { guid }, Scope, false).Single());
+            // An unknown GUID first (a removed computer) leaves the names after it listed.
+            Assert.Equal(User, AdnwNativeManager.GetdnsFromGuids(new List<string> { Guid.NewGuid().ToString(), guid }, Scope, false).Single());
+        }
+
+        [Fact]
+        public void AReportShowsAStoredZeroTimeAsNeverWestOfUtcToo()
+        {
+            string zone = Environment.GetEnvironmentVariable("TZ");
+            Environment.SetEnvironmentVariable("TZ", "America/New_York");
+            TimeZoneInfo.ClearCachedData();
+            try
+            {
+                Assert.Equal("Never", ADReportUtil.GetPropertyValue(Find(Scope, "lastlogoff"), "lastlogoff"));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", zone);
+                TimeZoneInfo.ClearCachedData();
+            }
         }
 
         [Fact]
