@@ -491,11 +491,11 @@ namespace SELNELIAUtil
 			ScopeManagement sm = SELNELIAService.ServiceHelpUtil.GetOptimizedDC(managedScope, out dcName);
 
 			List<string> names = new List<string>();
-			// The try wraps the whole loop, so the first GUID that fails stops processing of all
-			// the GUIDs after it. The names gathered up to that point are returned.
-			try
+			// The try is inside the loop, so a GUID that fails (an object since removed) is
+			// skipped and the GUIDs after it are still read.
+			foreach (string guid in guids)
 			{
-				foreach (string guid in guids)
+				try
 				{
 					string scopeAdsiPath = isCurrentDomain ? string.Format("LDAP://<GUID={0}>", guid) : string.Format("LDAP://{0}/<GUID={1}>", dcName, guid);
 					// When sm is null the bind falls back to the caller's credentials, but a
@@ -503,9 +503,9 @@ namespace SELNELIAUtil
 					DirectoryEntry objEntry = sm == null ? new DirectoryEntry(scopeAdsiPath) : new DirectoryEntry(scopeAdsiPath, sm.Username, sm.Password);
 					names.Add(objEntry.Properties["distinguishedname"][0].ToString());
 				}
-			}
-			catch
-			{
+				catch
+				{
+				}
 			}
 			return names;
 		}
