@@ -859,11 +859,12 @@ namespace DesktopClient
 
         /// <summary>
         /// Starts the worker first and then shows formProgress modally, so the call below blocks
-        /// until the progress dialog closes.
+        /// until the progress dialog closes. A click while a stopped run still ends its current
+        /// object does nothing; Continue works once the worker has ended.
         /// </summary>
         private void btnAction_Click(object sender, EventArgs e)
         {
-            if (!ValidateInputs())
+            if (bgwAction.IsBusy || !ValidateInputs())
             {
                 return;
             }

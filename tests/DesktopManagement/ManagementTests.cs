@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -222,6 +223,29 @@ namespace Tests.DesktopManagement
                 OnDialog(f => f == Get<FormProgress>(form, "formProgress") && DateTime.Now > end, f => f.Close());
                 Get<Button>(form, "btnAction").PerformClick();
                 Assert.True(told);
+            }
+        }
+
+        [Fact]
+        public void ContinueClickedWhileAStoppedActionEndsItsObjectIsTakenOnceItHasEnded()
+        {
+            using (FormActions form = new FormActions(ObjectType.User, ADAction.Disable, new List<string> { "CN=nosuchuser1," + TestOu, "CN=nosuchuser2," + TestOu }, Scope, false))
+            {
+                form.Show();
+                BackgroundWorker worker = Get<BackgroundWorker>(form, "bgwAction");
+                Button action = Get<Button>(form, "btnAction");
+                // The wait lets the answer's first tick fall due, so Stop is clicked as the run starts.
+                OnDialog(f => f is FormProgress, f => Get<Button>(f, "btnStop").PerformClick());
+                System.Threading.Thread.Sleep(300);
+                action.PerformClick();
+                Assert.True(worker.IsBusy);
+                action.PerformClick();
+                while (worker.IsBusy)
+                    Application.DoEvents();
+
+                action.PerformClick();
+                Assert.False(action.Visible);
+                Assert.All(Get<DataGridView>(form, "dgvData").Rows.Cast<DataGridViewRow>(), r => Assert.False(string.IsNullOrEmpty((string)r.Cells[1].Value)));
             }
         }
 
