@@ -66,11 +66,11 @@ namespace DesktopClient
                         {
                             case 0:
                                 matchFound = currentSetting.CaseSensitiveSearch ?
-                                    cl.Value.ToString().Contains(tbSearch.Text) :
-                                    cl.Value.ToString().ToLower().Contains(tbSearch.Text.ToLower());
+                                    Convert.ToString(cl.Value).Contains(tbSearch.Text) :
+                                    Convert.ToString(cl.Value).ToLower().Contains(tbSearch.Text.ToLower());
                                 break;
                             case 1:
-                                matchFound = cl.Value.ToString().EndsWith(tbSearch.Text, currentSetting.CaseSensitiveSearch ?
+                                matchFound = Convert.ToString(cl.Value).EndsWith(tbSearch.Text, currentSetting.CaseSensitiveSearch ?
                                     StringComparison.InvariantCulture :
                                     StringComparison.InvariantCultureIgnoreCase);
                                 break;
@@ -87,7 +87,7 @@ namespace DesktopClient
                             case 4:
                                 matchFound = currentSetting.CaseSensitiveSearch ?
                                     !cl.FormattedValue.ToString().Contains(tbSearch.Text) :
-                                    !cl.Value.ToString().ToLower().Contains(tbSearch.Text.ToLower());
+                                    !Convert.ToString(cl.Value).ToLower().Contains(tbSearch.Text.ToLower());
                                 break;
                             case 5:
                                 matchFound = cl.FormattedValue.ToString().Equals(
