@@ -40,15 +40,21 @@ namespace SELNELIAUtil
                     directoryEntry = new DirectoryEntry(pathString, scopeMgmt.Username, scopeMgmt.Password);
                 }
 
-                var dSearcher = new DirectorySearcher(directoryEntry);
-                dSearcher.Filter = @"(|(ObjectCategory=container)(ObjectCategory=organizationalunit))";
-                // OneLevel returns only the direct children of the location, not the location
-                // itself or deeper levels.
-                dSearcher.SearchScope = SearchScope.OneLevel;
-
-                foreach (SearchResult sr in dSearcher.FindAll())
+                using (directoryEntry)
+                using (var dSearcher = new DirectorySearcher(directoryEntry))
                 {
-                    ouListSoFar.Add(sr.Properties["distinguishedName"][0].ToString());
+                    dSearcher.Filter = @"(|(ObjectCategory=container)(ObjectCategory=organizationalunit))";
+                    // OneLevel returns only the direct children of the location, not the location
+                    // itself or deeper levels.
+                    dSearcher.SearchScope = SearchScope.OneLevel;
+
+                    using (SearchResultCollection results = dSearcher.FindAll())
+                    {
+                        foreach (SearchResult sr in results)
+                        {
+                            ouListSoFar.Add(sr.Properties["distinguishedName"][0].ToString());
+                        }
+                    }
                 }
             }
             catch (Exception err)
@@ -85,63 +91,68 @@ namespace SELNELIAUtil
                     directoryEntry = new DirectoryEntry(pathString, scopeMgmt.Username, scopeMgmt.Password);
                 }
 
-                var dSearcher = new DirectorySearcher(directoryEntry);
-
-                // Support for paging to reduce load
-                dSearcher.PageSize = 10000;
-
-                // Create a dictionary object and load the object attributes settings into this one. 
-                CommonLib.SearchSetting ss = CommonLib.SearchSetting.Load();
-                var objsearchSetting = ss.searchPars;
-
-                // Add columns to search results, using the necessary attribute settings.
-                foreach (var headerProp in objsearchSetting[objectType].propColList)
+                using (directoryEntry)
+                using (var dSearcher = new DirectorySearcher(directoryEntry))
                 {
-                    DataColumn col = result.Columns.Add();
-                    col.ColumnName = headerProp.Key;
-                    col.Caption = headerProp.Value;
-                };
+                    // Support for paging to reduce load
+                    dSearcher.PageSize = 10000;
 
-                // Setup the Keyword-based search query string through settings or supplied argument..
-                dSearcher.Filter = GetFilterQueryString(objsearchSetting[objectType], keyword);
-                dSearcher.SearchScope = SearchScope.Subtree;
+                    // Create a dictionary object and load the object attributes settings into this one. 
+                    CommonLib.SearchSetting ss = CommonLib.SearchSetting.Load();
+                    var objsearchSetting = ss.searchPars;
 
-                // Retrieve the parent results, and loop to enumerate each. Need to add the properties into the results DataTable.
-                string objAttrPropValString;
-                Guid guidObject;
-                byte[] guidBytes = null;
-
-                foreach (SearchResult searchResult in dSearcher.FindAll())
-                {
-                    var objProperties = new List<string>() { };
-
-                    // Iterate listof objAttrs to get attributes in an orderly manner.
-                    foreach (string objAttr in objsearchSetting[objectType].propColList.Keys.ToList())
+                    // Add columns to search results, using the necessary attribute settings.
+                    foreach (var headerProp in objsearchSetting[objectType].propColList)
                     {
-                        if (searchResult.Properties.Contains(objAttr))
+                        DataColumn col = result.Columns.Add();
+                        col.ColumnName = headerProp.Key;
+                        col.Caption = headerProp.Value;
+                    };
+
+                    // Setup the Keyword-based search query string through settings or supplied argument..
+                    dSearcher.Filter = GetFilterQueryString(objsearchSetting[objectType], keyword);
+                    dSearcher.SearchScope = SearchScope.Subtree;
+
+                    // Retrieve the parent results, and loop to enumerate each. Need to add the properties into the results DataTable.
+                    string objAttrPropValString;
+                    Guid guidObject;
+                    byte[] guidBytes = null;
+
+                    using (SearchResultCollection results = dSearcher.FindAll())
+                    {
+                        foreach (SearchResult searchResult in results)
                         {
-                            // objectGUID comes back as a raw byte array, so it is converted to its
-                            // Guid text form. The comparison ignores case because setting keys may
-                            // use any casing.
-                            if (objAttr.ToLower().Equals("objectguid"))
+                            var objProperties = new List<string>() { };
+
+                            // Iterate listof objAttrs to get attributes in an orderly manner.
+                            foreach (string objAttr in objsearchSetting[objectType].propColList.Keys.ToList())
                             {
-                                guidBytes = (byte[])searchResult.Properties[@"objectGUID"][0];
-                                guidObject = new Guid(guidBytes);
+                                if (searchResult.Properties.Contains(objAttr))
+                                {
+                                    // objectGUID comes back as a raw byte array, so it is converted to its
+                                    // Guid text form. The comparison ignores case because setting keys may
+                                    // use any casing.
+                                    if (objAttr.ToLower().Equals("objectguid"))
+                                    {
+                                        guidBytes = (byte[])searchResult.Properties[@"objectGUID"][0];
+                                        guidObject = new Guid(guidBytes);
 
-                                objAttrPropValString = guidObject.ToString();
+                                        objAttrPropValString = guidObject.ToString();
+                                    }
+                                    else
+                                        objAttrPropValString = searchResult.Properties[objAttr][0].ToString();
+                                }
+                                else
+                                    objAttrPropValString = string.Empty;
+
+                                objProperties.Add(objAttrPropValString);
                             }
-                            else
-                                objAttrPropValString = searchResult.Properties[objAttr][0].ToString();
+
+                            // The columns are untyped strings and the array length equals the column
+                            // count, so Rows.Add maps the values by position.
+                            result.Rows.Add(objProperties.ToArray());
                         }
-                        else
-                            objAttrPropValString = string.Empty;
-
-                        objProperties.Add(objAttrPropValString);
                     }
-
-                    // The columns are untyped strings and the array length equals the column
-                    // count, so Rows.Add maps the values by position.
-                    result.Rows.Add(objProperties.ToArray());
                 }
             }
             catch (Exception ex)
@@ -311,9 +322,8 @@ namespace SELNELIAUtil
 
             try
             {
-                Domain domain = Domain.GetCurrentDomain();
-                DirectoryEntry domainContEntry = domain.GetDirectoryEntry();
-
+                using (Domain domain = Domain.GetCurrentDomain())
+                using (DirectoryEntry domainContEntry = domain.GetDirectoryEntry())
                 // Requiring both objectClass=user and objectCategory=person leaves out computer
                 // accounts, which also have the user class. Loading only name keeps each result
                 // small.
@@ -322,7 +332,8 @@ namespace SELNELIAUtil
                     // Support for paging to reduce load
                     dSearcher.PageSize = 10000;
 
-                    usercount = dSearcher.FindAll().Count;
+                    using (SearchResultCollection results = dSearcher.FindAll())
+                        usercount = results.Count;
                 }
             }
             catch (Exception)
