@@ -234,9 +234,14 @@ namespace Tests.DesktopManagement
                 form.Show();
                 BackgroundWorker worker = Get<BackgroundWorker>(form, "bgwAction");
                 Button action = Get<Button>(form, "btnAction");
-                // The wait lets the answer's first tick fall due, so Stop is clicked as the run starts.
-                OnDialog(f => f is FormProgress, f => Get<Button>(f, "btnStop").PerformClick());
-                System.Threading.Thread.Sleep(300);
+                // Stop is clicked as the first result is shown, while the worker waits for that.
+                bool stopped = false;
+                Get<DataGridView>(form, "dgvData").CellValueChanged += delegate
+                {
+                    if (!stopped)
+                        Get<Button>(Get<FormProgress>(form, "formProgress"), "btnStop").PerformClick();
+                    stopped = true;
+                };
                 action.PerformClick();
                 Assert.True(worker.IsBusy);
                 action.PerformClick();
