@@ -234,9 +234,10 @@ namespace Tests.DesktopManagement
                 form.Show();
                 BackgroundWorker worker = Get<BackgroundWorker>(form, "bgwAction");
                 Button action = Get<Button>(form, "btnAction");
+                DataGridView grid = Get<DataGridView>(form, "dgvData");
                 // Stop is clicked as the first result is shown, while the worker waits for that.
                 bool stopped = false;
-                Get<DataGridView>(form, "dgvData").CellValueChanged += delegate
+                grid.CellValueChanged += delegate
                 {
                     if (!stopped)
                         Get<Button>(Get<FormProgress>(form, "formProgress"), "btnStop").PerformClick();
@@ -250,7 +251,7 @@ namespace Tests.DesktopManagement
 
                 action.PerformClick();
                 Assert.False(action.Visible);
-                Assert.All(Get<DataGridView>(form, "dgvData").Rows.Cast<DataGridViewRow>(), r => Assert.False(string.IsNullOrEmpty((string)r.Cells[1].Value)));
+                Assert.All(grid.Rows.Cast<DataGridViewRow>(), r => Assert.False(string.IsNullOrEmpty((string)r.Cells[1].Value)));
             }
         }
 
